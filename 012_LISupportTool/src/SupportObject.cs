@@ -44,7 +44,7 @@ namespace LISupportTool
             // The archive goes next to the tool executable, not into SupportData, and its name is
             // a timestamp followed by the support file name, so "SupportFile" gives
             // "<timestamp>_SupportFile.zip".
-            this.supportFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), DateTime.Now.ToString("yyyMMddhhmmss") + "_" + nameOfSupportFile + ".zip");
+            this.supportFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), DateTime.Now.ToString("yyyMMddHHmmss") + "_" + nameOfSupportFile + ".zip");
             this.DirectorySupport = Path.Combine(this.DirectoryJalralia, @"SupportData");
             this.supportFiles = new List<string>();
             // Created up front because WriteSupportData writes into this folder without creating
