@@ -154,6 +154,164 @@ namespace LogistikInterfaceMainMain
             }
         }
 
+        /// <summary>
+        /// The start-up: collections, texts, INI, splash, components (texts, INI, assertions),
+        /// listener port, autostart value, threads, startup file, "running" to every component.
+        /// A failure has shown its message; it sets wasStartUpPeriodCancelDoNotEnterWorkingMethodLoop
+        /// so workingMethod returns at once.
+        /// </summary>
+        private LIMain()
+        {
+            registeredComponents = new Hashtable();
+            inQueue = new Queue();
+            externalMessagesOutboundQueue = new Queue();
+            loadedComponentsInformation = new Hashtable();
+            senderInstances = new Hashtable();
+            syncRootProcessMessage = new object();
+            startupLogFileFurtherText = string.Empty;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            loadedComponentsInformation.Add(LOADEDCOMPINFO_MAIN_NAME, new string[] { LOADEDCOMPINFO_MAIN_FILENAME, LOADEDCOMPINFO_MAIN_NAME,
+                Assembly.GetExecutingAssembly().GetName().Version.ToString(), Assembly.GetExecutingAssembly().GetName().Version.ToString(), "Main", "", "", "" });
+            loadedComponentsInformation.Add(LOADEDCOMPINFO_COMPFRAME_NAME, new string[] { LOADEDCOMPINFO_COMPFRAME_FILENAME, LOADEDCOMPINFO_COMPFRAME_NAME,
+                typeof(LIMainFrame).Assembly.GetName().Version.ToString(), typeof(LIMainFrame).Assembly.GetName().Version.ToString(), "ComponentFrame", "", "", "" });
+
+            wasStartUpPeriodCancelDoNotEnterWorkingMethodLoop = true;
+            try
+            {
+                initializeLanguageChangedEvent();
+                if (!readLIMainIniFileFirstRoundIsSuccess())
+                {
+                    return;
+                }
+                SplashScreen.ShowSplashScreen(true);
+                try
+                {
+                    loadAllPluginComponents();
+                }
+                catch
+                {
+                    return; //its message was shown
+                }
+                if (!readLIMainIniFileSecondRoundIsSuccess(masterGuiComponentName))
+                {
+                    return;
+                }
+
+                foreach (string comp in getBroadcastRecipientArray())
+                {
+                    LIComponent component = (LIComponent)registeredComponents[comp];
+                    string[] compInfo = (string[])loadedComponentsInformation[comp];
+                    bool isSuccess;
+                    try
+                    {
+                        isSuccess = component.loadLanguageTexts();
+                    }
+                    catch
+                    {
+                        isSuccess = false;
+                    }
+                    compInfo[LOADEDCOMPINFO_LANGUAGESUCCESS] = isSuccess.ToString();
+                    if (!isSuccess)
+                    {
+                        LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey("main_F0E54FF3", "LanguageLoadError") + comp,
+                            LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                        return;
+                    }
+                    try
+                    {
+                        isSuccess = component.processIniFileAndVerifyAllData();
+                    }
+                    catch (Exception exc)
+                    {
+                        LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey("main_F0E54FF3", "UndefinedError") + exc.Message,
+                            LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                        isSuccess = false;
+                    }
+                    compInfo[LOADEDCOMPINFO_INISUCCESS] = isSuccess.ToString();
+                    if (!isSuccess)
+                    {
+                        return; //the component has shown its message
+                    }
+                }
+
+                //Every local target of an assertion must service the command
+                ArrayList wildcardComponents = new ArrayList(ASSERTION_WILDCARD_COMPONENT_NAMES.Split(','));
+                foreach (string comp in getBroadcastRecipientArray())
+                {
+                    IxreTecerviceAssertion[] assertions = ((LIComponent)registeredComponents[comp]).getAssertionList();
+                    foreach (IxreTecerviceAssertion assertion in assertions ?? new IxreTecerviceAssertion[0])
+                    {
+                        string target = assertion.getComponentName();
+                        if (wildcardComponents.Contains(target) || isComponentNameExternal(target))
+                        {
+                            continue;
+                        }
+                        LIComponent targetComponent = registeredComponents.ContainsKey(target) ? (LIComponent)registeredComponents[target] : null;
+                        if (targetComponent == null || Array.IndexOf(targetComponent.getRequestMessageCommandsServiced() ?? new LIMessageCommand[0], assertion.getCommand()) < 0)
+                        {
+                            string text = LIDisplayLanguage.Instance.getTextFromKey("main_F0E54FF3", "AssertionNotServiced").Replace("%1", comp)
+                                .Replace("%2", assertion.getCommand().ToString()).Replace("%3", target);
+                            startupLogFileFurtherText += text + Environment.NewLine;
+                            LIStaticHelpers.showPlainMsgBox(text, LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                            return;
+                        }
+                    }
+                }
+
+                if (isExternalListening && isExternalListeningMandatory && !checkListenerPortAvailable())
+                {
+                    LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey("main_F0E54FF3", "PortNotAvailableError").Replace("%1", LIMainTcpIp.externalListeningPort.ToString()),
+                        LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    return;
+                }
+
+                try
+                {
+                    if (isAutostart != isAutoStartSetInRegistry(REGISTRY_AUTOSTART_APP_NAME))
+                    {
+                        setOrUnsetRegistryAutoStart(REGISTRY_AUTOSTART_PATH, REGISTRY_AUTOSTART_APP_NAME, isAutostart);
+                    }
+                }
+                catch (Exception exc)
+                {
+                    startupLogFileFurtherText += "Autostart: " + exc.Message + Environment.NewLine;
+                }
+
+                wasStartUpPeriodCancelDoNotEnterWorkingMethodLoop = false;
+                new Thread(workingMethodOutboundExternalPassing) { CurrentCulture = LIStaticHelpers.culture }.Start();
+                new Thread(workingMethodInboundExternalPassing) { CurrentCulture = LIStaticHelpers.culture }.Start();
+                foreach (string comp in getBroadcastRecipientArray())
+                {
+                    if (registeredComponents[comp] is LIComponentExtraThread)
+                    {
+                        ((string[])loadedComponentsInformation[comp])[LOADEDCOMPINFO_EXTRATHREADSTARTED] =
+                            ((LIComponentExtraThread)registeredComponents[comp]).startExtraThread().ToString();
+                    }
+                }
+                foreach (string comp in getBroadcastRecipientArray())
+                {
+                    if (registeredComponents[comp] is LIComponentSingleGui)
+                    {
+                        ((LIComponentSingleGui)registeredComponents[comp]).startGuiThread();
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                wasStartUpPeriodCancelDoNotEnterWorkingMethodLoop = true;
+                LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey("main_F0E54FF3", "UndefinedError") + exc.Message,
+                    LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                return;
+            }
+            finally
+            {
+                writeLoadedPluginFullList();
+                SplashScreen.CloseForm(true);
+            }
+            submitMessage(new LIMessage("main_F0E54FF3", getBroadcastRecipientArray(), "running",
+                new LIMessageCommandVersion(1, 0), LIMessageKind.Information, null));
+        }
+
         [STAThread]
         static void Main(string[] args)
         {
