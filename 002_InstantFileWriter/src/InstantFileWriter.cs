@@ -188,7 +188,7 @@ namespace InstantFileWriter
             // if directory not found create directory
             catch (DirectoryNotFoundException)
             {
-                string[] splittPath = filePath.Split('\\');
+                string[] splittPath = filePath.Split('\\', '/');
                 string dirPath = string.Empty;
 
                 // create dir path
