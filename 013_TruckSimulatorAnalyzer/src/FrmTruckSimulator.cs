@@ -2219,7 +2219,7 @@ namespace TruckSimulatorAnalyzer
 				this.autoReplyCB.Checked = modelLoaded.AutoResponse;
 				this.baudRateCB.Text = modelLoaded.BR;
 				this.byteSizeTB.Text = modelLoaded.ByteSize;
-				selectComboPortWithContent(this.comboComPort, modelLoaded.ComPort);
+				this.comboComPort.Text = modelLoaded.ComPort;
 				this.transTruckCodesCB.Checked = modelLoaded.Details;
 				this.endCharTB.Text = modelLoaded.End;
 				selectComboPortWithContent(this.comboLanguage, modelLoaded.Language);

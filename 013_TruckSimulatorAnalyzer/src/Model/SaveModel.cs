@@ -7,7 +7,7 @@ namespace TruckSimulatorAnalyzer.Model
     /// or removing a property can stop older saved files from loading.
     /// </summary>
     [Serializable]
-    class SaveModel
+    public class SaveModel
     {
         public string Start { get; set; }
         public string End { get; set; }
