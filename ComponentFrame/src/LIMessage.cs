@@ -14,7 +14,7 @@ namespace LogistikInterface
 	public class LIMessage
 	{
 		public const string EXIT_COMMAND_NAME = "exit";
-		public const string FRAME_COMPONENT_NAME = "compframe_34BAFDE2";
+		public const string FRAME_COMPONENT_NAME = ComponentFrame.FrameComponent.INTERNAL_NAME;
 
 		private const string XML_MESSAGE = "LogistikInterface_Message";
 		private const string XML_RECIPIENT = "recipient";

@@ -13,7 +13,7 @@ namespace LogistikInterface
 	/// </summary>
 	public class LIDisplayLanguage
 	{
-		public const string FRAME_TRANSLATIONLIST_RESOURCE_LOCATION = "ComponentFrame.Resources.Translations.csv";
+		public const string FRAME_TRANSLATIONLIST_RESOURCE_LOCATION = ComponentFrame.FrameComponent.TRANSLATIONLIST_RESOURCE_LOCATION;
 		private const string TEXT_NOT_FOUND = "#err key not found: %1#";
 
 		public delegate void LanguageChangedEventHandler(object sender, LanguageChangedEventArgs args);
