@@ -10,7 +10,7 @@ using System.Threading;
 namespace LogistikInterface.Tests
 {
     /// <summary>
-    /// Lays out an LI install in a temp folder (a copy of out/LogistikInterface without its plug-ins,
+    /// Lays out an LI install in a temp folder (a copy of out/LogistikInterface without its plug-ins and .txt files,
     /// the given LogistikInterface.ini, and the given component DLLs and INIs in components/), runs
     /// LogistikInterface.exe there under Mono as its own process and removes it all on Dispose.
     /// The process runs with LI_UNATTENDED=1 (message boxes only go to stderr, see Stderr) and HOME
@@ -44,7 +44,7 @@ namespace LogistikInterface.Tests
             Folder = Path.Combine(Path.GetTempPath(), "li-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(Path.Combine(Folder, "components"));
             Directory.CreateDirectory(Path.Combine(Folder, "Home"));
-            foreach (var file in Directory.GetFiles(Built))
+            foreach (var file in Directory.GetFiles(Built).Where(f => !f.EndsWith(".txt")))
                 File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(Folder, "LogistikInterface.ini"), mainIni);
             foreach (var component in components)
