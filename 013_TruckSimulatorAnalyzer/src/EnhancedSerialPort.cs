@@ -55,6 +55,7 @@ namespace TruckSimulatorAnalyzer
                 null, new Type[] { typeof(SerialDataReceivedEventArgs) }, null);
             ConstructorInfo newEventArgs = typeof(SerialDataReceivedEventArgs).GetConstructor(
                 BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(SerialData) }, null);
+            string lastError = null;
             while (_polling)
             {
                 try
@@ -63,10 +64,16 @@ namespace TruckSimulatorAnalyzer
                     {
                         onDataReceived.Invoke(this, new object[] { newEventArgs.Invoke(new object[] { SerialData.Chars }) });
                     }
+                    lastError = null;
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine("Polling port " + PortName + " failed: " + ex.Message);
+                    // Reported once, not on every poll, e.g. while the other end of the line is gone.
+                    if (ex.Message != lastError)
+                    {
+                        Console.WriteLine("Polling port " + PortName + " failed: " + ex.Message);
+                    }
+                    lastError = ex.Message;
                 }
                 Thread.Sleep(POLL_INTERVAL_MS);
             }

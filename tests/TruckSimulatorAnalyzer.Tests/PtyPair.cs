@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Threading;
+
+namespace LogistikInterface.Tests
+{
+    /// <summary>A serial line: a pty pair made by socat. The program opens end A, the test
+    /// reads and writes end B (needs the ptyserial stand-in preloaded in the test host).</summary>
+    public sealed class PtyPair : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "tsa_" + Guid.NewGuid().ToString("N"));
+        public string A { get { return Path.Combine(Dir, "ttyA"); } }
+        readonly Process socat;
+        readonly SerialPort b;
+
+        public PtyPair()
+        {
+            Directory.CreateDirectory(Dir);
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + A + " pty,raw,echo=0,link=" + Path.Combine(Dir, "ttyB")) { UseShellExecute = false });
+            Gui.WaitUntil(() => File.Exists(A) && File.Exists(Path.Combine(Dir, "ttyB")), 5000, "pty pair");
+            b = new SerialPort(Path.Combine(Dir, "ttyB"), 9600) { ReadTimeout = 3000 };
+            b.Open();
+        }
+
+        public void Write(params byte[] bytes)
+        {
+            b.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>Reads exactly count bytes from end B.</summary>
+        public byte[] Read(int count)
+        {
+            var buffer = new byte[count];
+            for (int n = 0; n < count; ) n += b.Read(buffer, n, count - n);
+            return buffer;
+        }
+
+        /// <summary>True if nothing arrives on end B within the time.</summary>
+        public bool Quiet(int ms)
+        {
+            Thread.Sleep(ms);
+            return b.BytesToRead == 0;
+        }
+
+        public void Dispose()
+        {
+            try { b.Close(); } catch { }
+            try { socat.Kill(); socat.WaitForExit(2000); } catch { }
+            try { Directory.Delete(Dir, true); } catch { }
+        }
+    }
+}
