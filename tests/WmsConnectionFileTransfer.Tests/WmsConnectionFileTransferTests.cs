@@ -78,13 +78,15 @@ namespace LogistikInterface.Tests
                 Put(li, "f005.txt");
                 li.Start();
                 li.WaitForFileText(Log, "msg;running;");
+                Thread.Sleep(1000); // the component has taken f005 as it starts
                 Put(li, "f007.txt", "f006.txt", "f009.txt", "x.dat");
-                Thread.Sleep(1000);
+                Thread.Sleep(500);
                 Assert.Empty(Contents(li));
 
                 Trigger(port);
-                li.WaitForFileText(Log, sent.Split(' ').Last());
-                Thread.Sleep(500);
+                int count = sent.Split(' ').Length;
+                Gui.WaitUntil(() => Contents(li).Length >= count, 15000, "files sent");
+                Thread.Sleep(300);
                 var contents = Contents(li);
                 Assert.Equal(sent, string.Join(" ", mode == "READ_ALL_FILES_NO_ORDER" ? contents.OrderBy(c => c) : contents.AsEnumerable()));
 
@@ -92,7 +94,7 @@ namespace LogistikInterface.Tests
                 Trigger(port);
                 li.WaitForFileText(Log, "7,c010");
                 Thread.Sleep(300);
-                Assert.Equal(contents.Length + 1, Contents(li).Length);
+                Assert.Equal(count + 1, Contents(li).Length);
                 Assert.Equal(leftIn, string.Join(" ", Files(li, "in")));
                 Assert.Equal(movedToDone, string.Join(" ", Files(li, "done")));
             }
