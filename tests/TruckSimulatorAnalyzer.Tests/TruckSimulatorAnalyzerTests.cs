@@ -21,10 +21,7 @@ namespace LogistikInterface.Tests
         static FrmTruckSimulator Open(PtyPair line)
         {
             var form = Start("EN");
-            Gui.On(form, () =>
-            {
-                Gui.Find<ComboBox>(form, "comboComPort").Text = line.A;
-            });
+            Gui.On(form, () => Gui.Find<ComboBox>(form, "comboComPort").Text = line.A);
             Act(form, () => Gui.Find<Button>(form, "cmdOpenComPort").PerformClick());
             try
             {
