@@ -87,6 +87,20 @@ namespace LogistikInterface.Tests
             return (T)parent.Controls.Find(name, true).First();
         }
 
+        /// <summary>Answers the folder dialog that a button has opened (Mono's FolderBrowserDialog)
+        /// with the path, as a user who picks it and presses OK.</summary>
+        public static void ChooseFolderInDialog(string path)
+        {
+            var dialogForm = WaitForForm(f => f.GetType().Name == "DialogForm");
+            On(dialogForm, () =>
+            {
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var dialog = (FolderBrowserDialog)dialogForm.GetType().GetField("owner", flags).GetValue(dialogForm);
+                dialog.SelectedPath = path;
+                ((Button)typeof(FolderBrowserDialog).GetField("okButton", flags).GetValue(dialog)).PerformClick();
+            });
+        }
+
         /// <summary>Polls until the condition holds.</summary>
         public static void WaitUntil(Func<bool> condition, int timeoutMs = 15000, string what = "condition")
         {

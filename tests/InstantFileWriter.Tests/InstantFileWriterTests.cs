@@ -121,13 +121,7 @@ namespace LogistikInterface.Tests
 
                 // "...": choose the example folder in the dialog that the button opens.
                 Gui.On(form, () => form.BeginInvoke((Action)(() => Click(form, "btnBrowseExamplePath"))));
-                var dialogForm = Gui.WaitForForm(f => f.GetType().Name == "DialogForm");
-                Gui.On(dialogForm, () =>
-                {
-                    var dialog = (FolderBrowserDialog)dialogForm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogForm);
-                    dialog.SelectedPath = examples;
-                    ((Button)typeof(FolderBrowserDialog).GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
-                });
+                Gui.ChooseFolderInDialog(examples);
                 var combo = Gui.Find<ComboBox>(form, "cbExamples");
                 Gui.WaitUntil(() => Gui.On(form, () => combo.Items.Count) == 2, 5000, "examples listed");
                 Assert.Equal(new[] { "a.txt", "b.txt" }, Gui.On(form, () => combo.Items.Cast<string>().OrderBy(n => n).ToArray()));

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using LIAutostartCleaner;
 using Microsoft.Win32;
@@ -57,13 +56,7 @@ namespace LogistikInterface.Tests
             {
                 // Browse: choose the folder in the dialog that the button opens.
                 Gui.On(form, () => form.BeginInvoke((Action)(() => Gui.Find<Button>(form, "folderBrowserButton").PerformClick())));
-                var dialogForm = Gui.WaitForForm(f => f.GetType().Name == "DialogForm");
-                Gui.On(dialogForm, () =>
-                {
-                    var dialog = (FolderBrowserDialog)dialogForm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogForm);
-                    dialog.SelectedPath = root;
-                    ((Button)typeof(FolderBrowserDialog).GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
-                });
+                Gui.ChooseFolderInDialog(root);
                 var info = Gui.Find<Label>(form, "additionalInfoLabel");
                 Gui.WaitUntil(() => Gui.On(form, () => info.Text).StartsWith(root), 5000, "folder chosen");
 
