@@ -19,6 +19,11 @@ namespace LogistikInterface.Tests
     /// </summary>
     public sealed class LiHost : IDisposable
     {
+        /// <summary>The probe plug-in LIUnitTest (tests/LogistikInterface.Tests/LIUnitTest), built beside
+        /// the tests that reference it, and the file in the LI's folder where it logs what it receives.</summary>
+        public static readonly string ProbeDll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LIUnitTest.dll");
+        public const string ProbeLog = "LIUnitTest.txt";
+
         public readonly string Folder;
         public Process Process;
         private readonly StringBuilder stderr = new StringBuilder();

@@ -11,13 +11,11 @@ namespace LogistikInterface.Tests
     /// </summary>
     public class LogistikInterfaceTests
     {
-        private static readonly string Probe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LIUnitTest.dll");
-        private const string Log = "LIUnitTest.txt";
         private const string Running = "msg;running;main_F0E54FF3;2;";
 
         private static LiHost Start(int port, params string[] overrides)
         {
-            return new LiHost(LiHost.MainIni(port, "LIUnitTest", overrides), "MainGui", Probe).Start();
+            return new LiHost(LiHost.MainIni(port, "LIUnitTest", overrides), "MainGui", LiHost.ProbeDll).Start();
         }
 
         private static LIMessage Msg(string[] recipients, string command, object data = null)
@@ -43,7 +41,7 @@ namespace LogistikInterface.Tests
             int port = LiHost.FreePort();
             using (var li = Start(port))
             {
-                var log = li.WaitForFileText(Log, Running);
+                var log = li.WaitForFileText(LiHost.ProbeLog, Running);
                 Assert.Contains("splash;True", log);
                 Assert.Contains(Running, log);
                 var info = li.ReadFile("LogistikInterfaceStartupInfo.txt");
@@ -52,7 +50,7 @@ namespace LogistikInterface.Tests
 
                 ToProbe(port, "unitTestClick", "buttonExit");
                 Assert.True(li.WaitForExit(), li.Stderr);
-                Assert.EndsWith("exit" + Environment.NewLine, li.ReadFile(Log));
+                Assert.EndsWith("exit" + Environment.NewLine, li.ReadFile(LiHost.ProbeLog));
             }
         }
 
@@ -63,7 +61,7 @@ namespace LogistikInterface.Tests
             {
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.Contains("Ungültiger Wert in LogistikInterface.ini für Autostart: maybe", li.Stderr);
-                Assert.DoesNotContain("msg;running", li.ReadFile(Log));
+                Assert.DoesNotContain("msg;running", li.ReadFile(LiHost.ProbeLog));
             }
         }
 
@@ -71,7 +69,7 @@ namespace LogistikInterface.Tests
         public void StartRules_AssertionsAndTheSingleGuiRule()
         {
             // a local target must service the asserted command
-            using (var li = new LiHost(LiHost.MainIni(0, ""), "MainGui", Probe))
+            using (var li = new LiHost(LiHost.MainIni(0, ""), "MainGui", LiHost.ProbeDll))
             {
                 li.WriteComponentIni("LIUnitTest", "[Test]\nAssertComponent=MainGui\nAssertCommand=printLabel\n");
                 li.Start();
@@ -80,14 +78,14 @@ namespace LogistikInterface.Tests
                 Assert.Contains("printLabel", li.ReadFile("LogistikInterfaceStartupInfo.txt"));
             }
             // exactly one GUI plug-in
-            using (var li = new LiHost(LiHost.MainIni(0, ""), "MainGui", Probe))
+            using (var li = new LiHost(LiHost.MainIni(0, ""), "MainGui", LiHost.ProbeDll))
             {
                 File.Copy(Path.Combine(LiHost.Built, "components", "MainGui.dll"), Path.Combine(li.Folder, "components", "MainGui2.dll"));
                 li.Start();
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.Contains("Es wurden mehrere GUI-Komponenten gefunden", li.Stderr);
             }
-            using (var li = new LiHost(LiHost.MainIni(0, ""), Probe).Start())
+            using (var li = new LiHost(LiHost.MainIni(0, ""), LiHost.ProbeDll).Start())
             {
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.Contains("Es wurde keine GUI-Komponente gefunden", li.Stderr);
@@ -100,12 +98,12 @@ namespace LogistikInterface.Tests
             int port = LiHost.FreePort();
             using (var li = Start(port))
             {
-                li.WaitForFileText(Log, Running);
+                li.WaitForFileText(LiHost.ProbeLog, Running);
                 ToProbe(port, "unitTestSubmit", Msg(new[] { "LIUnitTest" }, "direct"));
                 ToProbe(port, "unitTestSubmit", Msg(new[] { "MainGui" }, "toGui"));
                 ToProbe(port, "unitTestSubmit", Msg(new string[0], "log_detailed", "dropped"));
                 ToProbe(port, "unitTestSubmit", Msg(new[] { "Nobody" }, "lost"));
-                var log = li.WaitForFileText(Log, "msg;log_error;");
+                var log = li.WaitForFileText(LiHost.ProbeLog, "msg;log_error;");
 
                 Assert.Equal(1, Count(log, "msg;direct;LIUnitTest;"));
                 Assert.Contains("msg;toGui;LIUnitTest;", log);
@@ -121,12 +119,12 @@ namespace LogistikInterface.Tests
             int port = LiHost.FreePort();
             using (var li = Start(port))
             {
-                li.WaitForFileText(Log, Running);
+                li.WaitForFileText(LiHost.ProbeLog, Running);
                 // as 006 sends it
                 Assert.Equal(0, LiHost.SendTelegram(port, "<LogistikInterface_Message command_name=\"externalLinkRawDataReceived\" command_mainversion=\"1\" command_subversion=\"0\" kind=\"Information\" sender=\"LIServiceTool\" message_id=\"1000000\"><recipient name=\"LIUnitTest\"/><data><object_array><int>0</int><string>raw data</string></object_array></data></LogistikInterface_Message>"));
                 Assert.Equal(5, LiHost.SendTelegram(port, "<LogistikInterface_Message command_name=\"x\"></LogistikInterface_Message>"));
                 Assert.Equal(1, LiHost.SendTelegram(port, "<x/>", 3));
-                Assert.Contains("msg;externalLinkRawDataReceived;LIServiceTool;2;1000000;0,raw data", li.WaitForFileText(Log, "raw data"));
+                Assert.Contains("msg;externalLinkRawDataReceived;LIServiceTool;2;1000000;0,raw data", li.WaitForFileText(LiHost.ProbeLog, "raw data"));
             }
         }
 
@@ -137,10 +135,10 @@ namespace LogistikInterface.Tests
             using (var a = Start(portA))
             using (var b = Start(portB))
             {
-                a.WaitForFileText(Log, Running);
-                b.WaitForFileText(Log, Running);
+                a.WaitForFileText(LiHost.ProbeLog, Running);
+                b.WaitForFileText(LiHost.ProbeLog, Running);
                 ToProbe(portA, "unitTestSubmit", Msg(new[] { "LIUnitTest@127.0.0.1:" + portB }, "remoteHello", new object[] { 1, "x" }));
-                Assert.Contains("msg;remoteHello;LIUnitTest@127.0.0.1:" + portA + ";2;", b.WaitForFileText(Log, "remoteHello"));
+                Assert.Contains("msg;remoteHello;LIUnitTest@127.0.0.1:" + portA + ";2;", b.WaitForFileText(LiHost.ProbeLog, "remoteHello"));
             }
         }
 
@@ -152,16 +150,16 @@ namespace LogistikInterface.Tests
             {
                 Func<string> registry = () => string.Join("", Directory.GetFiles(Path.Combine(li.Folder, "Home"), "values.xml", SearchOption.AllDirectories)
                     .Where(f => f.ToLower().Contains("currentversion")).Select(File.ReadAllText));
-                li.WaitForFileText(Log, Running);
+                li.WaitForFileText(LiHost.ProbeLog, Running);
                 ToProbe(port, "unitTestClick", "buttonExit");
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.Contains("MELVAZA", registry());
                 Assert.Contains(Path.Combine(li.Folder, "LogistikInterface.exe"), registry());
 
                 File.WriteAllText(Path.Combine(li.Folder, "LogistikInterface.ini"), LiHost.MainIni(port, "LIUnitTest"));
-                File.Delete(Path.Combine(li.Folder, Log));
+                File.Delete(Path.Combine(li.Folder, LiHost.ProbeLog));
                 li.Start();
-                li.WaitForFileText(Log, Running);
+                li.WaitForFileText(LiHost.ProbeLog, Running);
                 ToProbe(port, "unitTestClick", "buttonExit");
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.DoesNotContain("MELVAZA", registry());
@@ -174,9 +172,9 @@ namespace LogistikInterface.Tests
             int port = LiHost.FreePort();
             using (var li = Start(port))
             {
-                Assert.Contains("texts;Sonde;Starte...", li.WaitForFileText(Log, Running));
+                Assert.Contains("texts;Sonde;Starte...", li.WaitForFileText(LiHost.ProbeLog, Running));
                 ToProbe(port, "unitTestClick", "buttonLanguage");
-                Assert.Contains("texts;Probe;Starting...", li.WaitForFileText(Log, "texts;Probe"));
+                Assert.Contains("texts;Probe;Starting...", li.WaitForFileText(LiHost.ProbeLog, "texts;Probe"));
             }
         }
 

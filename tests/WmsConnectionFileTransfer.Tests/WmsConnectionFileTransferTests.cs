@@ -14,8 +14,6 @@ namespace LogistikInterface.Tests
     /// </summary>
     public class WmsConnectionFileTransferTests
     {
-        private static readonly string Probe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LIUnitTest.dll");
-        private const string Log = "LIUnitTest.txt";
         private const string Sent = "msg;externalLinkRawDataReceived;WmsConnectionFileTransfer;2;";
 
         private static readonly string[] Ini = {
@@ -33,7 +31,7 @@ namespace LogistikInterface.Tests
         /// <summary>Starts the LI with the 014 INI above, each "Key=Value" override replacing its key's line.</summary>
         private static LiHost Start(int port, string mainIniOverride, params string[] overrides)
         {
-            var li = new LiHost(LiHost.MainIni(port, "LIUnitTest", mainIniOverride), "MainGui", Probe, "WmsConnectionFileTransfer");
+            var li = new LiHost(LiHost.MainIni(port, "LIUnitTest", mainIniOverride), "MainGui", LiHost.ProbeDll, "WmsConnectionFileTransfer");
             li.WriteComponentIni("WmsConnectionFileTransfer", string.Join("\n", Ini.Select(l =>
                 overrides.FirstOrDefault(o => l.Contains("=") && o.StartsWith(l.Substring(0, l.IndexOf('=') + 1))) ?? l)) + "\n");
             return li;
@@ -41,7 +39,7 @@ namespace LogistikInterface.Tests
 
         private static string[] Contents(LiHost li)
         {
-            return li.ReadFile(Log).Split('\n').Where(l => l.StartsWith(Sent)).Select(l => l.Trim().Split(';').Last()).ToArray();
+            return li.ReadFile(LiHost.ProbeLog).Split('\n').Where(l => l.StartsWith(Sent)).Select(l => l.Trim().Split(';').Last()).ToArray();
         }
 
         private static string[] Files(LiHost li, string folder)
@@ -77,7 +75,7 @@ namespace LogistikInterface.Tests
                 Directory.CreateDirectory(Path.Combine(li.Folder, "in"));
                 Put(li, "f005.txt");
                 li.Start();
-                li.WaitForFileText(Log, "msg;running;");
+                li.WaitForFileText(LiHost.ProbeLog, "msg;running;");
                 Thread.Sleep(1000); // the component has taken f005 as it starts
                 Put(li, "f007.txt", "f006.txt", "f009.txt", "x.dat");
                 Thread.Sleep(500);
@@ -92,7 +90,7 @@ namespace LogistikInterface.Tests
 
                 Put(li, "f010.txt");
                 Trigger(port);
-                li.WaitForFileText(Log, "7,c010");
+                li.WaitForFileText(LiHost.ProbeLog, "7,c010");
                 Thread.Sleep(300);
                 Assert.Equal(count + 1, Contents(li).Length);
                 Assert.Equal(leftIn, string.Join(" ", Files(li, "in")));
@@ -107,16 +105,16 @@ namespace LogistikInterface.Tests
                 "PerformRegExFileContentPrecheck=True", "FolderPathMoveTo="))
             {
                 li.Start();
-                var log = li.WaitForFileText(Log, "folders in filetransfer ini file not found");
+                var log = li.WaitForFileText(LiHost.ProbeLog, "folders in filetransfer ini file not found");
                 Assert.Contains("msg;osdDisplayMsg;WmsConnectionFileTransfer;2;", log);
                 Assert.Contains(";text,0,2147483647,3,True,False,True,WMS-Verzeichnisse nicht erreichbar", log);
                 Thread.Sleep(2500);
                 Directory.CreateDirectory(Path.Combine(li.Folder, "in"));
-                Assert.Contains(";text,0,0,3,True,False,True,WMS-Verzeichnisse nicht erreichbar", li.WaitForFileText(Log, "folders in filetransfer ini file found", 5000));
+                Assert.Contains(";text,0,0,3,True,False,True,WMS-Verzeichnisse nicht erreichbar", li.WaitForFileText(LiHost.ProbeLog, "folders in filetransfer ini file found", 5000));
 
                 File.WriteAllText(Path.Combine(li.Folder, "in", "f001.txt"), "ok-1");
                 File.WriteAllText(Path.Combine(li.Folder, "in", "f002.txt"), "bad");
-                Assert.Contains(Sent, li.WaitForFileText(Log, "7,ok-1"));
+                Assert.Contains(Sent, li.WaitForFileText(LiHost.ProbeLog, "7,ok-1"));
                 Gui.WaitUntil(() => Files(li, "in").Length == 1 && Files(li, "in")[0].StartsWith("Error_"), 5000, "f001 deleted, f002 renamed");
                 Assert.Matches("^Error_\\d{8}-\\d{9}-f002.txt$", Files(li, "in")[0]);
                 Assert.Equal(new[] { "7,ok-1" }, Contents(li));
@@ -136,7 +134,7 @@ namespace LogistikInterface.Tests
                 li.Start();
                 Assert.True(li.WaitForExit(), li.Stderr);
                 Assert.Contains(message, li.Stderr);
-                Assert.DoesNotContain("msg;running", li.ReadFile(Log));
+                Assert.DoesNotContain("msg;running", li.ReadFile(LiHost.ProbeLog));
             }
         }
     }
