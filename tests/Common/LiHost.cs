@@ -10,7 +10,8 @@ using System.Threading;
 namespace LogistikInterface.Tests
 {
     /// <summary>
-    /// Lays out an LI install in a temp folder (a copy of out/LogistikInterface without its plug-ins and .txt files,
+    /// Lays out an LI install in a temp folder (temp/li-*/LogistikInterface: a copy of
+    /// out/LogistikInterface without its plug-ins and .txt files,
     /// the given LogistikInterface.ini, and the given component DLLs and INIs in components/), runs
     /// LogistikInterface.exe there under Mono as its own process and removes it all on Dispose.
     /// The process runs with LI_UNATTENDED=1 (message boxes only go to stderr, see Stderr) and HOME
@@ -46,7 +47,8 @@ namespace LogistikInterface.Tests
         /// "MainGui") or paths of DLLs; each DLL's .ini beside it is copied too.</summary>
         public LiHost(string mainIni, params string[] components)
         {
-            Folder = Path.Combine(Path.GetTempPath(), "li-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            // in a folder of its own, as in an install beside which other folders sit (e.g. 006's Examples)
+            Folder = Path.Combine(Path.GetTempPath(), "li-" + Guid.NewGuid().ToString("N").Substring(0, 8), "LogistikInterface");
             Directory.CreateDirectory(Path.Combine(Folder, "components"));
             Directory.CreateDirectory(Path.Combine(Folder, "Home"));
             foreach (var file in Directory.GetFiles(Built).Where(f => !f.EndsWith(".txt")))
@@ -86,9 +88,13 @@ namespace LogistikInterface.Tests
             File.WriteAllText(Path.Combine(Folder, "components", component + ".ini"), content);
         }
 
-        public LiHost Start()
+        /// <summary>named: run by a copy of the Mono runtime named LogistikInterface in the folder, so
+        /// that the process has the LI's name and folder (as on Windows; plain Mono gives "mono").</summary>
+        public LiHost Start(bool named = false)
         {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "LogistikInterface.exe") + "\"")
+            var runtime = named ? Path.Combine(Folder, "LogistikInterface") : "mono";
+            if (named) File.Copy(Process.GetCurrentProcess().MainModule.FileName, runtime, true);
+            var info = new ProcessStartInfo(runtime, "\"" + Path.Combine(Folder, "LogistikInterface.exe") + "\"")
             {
                 WorkingDirectory = Folder, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
             };
@@ -169,7 +175,7 @@ namespace LogistikInterface.Tests
         public void Dispose()
         {
             try { if (Process != null && !Process.HasExited) { Process.Kill(); Process.WaitForExit(5000); } } catch { }
-            try { Directory.Delete(Folder, true); } catch { }
+            try { Directory.Delete(Path.GetDirectoryName(Folder), true); } catch { }
         }
     }
 }

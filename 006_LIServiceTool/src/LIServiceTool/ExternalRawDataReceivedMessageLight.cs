@@ -29,12 +29,13 @@ namespace LIServiceTool {
 
 		public void Submit() {
 			try {
-				// Parse throws on a malformed address; that is swallowed below like any send
+				// Parse throws on a malformed address; that is shown below like any send
 				// failure.
 				LogistikInterfaceMainMain.LIMainTcpIp.sendOutboundMessage(System.Net.IPAddress.Parse(_ip), _port, ToString());
-			} catch (Exception) {
+			} catch (Exception exception) {
 				// local exceptions with connecting to the port should not break the program!
-				// do not exit()!
+				// do not exit()! They are shown instead.
+				System.Windows.Forms.MessageBox.Show(exception.Message, _senderPart2);
 			}
 		}
 

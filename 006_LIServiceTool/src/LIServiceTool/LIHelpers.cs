@@ -41,11 +41,12 @@ namespace LIServiceTool
 
         private static string retrieveDirectoryPath(string pathToInstallation, string directoryName)
         {
-            // The examples folder sits beside the installation, in its parent. Normalising first
-            // strips a trailing separator, so GetParent moves up one level instead of returning
-            // the same folder. For example, "C:\jalralia\LogistikInterface\" gives
-            // "C:\JALRALIA\Examples\". A drive root has no parent, and this throws.
-            return Path.Combine(Directory.GetParent(NormalizePath(pathToInstallation)).FullName, directoryName);
+            // The examples folder sits beside the installation, in its parent. A trailing separator
+            // is stripped first, so GetParent moves up one level instead of returning the same
+            // folder; the case stays, as file systems may heed it. For example,
+            // "C:\jalralia\LogistikInterface\" gives "C:\jalralia\Examples\". A drive root has
+            // no parent, and this throws.
+            return Path.Combine(Directory.GetParent(pathToInstallation.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)).FullName, directoryName);
         }
 
         internal static FileInfo[] getFiles(string filePath, string fileExtension)
