@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -122,20 +123,34 @@ namespace LogistikInterface.Tests
         }
 
         [Fact]
-        public void IniNotListening_IsBackedUpSetToListenOnTheToolsPort_AndTheRestartIsAsked()
+        public void IniNotListening_IsBackedUpSetToListenOnTheToolsPort_AndTheLIRestartedOnRequest()
         {
             using (var li = Li(0, true))
             {
                 var ini = li.ReadFile("LogistikInterface.ini");
-                var tool = Tool.StartIn(li.Folder);
-                tool.Answer("Do you want to restart the Logistics Interface now?", "No");
-                Assert.Equal(li.Folder + "/", tool.Text("labelPathToInstallation"));
-                tool.Close();
+                // the restarted LI inherits this process's environment
+                Environment.SetEnvironmentVariable("LI_UNATTENDED", "1");
+                var home = Environment.GetEnvironmentVariable("HOME");
+                Environment.SetEnvironmentVariable("HOME", Path.Combine(li.Folder, "Home"));
+                try
+                {
+                    var tool = Tool.StartIn(li.Folder);
+                    tool.Answer("Do you want to restart the Logistics Interface now?", "Yes");
+                    Assert.Equal(li.Folder + "/", tool.Text("labelPathToInstallation"));
+                    tool.Close();
 
-                Assert.Equal(ini, li.ReadFile("components/bu/LogistikInterface.ini"));
-                Assert.Equal(ini.Replace("ListenForMessagesFromOtherInstances=false", "ListenForMessagesFromOtherInstances=true").Replace("ListenPort=0", "ListenPort=9665"),
-                    li.ReadFile("LogistikInterface.ini"));
-                Assert.False(li.Process.HasExited);
+                    Assert.Equal(ini, li.ReadFile("components/bu/LogistikInterface.ini"));
+                    Assert.Equal(ini.Replace("ListenForMessagesFromOtherInstances=false", "ListenForMessagesFromOtherInstances=true").Replace("ListenPort=0", "ListenPort=9665"),
+                        li.ReadFile("LogistikInterface.ini"));
+                    Assert.True(li.Process.WaitForExit(15000));
+                    Gui.WaitUntil(() => li.ReadFile(LiHost.ProbeLog).Split(new[] { "msg;running" }, StringSplitOptions.None).Length == 3, 20000, "the restarted LI running");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("HOME", home);
+                    foreach (var process in Process.GetProcesses())
+                        try { if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains(li.Folder)) process.Kill(); } catch { }
+                }
             }
         }
 
