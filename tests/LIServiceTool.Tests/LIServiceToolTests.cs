@@ -148,9 +148,28 @@ namespace LogistikInterface.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("HOME", home);
+                    Environment.SetEnvironmentVariable("LI_UNATTENDED", null);
                     foreach (var process in Process.GetProcesses())
                         try { if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains(li.Folder)) process.Kill(); } catch { }
                 }
+            }
+        }
+
+        [Fact]
+        public void DatFileChoosesTheServiceIni_WhichGetsItsMissingSection_AndWithoutLIRunningTheChangeIsOnlyReported()
+        {
+            using (var li = new LiHost(LiHost.MainIni(LiHost.FreePort(), "")))
+            {
+                var ini = li.ReadFile("LogistikInterface.ini");
+                File.WriteAllText(Path.Combine(li.Folder, "LogistikInterfaceService.ini"), "[General]\nLanguageKey=DE\n");
+                File.WriteAllText(Path.Combine(li.Folder, "LIServiceTool.dat"), "LogistikInterfaceService");
+                var tool = Tool.StartIn(li.Folder);
+                Assert.DoesNotContain("restart", tool.Answer("The Logistics Interface configuration was updated."));
+                tool.Close();
+
+                Assert.Equal("[General]\nLanguageKey=DE\n", li.ReadFile("components/bu/LogistikInterfaceService.ini"));
+                Assert.Equal("[General]\nLanguageKey=DE\n[External]\nListenForMessagesFromOtherInstances=true\nListenPort=9665\n", li.ReadFile("LogistikInterfaceService.ini"));
+                Assert.Equal(ini, li.ReadFile("LogistikInterface.ini"));
             }
         }
 
@@ -160,7 +179,7 @@ namespace LogistikInterface.Tests
             using (var li = Li(LiHost.FreePort()))
             {
                 File.Copy(LiHost.ProbeDll, Path.Combine(li.Folder, "components", "UpcProzess.dll"));
-                File.Copy(LiHost.ProbeDll, Path.Combine(li.Folder, "components", "upcprozess2.dll"));
+                File.Copy(LiHost.ProbeDll, Path.Combine(li.Folder, "components", "upcprozess.dll"));
                 var examples = Path.Combine(Path.GetDirectoryName(li.Folder), "Examples");
                 Directory.CreateDirectory(examples);
                 File.WriteAllText(Path.Combine(examples, "order.txt"), "WMS;4711;Order");
