@@ -402,7 +402,7 @@ namespace LanneTia
 
 			MessageBox.Show("Component not found","error");
 
-			return null;
+			return default(LIComponent);
 		}
 
 		private void setComponent(LIComponent nComponent)
