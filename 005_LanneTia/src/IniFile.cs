@@ -195,9 +195,9 @@ namespace LanneTia
 					//write to logfile if value has changed
 					if (iniline.actValue != iniline.firstValue)
 					{
-						// The log holds only the part after the last backslash, e.g.
+						// The log holds only the part after the last directory separator, e.g.
 						// "C:\cfg\dev.ini" gives "dev.ini".
-						posSlash = fullName.LastIndexOf('\\')+1;
+						posSlash = fullName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1;
 
 						//write a log entry
 						logFileContent.Append(DateTime.Now.ToString("yyyyMMdd_HHmmss") + ";");
