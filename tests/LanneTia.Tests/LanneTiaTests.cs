@@ -174,5 +174,96 @@ namespace LogistikInterface.Tests
             // (the check boxes shown write back "True" as "true", which is logged too)
             Assert.Contains(log, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\d{8}_\d{6};WmsConnectionFileTransfer.ini;General_File_Reading;MaxNumberOfReadingRetries;2;5$"));
         }
+    
+        [Fact]
+        public void AMissingIniIsCreatedAfterAskingAndFilledWithTheDefaults()
+        {
+            var ini = Path.Combine(Install("Sample.lic"), "Sample.ini");
+            var form = OpenEditor(false);
+            Answer("Component: Sample has no ini-File! Create it?", DialogResult.Yes);
+            WaitForTabs(form);
+            Assert.True(File.Exists(ini));
+            // Closing asks to save what was created.
+            Later(form, form.Close);
+            Answer("Save changes in 'Sample.ini' ?", DialogResult.Yes);
+            Gui.WaitUntil(() => File.ReadAllText(ini) != "", 5000, "INI saved");
+            Assert.Equal(new[] { "[Main]", "Active = false", "Count = 5", "Factor = 1.5", "Code = AB", "Mode = FAST", "[Files]", "Folder = ", "Log = ", "[Links]", "Partner = ", "Copies = ", "MasterGui = " }, File.ReadAllLines(ini));
+            Assert.Contains(File.ReadAllLines(Path.Combine(dir, "LanneTiaLog.txt")), l => l.EndsWith(";Sample.ini;Main;Count;;5"));
+        }
+
+        [Fact]
+        public void ResetRestoresTheDefaultAndValuesOutsideTheRangeOrPatternAreRefused()
+        {
+            var ini = Path.Combine(Install("Sample.lic", "Sample.ini"), "Sample.ini");
+            var form = OpenEditor();
+            try
+            {
+                var count = Row(form, "Main", "Count");
+                var countBox = Gui.Find<TextBox>(count, "TBValue");
+                Gui.On(form, () => countBox.Text = "99");
+                Later(form, () => Leave(countBox));
+                Answer("Value has to between 1 and 10", DialogResult.OK);
+                Gui.WaitUntil(() => Shown(count) == "5", 5000, "default back");
+
+                Gui.On(form, () => { countBox.Text = "3"; Leave(countBox); });
+                Assert.Equal("3", Shown(count));
+                Gui.On(form, () => Gui.Find<Button>(count, "BTReset").PerformClick());
+                Assert.Equal("5", Shown(count));
+
+                var codeBox = Gui.Find<TextBox>(Row(form, "Main", "Code"), "TBValue");
+                Gui.On(form, () => codeBox.Text = "ab1");
+                Later(form, () => Leave(codeBox));
+                Answer("Value did not match to the following regular expression:^[A-Z]+$", DialogResult.OK);
+
+                Later(form, () => Gui.Find<Button>(form, "BTSave").PerformClick());
+                Answer("Save changes in 'Sample.ini' ?", DialogResult.Yes);
+                Gui.WaitUntil(() => File.ReadAllText(ini).Contains("Count = 5"), 5000, "INI saved");
+            }
+            finally { Gui.Close(form); }
+            Assert.Contains("Code = XY", File.ReadAllLines(ini));
+        }
+
+        [Fact]
+        public void TheOnScreenKeyboardTypesIntoTheChosenRow()
+        {
+            var ini = Path.Combine(Install("Sample.lic", "Sample.ini"), "Sample.ini");
+            var form = OpenEditor();
+            try
+            {
+                var code = Row(form, "Main", "Code");
+                Later(form, () => Gui.Find<Button>(code, "BTKeyboard").PerformClick());
+                var keyboard = Gui.WaitForForm(f => f is KeyboardForm);
+                Assert.Equal("XY", Gui.On(keyboard, () => Gui.Find<TextBox>(keyboard, "TBResult").Text));
+                foreach (var key in new[] { "cmdClear", "cmdAbc123", "cmdQ", "cmdZ", "cmdOK" })
+                    Gui.On(keyboard, () => Gui.Find<Button>(keyboard, key).PerformClick());
+                Gui.WaitUntil(() => Shown(code) == "QZ", 5000, "typed into the row");
+
+                Later(form, () => Gui.Find<Button>(form, "BTSave").PerformClick());
+                Answer("Save changes in 'Sample.ini' ?", DialogResult.Yes);
+                Gui.WaitUntil(() => File.ReadAllText(ini).Contains("Code = QZ"), 5000, "INI saved");
+            }
+            finally { Gui.Close(form); }
+        }
+
+        [Fact]
+        public void ExpertModeShowsTheExpertComponentsSectionsAndEntries()
+        {
+            Install("Sample.lic", "Sample.ini", "Expert.lic", "Expert.ini");
+            var form = OpenEditor();
+            try
+            {
+                Assert.DoesNotContain(Rows(form, "Main"), r => Label(r) == "Tuning");
+                Gui.On(form, () => Gui.Find<ComboBox>(form, "CBMode").SelectedIndex = 1);
+                Gui.WaitUntil(() => Gui.On(form, () => Gui.Find<TabControl>(form, "TCMainTab").TabPages.Cast<TabPage>().Any(p => p.Text == "Service")), 15000, "expert section shown");
+                Assert.Equal(new[] { "Expert", "Sample" }, Items(form, "LBComponents"));
+                Assert.Equal("Sample", Gui.On(form, () => Gui.Find<ListBox>(form, "LBComponents").SelectedItem));
+                Assert.Equal("3", Shown(Row(form, "Main", "Tuning")));
+
+                // Its option lists the INI's entries that the description lacks.
+                Later(form, () => Gui.Find<CheckBox>(form, "CBCheckMissingLicEntries").Checked = true);
+                Answer("could not be found in the lic-file:\r\nLegacy, ", DialogResult.OK);
+            }
+            finally { Gui.Close(form); }
+        }
     }
 }
