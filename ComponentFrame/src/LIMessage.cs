@@ -97,6 +97,14 @@ namespace LogistikInterface
 			return doc.OuterXml;
 		}
 
+		/// <summary>
+		/// The data alone, as the single child of the data element in getXmlVersionOfNode.
+		/// </summary>
+		public string getXmlVersionOfData()
+		{
+			return getDataXml(data, new XmlDocument()).OuterXml;
+		}
+
 		private XmlElement getXmlElement(XmlDocument doc)
 		{
 			XmlElement el = doc.CreateElement(XML_MESSAGE);
@@ -128,7 +136,7 @@ namespace LogistikInterface
 			}
 		}
 
-		private static string getKindName(LIMessageKind kind)
+		public static string getKindName(LIMessageKind kind)
 		{
 			switch (kind)
 			{

@@ -42,7 +42,8 @@ namespace LogistikInterface
 			showPlainMsgBox(text, appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 		}
 
-		private static bool getBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, ref bool target)
+		/// <summary>trueText and falseText are the two values allowed (case ignored).</summary>
+		private static bool getBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, string trueText, string falseText, ref bool target)
 		{
 			string value;
 			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, false, out value))
@@ -53,12 +54,12 @@ namespace LogistikInterface
 			{
 				return true;
 			}
-			if (value.Equals("True", StringComparison.OrdinalIgnoreCase) || value.Equals("False", StringComparison.OrdinalIgnoreCase))
+			if (value.Equals(trueText, StringComparison.OrdinalIgnoreCase) || value.Equals(falseText, StringComparison.OrdinalIgnoreCase))
 			{
-				target = value.Equals("True", StringComparison.OrdinalIgnoreCase);
+				target = value.Equals(trueText, StringComparison.OrdinalIgnoreCase);
 				return true;
 			}
-			showIniValueMessageBox("IniValueNotBoolean", comp, sec, key, value, "True", "False");
+			showIniValueMessageBox("IniValueNotBoolean", comp, sec, key, value, trueText, falseText);
 			return false;
 		}
 
@@ -85,12 +86,12 @@ namespace LogistikInterface
 
 		public static bool getSingleMandatoryBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, ref bool target)
 		{
-			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, ref target);
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, "True", "False", ref target);
 		}
 
 		public static bool getSingleOptionalBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, ref bool target)
 		{
-			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, ref target);
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, "True", "False", ref target);
 		}
 
 		public static bool getSingleMandatoryIntFromIniAndShowMessageBoxes(string comp, string sec, string key, ref int target)
@@ -215,6 +216,38 @@ namespace LogistikInterface
 					new LIMessageCommand("oneTimeTimerTick", new LIMessageCommandVersion(1, 1)), LIMessageKind.INFORMATION,
 					new object[] { timerName, counter }));
 			}, null, ms, System.Threading.Timeout.Infinite);
+		}
+
+		public static bool getSingleMandatoryBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, string trueText, string falseText, ref bool target)
+		{
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, trueText, falseText, ref target);
+		}
+
+		public static bool getSingleOptionalBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, string trueText, string falseText, ref bool target)
+		{
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, trueText, falseText, ref target);
+		}
+
+		/// <summary>A number with "." as decimal point; the range is inclusive.</summary>
+		public static bool getSingleOptionalDoubleFromIniAndShowMessageBoxes(string comp, string sec, string key, double min, double max, ref double target)
+		{
+			string value;
+			if (!readIniValueAndShowMessageBoxes(comp, sec, key, false, false, out value))
+			{
+				return false;
+			}
+			if (value == null)
+			{
+				return true;
+			}
+			double number;
+			if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) && number >= min && number <= max)
+			{
+				target = number;
+				return true;
+			}
+			showIniValueMessageBox("IniValueNotNumber", comp, sec, key, value, min.ToString(CultureInfo.InvariantCulture), max.ToString(CultureInfo.InvariantCulture));
+			return false;
 		}
 	}
 }

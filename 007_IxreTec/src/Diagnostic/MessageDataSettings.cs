@@ -32,23 +32,6 @@ namespace IxreTec.Diagnostic
 		Information
 	};
 
-	enum Alignment
-	{
-		UndefinedAlignment = 1,
-		Left,
-		Center,
-		Right
-	};
-
-	enum FileType
-	{
-		/// <summary>
-		/// Starts at 0, unlike the other enumerations here, which start at 1.
-		/// </summary>
-		RegularFile,
-		Folder
-	};
-
 	enum UserRole
 	{
 		DefaultRole = 1,

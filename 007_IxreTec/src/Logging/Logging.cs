@@ -72,15 +72,28 @@ namespace Logging
             try
             {
                 //Mandatory General
-                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_ACTIVE, "True", "False", out GlobalContext.Instance.iniIsNormalLoggingActive))
+                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_ACTIVE, "True", "False", ref GlobalContext.Instance.iniIsNormalLoggingActive))
                 {
                     return false;
                 }
 
                 //Optional General
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DEACTIVATE_ENCRYPTION, "True", "False", out GlobalContext.Instance.iniDeactivateEncryption))
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DEACTIVATE_ENCRYPTION, "True", "False", ref GlobalContext.Instance.iniDeactivateEncryption))
                 {
                     return false;
+                }
+
+                // Read before the folder checks below, which depend on it.
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_SHOW_OSD_FOR_NON_EXISTING_LOG_PATH_INSTEAD_NOT_RUNNING, ref GlobalContext.Instance.iniOsdEnabled))
+                {
+                    return false;
+                }
+                if (GlobalContext.Instance.iniOsdEnabled)
+                {
+                    if (!LIStaticHelpers.getComponentNameFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OSD_COMPONENT, true, ref GlobalContext.Instance.iniOSDComponent))
+                    {
+                        return false;
+                    }
                 }
 
                 if (GlobalContext.Instance.iniIsNormalLoggingActive)
@@ -95,8 +108,6 @@ namespace Logging
                         GlobalContext.Instance.iniNormalFolder = Path.Combine(new DirectoryInfo(LIStaticHelpers.componentsFolder).Parent.FullName, GlobalContext.Instance.iniNormalFolder);
                         if (!Directory.Exists(GlobalContext.Instance.iniNormalFolder))
                         {
-                            // Uses iniOsdEnabled before it is read from the ini further down, so
-                            // here it still holds whatever value it had before this method ran.
                             if (!GlobalContext.Instance.iniOsdEnabled)
                             {
                                 LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey(getInternalName(), "ErrorFolderNotExist"));
@@ -109,7 +120,7 @@ namespace Logging
                             return true;
                         }
                     }
-                    if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_BLACKLIST_ACTIVE, out GlobalContext.Instance.iniIsBlacklistActive))
+                    if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_BLACKLIST_ACTIVE, ref GlobalContext.Instance.iniIsBlacklistActive))
                     {
                         return false;
                     }
@@ -118,7 +129,7 @@ namespace Logging
                         blacklist = new BlacklistManager(Path.Combine(LIStaticHelpers.componentsFolder, getInternalName() + @".blf"));
                         blacklist.loadBlacklist();
                     }
-                    if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_WHITELIST_ACTIVE, out GlobalContext.Instance.iniIsWhitelistActive))
+                    if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_WHITELIST_ACTIVE, ref GlobalContext.Instance.iniIsWhitelistActive))
                     {
                         return false;
                     }
@@ -130,13 +141,13 @@ namespace Logging
                 }
 
                 //Optional Customer
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_CUSTOMER_SECTION, INI_CUSTOMER_ACTIVE, "True", "False", out GlobalContext.Instance.iniIsCustomerLoggingActive))
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_CUSTOMER_SECTION, INI_CUSTOMER_ACTIVE, "True", "False", ref GlobalContext.Instance.iniIsCustomerLoggingActive))
                 {
                     return false;
                 }
 
                 //Optional General
-                if (!LIStaticHelpers.getSingleOptionalDoubleFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_GUARANTEED_DISK_SPACE_TO_KEEP_IN_MB, 0, double.MaxValue, out GlobalContext.Instance.iniGuaranteedDiskSpaceToKeepInMb))
+                if (!LIStaticHelpers.getSingleOptionalDoubleFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_GUARANTEED_DISK_SPACE_TO_KEEP_IN_MB, 0, double.MaxValue, ref GlobalContext.Instance.iniGuaranteedDiskSpaceToKeepInMb))
                 {
                     return false;
                 }
@@ -162,25 +173,14 @@ namespace Logging
                         }
                     }
                 }
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_SHOW_OSD_FOR_NON_EXISTING_LOG_PATH_INSTEAD_NOT_RUNNING, out GlobalContext.Instance.iniOsdEnabled))
-                {
-                    return false;
-                }
-                if (GlobalContext.Instance.iniOsdEnabled)
-                {
-                    if (!LIStaticHelpers.getComponentNameFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OSD_COMPONENT, true, out GlobalContext.Instance.iniOSDComponent))
-                    {
-                        return false;
-                    }
-                }
 
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DELETE_AFTER_DAYS, 0, 365, out GlobalContext.Instance.iniDeleteAfterDays))
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DELETE_AFTER_DAYS, 0, 365, ref GlobalContext.Instance.iniDeleteAfterDays))
                 {
                     return false;
                 }
                 // Reset first, because the setting is optional and may leave the value untouched.
                 GlobalContext.Instance.iniNumberOfFilesToKeep = 0;
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_NUMBER_KEEP_FILES, 0, int.MaxValue, out GlobalContext.Instance.iniNumberOfFilesToKeep))
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_NUMBER_KEEP_FILES, 0, int.MaxValue, ref GlobalContext.Instance.iniNumberOfFilesToKeep))
                 {
                     return false;
                 }
@@ -197,7 +197,7 @@ namespace Logging
                     activeFileListCustomer = null;
                 }
                 // At least 1000 messages per file.
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_START_NEW_FILE_AFTER_MESSAGES, 1000, int.MaxValue, out GlobalContext.Instance.iniMaxNumberOfMessages))
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_START_NEW_FILE_AFTER_MESSAGES, 1000, int.MaxValue, ref GlobalContext.Instance.iniMaxNumberOfMessages))
                 {
                     return false;
                 }
