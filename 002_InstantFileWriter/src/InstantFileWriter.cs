@@ -173,7 +173,7 @@ namespace InstantFileWriter
         /// </summary>
         /// <param name="telegramm">content of the file</param>
         /// <param name="filePath">path of the file </param>
-        private void writeFile(string telegramm, string filePath)
+        private bool writeFile(string telegramm, string filePath)
         {
             try
             {
@@ -184,6 +184,7 @@ namespace InstantFileWriter
                 file.Close();
 
                 writeStatusLabel(ErrorAndStatus.SUCCESSFULLY_SAVED, Color.Green);
+                return true;
             }
             // if directory not found create directory
             catch (DirectoryNotFoundException)
@@ -194,18 +195,29 @@ namespace InstantFileWriter
                 // create dir path
                 for (int i = 0; i < (splittPath.Length - 1); i++)
                 {
-                    dirPath += splittPath[i] + "\\";
+                    dirPath += splittPath[i] + Path.DirectorySeparatorChar;
+                }
+
+                // a folder that is there and still can't be written into is no reason to try again
+                if (Directory.Exists(dirPath))
+                {
+                    writeStatusLabel(ErrorAndStatus.FILE_WRITE_ERROR, Color.Red);
+                    return false;
                 }
 
                 Directory.CreateDirectory(dirPath);
                 // try to write file again
-                writeFile(telegramm, filePath);
-                writeStatusLabel(ErrorAndStatus.SUCCESSFULLY_SAVED_WITH_DIR, Color.Green);
+                if (writeFile(telegramm, filePath))
+                {
+                    writeStatusLabel(ErrorAndStatus.SUCCESSFULLY_SAVED_WITH_DIR, Color.Green);
+                    return true;
+                }
             }
             catch (Exception)
             {
                 writeStatusLabel(ErrorAndStatus.FILE_WRITE_ERROR, Color.Red);
             }
+            return false;
         }
 
 

@@ -178,5 +178,22 @@ namespace LogistikInterface.Tests
             }
             finally { Gui.Close(form); }
         }
+
+        /// <summary>The default Windows path under the README's MONO_IOMAP=all: its folders are made
+        /// under the working folder (c:/jalralia/transfer) and the file saved, once.</summary>
+        [Fact]
+        public void DefaultPathSavesUnderTheWorkingFolder()
+        {
+            var made = Path.Combine(Environment.CurrentDirectory, "c:");
+            var form = Open();
+            try
+            {
+                Set(form, "tbTelegramm", "DEFAULT");
+                Click(form, "btnSend");
+                Assert.Equal("Directory created and file saved.", Text(form, "labStatusDirekt"));
+                Assert.Equal("DEFAULT", File.ReadAllText(Path.Combine(made, "jalralia", "transfer", "transfer.txt")));
+            }
+            finally { Gui.Close(form); Directory.Delete(made, true); }
+        }
     }
 }

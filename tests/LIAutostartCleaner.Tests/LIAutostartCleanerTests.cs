@@ -67,5 +67,33 @@ namespace LogistikInterface.Tests
             }
             finally { Gui.Close(form); }
         }
+
+        /// <summary>The command line as the README starts it, without MONO_IOMAP: the fixed INI is the file
+        /// named C:\jalralia\LogistikInterface\LogistikInterface.ini in the working folder (laid out and read
+        /// back by sh, as this test process runs under MONO_IOMAP).</summary>
+        [Theory]
+        [InlineData("true")]
+        [InlineData("false")]
+        public void CommandLineSetsAutostartAndCleansTheJhliValuesWithoutAWindow(string autostart)
+        {
+            var root = Path.Combine(Path.GetTempPath(), "acl_" + Guid.NewGuid().ToString("N"));
+            var run = Path.Combine(root, "Home", ".mono", "registry", "CurrentUser", "software", "microsoft", "windows", "currentversion", "run");
+            Directory.CreateDirectory(run);
+            File.WriteAllText(Path.Combine(run, "values.xml"), "<values>\n<value name=\"JHLI_one\" type=\"string\">a.exe</value>\n<value name=\"MELVAZA\" type=\"string\">b.exe</value>\n</values>\n");
+            File.WriteAllText(Path.Combine(root, "ini.txt"), "[General]\nAutostart = " + (autostart == "true" ? "false" : "true") + "\nTerminalID=0\n");
+            File.WriteAllText(Path.Combine(root, "run.sh"), "cp ini.txt 'C:\\jalralia\\LogistikInterface\\LogistikInterface.ini'\n"
+                + "env -u MONO_IOMAP HOME=\"$PWD/Home\" mono \"$1\" " + autostart + " || exit 1\n"
+                + "cp 'C:\\jalralia\\LogistikInterface\\LogistikInterface.ini' ini.txt\n");
+
+            var info = new System.Diagnostics.ProcessStartInfo("sh", "run.sh \"" + typeof(LIAutostartCleanerMainGuiForm).Assembly.Location + "\"") { WorkingDirectory = root, UseShellExecute = false };
+            using (var process = System.Diagnostics.Process.Start(info))
+                Assert.True(process.WaitForExit(30000) && process.ExitCode == 0, "ends by itself");
+
+            Assert.Equal("[General]\nAutostart = " + autostart + "\nTerminalID=0\n", File.ReadAllText(Path.Combine(root, "ini.txt")).Replace("\r", ""));
+            var values = File.ReadAllText(Path.Combine(run, "values.xml"));
+            Assert.DoesNotContain("JHLI_one", values);
+            Assert.Contains("MELVAZA", values);
+            Directory.Delete(root, true);
+        }
     }
 }
