@@ -180,5 +180,21 @@ namespace LogistikInterface.Tests
                 Assert.Empty(Files(li, "log"));
             }
         }
+
+        [Fact]
+        public void MissingCustomerFolder_WithOsd_TurnsOnlyTheCustomerLogOff_AndTheMessageLogKeepsItsSettings()
+        {
+            int port = LiHost.FreePort();
+            using (var li = Start(port, "LoggingActivate=True", "ShowOsdForNonExistingLogPathInsteadNotRunning=True"))
+            {
+                Directory.Delete(Path.Combine(li.Folder, "customer"));
+                li.Start();
+                li.WaitForFileText(LiHost.ProbeLog, "msg;running;");
+                Submit(port, "log_customer", "Kunde 1");
+                Exit(port, li);
+                Assert.Equal(new[] { "running", "unitTestSubmit", "log_customer", "unitTestSubmit", "unitTestClick" },
+                    Rows(li, Files(li, "log").Single()).Select(r => r.Split('|')[4]));
+            }
+        }
     }
 }

@@ -169,7 +169,6 @@ namespace Logging
                             }
                             showOsdForNonExistingLogPath = true;
                             GlobalContext.Instance.iniIsCustomerLoggingActive = false;
-                            return true;
                         }
                     }
                 }
