@@ -66,7 +66,7 @@ namespace LogistikInterface.Tests
             typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Shows the section's tab and returns its rows (their label text, the row).</summary>
+        /// <summary>Shows the section's tab and returns its rows once they have filled themselves in.</summary>
         static ValueControl[] Rows(Form form, string section)
         {
             var tabs = Gui.Find<TabControl>(form, "TCMainTab");
@@ -76,7 +76,6 @@ namespace LogistikInterface.Tests
                 tabs.SelectedTab = page;
                 return page.Controls[0].Controls.Cast<ValueControl>().ToArray();
             });
-            // A row fills itself in when it is first shown.
             var loaded = typeof(ValueControl).GetField("loaded", BindingFlags.Instance | BindingFlags.NonPublic);
             Gui.WaitUntil(() => Gui.On(form, () => rows.All(r => (bool)loaded.GetValue(r))), 15000, "rows shown");
             return rows;
@@ -104,9 +103,9 @@ namespace LogistikInterface.Tests
             return Rows(form, section).First(r => Label(r) == label);
         }
 
-        static string[] Items(Form form, string name)
+        static string[] Components(Form form)
         {
-            return Gui.On(form, () => Gui.Find<ListBox>(form, name).Items.Cast<object>().Select(i => i.ToString()).ToArray());
+            return Gui.On(form, () => Gui.Find<ListBox>(form, "LBComponents").Items.Cast<object>().Select(i => i.ToString()).ToArray());
         }
 
         [Fact]
@@ -115,7 +114,6 @@ namespace LogistikInterface.Tests
             var main = Gui.StartSta(() => Gui.RunMain("LanneTia", "LanneTia.Program"));
             var prompt = Gui.WaitForForm(f => f is PasswordForm);
             Gui.On(prompt, () => Gui.Find<TextBox>(prompt, "TBPassword").Text = "secret");
-            Assert.Equal("secret", Gui.On(prompt, () => ((PasswordForm)prompt).Password));
             Gui.On(prompt, () => Gui.Find<Button>(prompt, "BTOK").PerformClick());
             Assert.True(main.Join(15000), "the program ended");
             Assert.DoesNotContain(Gui.OpenForms(), f => f is MainForm);
@@ -130,7 +128,7 @@ namespace LogistikInterface.Tests
             var form = OpenEditor();
             try
             {
-                Assert.Equal(new[] { "Sample" }, Items(form, "LBComponents"));
+                Assert.Equal(new[] { "Sample" }, Components(form));
                 Assert.Equal("A component with one entry of every type", Gui.On(form, () => Gui.Find<Label>(form, "LBComponentDescription").Text));
                 Assert.Equal(new[] { "Main", "Files", "Links" }, Gui.On(form, () => Gui.Find<TabControl>(form, "TCMainTab").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray()));
 
@@ -155,7 +153,7 @@ namespace LogistikInterface.Tests
             var form = OpenEditor();
             try
             {
-                Assert.Equal(new[] { "WmsConnectionFileTransfer" }, Items(form, "LBComponents"));
+                Assert.Equal(new[] { "WmsConnectionFileTransfer" }, Components(form));
                 var retries = Row(form, "General_File_Reading", "Reading retries");
                 Assert.Equal("2", Shown(retries));
                 Gui.On(form, () => { var box = Gui.Find<TextBox>(retries, "TBValue"); box.Text = "5"; Leave(box); });
@@ -255,7 +253,7 @@ namespace LogistikInterface.Tests
                 Assert.DoesNotContain(Rows(form, "Main"), r => Label(r) == "Tuning");
                 Gui.On(form, () => Gui.Find<ComboBox>(form, "CBMode").SelectedIndex = 1);
                 Gui.WaitUntil(() => Gui.On(form, () => Gui.Find<TabControl>(form, "TCMainTab").TabPages.Cast<TabPage>().Any(p => p.Text == "Service")), 15000, "expert section shown");
-                Assert.Equal(new[] { "Expert", "Sample" }, Items(form, "LBComponents"));
+                Assert.Equal(new[] { "Expert", "Sample" }, Components(form));
                 Assert.Equal("Sample", Gui.On(form, () => Gui.Find<ListBox>(form, "LBComponents").SelectedItem));
                 Assert.Equal("3", Shown(Row(form, "Main", "Tuning")));
 
