@@ -42,7 +42,7 @@ namespace LogistikInterface
 			showPlainMsgBox(text, appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 		}
 
-		private static bool getBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, ref bool target)
+		private static bool getBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, string trueString, string falseString, ref bool target)
 		{
 			string value;
 			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, false, out value))
@@ -53,12 +53,12 @@ namespace LogistikInterface
 			{
 				return true;
 			}
-			if (value.Equals("True", StringComparison.OrdinalIgnoreCase) || value.Equals("False", StringComparison.OrdinalIgnoreCase))
+			if (value.Equals(trueString, StringComparison.OrdinalIgnoreCase) || value.Equals(falseString, StringComparison.OrdinalIgnoreCase))
 			{
-				target = value.Equals("True", StringComparison.OrdinalIgnoreCase);
+				target = value.Equals(trueString, StringComparison.OrdinalIgnoreCase);
 				return true;
 			}
-			showIniValueMessageBox("IniValueNotBoolean", comp, sec, key, value, "True", "False");
+			showIniValueMessageBox("IniValueNotBoolean", comp, sec, key, value, trueString, falseString);
 			return false;
 		}
 
@@ -85,12 +85,12 @@ namespace LogistikInterface
 
 		public static bool getSingleMandatoryBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, ref bool target)
 		{
-			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, ref target);
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, "True", "False", ref target);
 		}
 
 		public static bool getSingleOptionalBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, ref bool target)
 		{
-			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, ref target);
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, "True", "False", ref target);
 		}
 
 		public static bool getSingleMandatoryIntFromIniAndShowMessageBoxes(string comp, string sec, string key, ref int target)
@@ -215,6 +215,23 @@ namespace LogistikInterface
 					new LIMessageCommand("oneTimeTimerTick", new LIMessageCommandVersion(1, 1)), LIMessageKind.INFORMATION,
 					new object[] { timerName, counter }));
 			}, null, ms, System.Threading.Timeout.Infinite);
+		}
+
+		/// <summary>The value is trueString or falseString (any case).</summary>
+		public static bool getSingleMandatoryBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, string trueString, string falseString, ref bool target)
+		{
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, true, trueString, falseString, ref target);
+		}
+
+		/// <summary>The value is trueString or falseString (any case).</summary>
+		public static bool getSingleOptionalBooleanFromIniAndShowMessageBoxes(string comp, string sec, string key, string trueString, string falseString, ref bool target)
+		{
+			return getBooleanFromIniAndShowMessageBoxes(comp, sec, key, false, trueString, falseString, ref target);
+		}
+
+		public static bool getSingleOptionalIntFromIniAndShowMessageBoxes(string comp, string sec, string key, ref int target)
+		{
+			return getIntFromIniAndShowMessageBoxes(comp, sec, key, false, int.MinValue, int.MaxValue, ref target);
 		}
 	}
 }

@@ -208,5 +208,32 @@ namespace LogistikInterface
 			return -1;
 		}
 		#endregion
+
+		/// <summary>
+		/// Splits on '.', except inside a text between apostrophes, which keeps its apostrophes:
+		/// "1.2.3.0.'A.B'" gives 1, 2, 3, 0 and 'A.B'.
+		/// </summary>
+		public static string[] splitStringOnPointsKeepingApostrophes(string text)
+		{
+			List<string> parts = new List<string>();
+			StringBuilder part = new StringBuilder();
+			bool isInApostrophes = false;
+			foreach (char c in text)
+			{
+				if (c == '.' && !isInApostrophes)
+				{
+					parts.Add(part.ToString());
+					part.Length = 0;
+					continue;
+				}
+				if (c == '\'')
+				{
+					isInApostrophes = !isInApostrophes;
+				}
+				part.Append(c);
+			}
+			parts.Add(part.ToString());
+			return parts.ToArray();
+		}
 	}
 }
