@@ -147,45 +147,45 @@ namespace EvvaDor
         {
             try
             {
-                int tmpInt;
+                int tmpInt = 0;
 
                 //mandatory, first value.
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_TEST_MODUS, "true", "false", out this.iniIsTestModus)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_TEST_MODUS, "true", "false", ref this.iniIsTestModus)) { return false; }
 
                 // The start flag must fit in one byte, 0 to 255, so Convert.ToByte cannot
                 // overflow.
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_MSG_START_FLAG, 0, 255, out tmpInt)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_MSG_START_FLAG, 0, 255, ref tmpInt)) { return false; }
                 this.iniMessageStartFlag = Convert.ToByte(tmpInt);
 
-                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DONT_FORWARD_ZERO_MM, "true", "false", out this.iniDoNotForwardZeroHeight)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DONT_FORWARD_ZERO_MM, "true", "false", ref this.iniDoNotForwardZeroHeight)) { return false; }
 
-                if (!LIStaticHelpers.getComponentNameFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_RS232COMPONENT, true, out this.iniRs232Component)) { return false; }
+                if (!LIStaticHelpers.getComponentNameFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_RS232COMPONENT, true, ref this.iniRs232Component)) { return false; }
 
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_CHECKSUM, "true", "false", out this.iniUseChecksum)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_CHECKSUM, "true", "false", ref this.iniUseChecksum)) { return false; }
 
-                if (!LIStaticHelpers.getNonEmptyStringFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DISPLAY_TEXT_FORMAT, true, out this.iniDisplayTextFormatLnbg)) { return false; }
+                if (!LIStaticHelpers.getNonEmptyStringFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DISPLAY_TEXT_FORMAT, true, ref this.iniDisplayTextFormatLnbg)) { return false; }
                 
                 // Reset to false before the optional read. If the key is missing the read may
                 // leave the value unchanged, which would otherwise keep an earlier load.
                 iniAllowTooLongDisplayTextAndCut = false;
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_ALLOW_TOO_LONG_DISPLAY_TEXT, "true", "false", out this.iniAllowTooLongDisplayTextAndCut)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_ALLOW_TOO_LONG_DISPLAY_TEXT, "true", "false", ref this.iniAllowTooLongDisplayTextAndCut)) { return false; }
 
                 //sets the behaviour if a job is rerun that has been canceled before
                 //"ALLWAYS" = Every job that is canceled, is allways deleted and not allowed to rerun. Ignored iniIgnoreDisplayStringInRerunJobCompare.
                 //"ATDELETE" = A job  has not to be deleted but it is only allowed to rerun when the visible action (or [slave pos]+visible action of the job is deleted. Ignored iniIgnoreDisplayStringInRerunJobCompare.
                 //"NEVER" = A job has not be be deleted and it is allways allowed to rerun it. Setting the destination/height/shift... manually will not work. Setting the destination in a format like 'NEW 3 DIE' or 'HOLD 3 DIE' is necessary. The keywords are defined in  XmlDataFetcher.FORCE_NEW etc. 
-                if (!LIStaticHelpers.getStringFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DISABLE_RERUN_CANCELED_JOB, false, out this.iniDisableRerunCanceledJob)) { return false; } 
+                if (!LIStaticHelpers.getStringFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_DISABLE_RERUN_CANCELED_JOB, false, ref this.iniDisableRerunCanceledJob)) { return false; } 
                 
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_POSITION_REQUEST_TIMEOUT, out this.iniPositionRequestTimeout)) { return false; } 
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_POSITION_REQUEST_TIMEOUT, ref this.iniPositionRequestTimeout)) { return false; } 
 
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OPTIONAL_CHECK_NEWJOB_FOR_EQUALITY_WITH_LASTJOB, "true", "false", out this.iniOptionalCheckNewJobForEqualityWithLastJob)) { return false; }
-                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_IGNORE_DISPLAYSTRING_IN_RERUNJOB_COMPARE, "true", "false", out this.iniIgnoreDisplayStringInRerunJobCompare)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OPTIONAL_CHECK_NEWJOB_FOR_EQUALITY_WITH_LASTJOB, "true", "false", ref this.iniOptionalCheckNewJobForEqualityWithLastJob)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_IGNORE_DISPLAYSTRING_IN_RERUNJOB_COMPARE, "true", "false", ref this.iniIgnoreDisplayStringInRerunJobCompare)) { return false; }
 
                 int iniOptionalSendingTimeoutInSec = 0;
                 // The configured value is in seconds, capped at int.MaxValue / 1000 so the
                 // millisecond value cannot overflow. Zero or -1 gives 0 ms; for example 5 gives
                 // 5000 ms.
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OPTIONAL_CONNECTION_TIMEOUT_IN_SEC, -1, int.MaxValue / 1000, out iniOptionalSendingTimeoutInSec)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_OPTIONAL_CONNECTION_TIMEOUT_IN_SEC, -1, int.MaxValue / 1000, ref iniOptionalSendingTimeoutInSec)) { return false; }
                 if (iniOptionalSendingTimeoutInSec > 0)
                 {
                     this.iniOptionalSendingTimeoutInMilliSec = iniOptionalSendingTimeoutInSec * 1000;
@@ -197,15 +197,15 @@ namespace EvvaDor
 
 
                 //load telegram setup
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_ROW, 1, 3, out iniDestinationDigitsRow)) { return false; }
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_PLACE, 1, 3, out iniDestinationDigitsPos)) { return false; }
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_HEIGHT, 1, 3, out iniDestinationDigitsHeight)) { return false; }
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_POS, 0, 7, out iniTelegramDigitsPosOffset)) { return false; }
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_HEIGHT, 0, 6, out iniTelegramDigitsHeightOffset)) { return false; }
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_SHIFT, 0, 5, out iniTelegramDigitsShiftOffset)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_ROW, 1, 3, ref iniDestinationDigitsRow)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_PLACE, 1, 3, ref iniDestinationDigitsPos)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_DIGITS_HEIGHT, 1, 3, ref iniDestinationDigitsHeight)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_POS, 0, 7, ref iniTelegramDigitsPosOffset)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_HEIGHT, 0, 6, ref iniTelegramDigitsHeightOffset)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_SHIFT, 0, 5, ref iniTelegramDigitsShiftOffset)) { return false; }
                 // The display string width is capped at 20, the value of
                 // MSG_SPEC_REQ_EMPTY_PALLET_STACKING.
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_DISPLAY_STRING, 0, MSG_SPEC_REQ_EMPTY_PALLET_STACKING, out iniTelegramDigitsDisplayString)) { return false; }
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_TELEGRAM_DISPLAY_STRING, 0, MSG_SPEC_REQ_EMPTY_PALLET_STACKING, ref iniTelegramDigitsDisplayString)) { return false; }
 
                 // An offset width of exactly 1 is refused, while 0 disables the field. A width of
                 // 1 presumably leaves no room for the value after its sign, but that is set by
@@ -216,7 +216,7 @@ namespace EvvaDor
                     return false;
                 }
 
-                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_USE_ZONE, "true", "false", out iniDestinationUseZone)) { return false; }
+                if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_TELEGRAMSETUP_SECTION, INI_TELEGRAMSETUP_DEST_USE_ZONE, "true", "false", ref iniDestinationUseZone)) { return false; }
 
 
                 return true;
@@ -1141,7 +1141,6 @@ namespace EvvaDor
             this.smwMain = new SM_Wrapper_Main(stateFramework, new TimerEventHandler(base.statemachine_TimerEvent));
             smwMain.LogDetailed += new SM_Wrapper_Main.LogDetailedEvent(submitDetailedLog);
             smwMain.InternalName = base.getInternalName();
-            smwMain.setPositionRequestTimeout(this.iniPositionRequestTimeout);
             
             //start sm events for AbstractDatamanagerConrolMethods
            
@@ -1160,6 +1159,8 @@ namespace EvvaDor
 
             //startup statemachines
             this.stateFramework.startStatemachines();
+            // after the start: entering State206General sets the defaults
+            smwMain.setPositionRequestTimeout(this.iniPositionRequestTimeout);
         }
         #endregion
 
