@@ -12,15 +12,18 @@ namespace LogistikInterface.Tests
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "tsa_" + Guid.NewGuid().ToString("N"));
         public string A { get { return Path.Combine(Dir, "ttyA"); } }
+        public string B { get { return Path.Combine(Dir, "ttyB"); } }
         readonly Process socat;
         readonly SerialPort b;
 
-        public PtyPair()
+        /// <summary>openB false: both ends are left to programs.</summary>
+        public PtyPair(bool openB = true)
         {
             Directory.CreateDirectory(Dir);
-            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + A + " pty,raw,echo=0,link=" + Path.Combine(Dir, "ttyB")) { UseShellExecute = false });
-            Gui.WaitUntil(() => File.Exists(A) && File.Exists(Path.Combine(Dir, "ttyB")), 5000, "pty pair");
-            b = new SerialPort(Path.Combine(Dir, "ttyB"), 9600) { ReadTimeout = 3000 };
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + A + " pty,raw,echo=0,link=" + B) { UseShellExecute = false });
+            Gui.WaitUntil(() => File.Exists(A) && File.Exists(B), 5000, "pty pair");
+            if (!openB) return;
+            b = new SerialPort(B, 9600) { ReadTimeout = 3000 };
             b.Open();
         }
 
