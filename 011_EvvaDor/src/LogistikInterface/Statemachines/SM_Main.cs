@@ -47,8 +47,8 @@ namespace LogistikInterface.Statemachines
 			{
 				// On INIT the machine goes straight into the delete-then-idle sequence, so any job
 				// left on the truck from before is cleared before the truck is treated as idle.
-				// This assignment bypasses the entry chain, so State206General's ENTRY defaults
-				// are not applied here.
+				// The framework then enters State206General and State317, so State206General's
+				// ENTRY defaults are applied at the start.
 				m_stateFunc = State317DeleteandthenIdle;
 				return null;
 			}

@@ -101,8 +101,8 @@ namespace LogistikInterface.Statemachines
         {
             switch (pEvent.type)
             {
-                // GOINIT sets the current state directly to IDLE. No entry chain runs, so IDLE's
-                // ENTRY action does not run on startup.
+                // GOINIT sets the current state directly to IDLE; the framework then enters
+                // Global and IDLE.
                 case LIEventType.GOINIT:
                     {                        
                         m_stateFunc = State017IDLE;
