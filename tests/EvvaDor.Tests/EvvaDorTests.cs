@@ -16,14 +16,20 @@ namespace LogistikInterface.Tests
     {
         private static LiHost Start(int port, string rs232Port, params string[] evvaDorIni)
         {
+            var li = Install(port, rs232Port, evvaDorIni).Start();
+            Assert.Contains("msg;running;", li.WaitForFileText(LiHost.ProbeLog, "msg;running;"));
+            return li;
+        }
+
+        /// <summary>The shipped EvvaDor.ini with the overrides "Key=Value".</summary>
+        private static LiHost Install(int port, string rs232Port, params string[] evvaDorIni)
+        {
             var li = new LiHost(LiHost.MainIni(port, "MainGui"), "MainGui", "EvvaDor", "Rs232", LiHost.ProbeDll);
             li.WriteComponentIni("Rs232", "[General]\nPortName=" + rs232Port + "\nRecipients=EvvaDor\n");
             var ini = File.ReadAllLines(Path.Combine(LiHost.Built, "components", "EvvaDor.ini"));
             foreach (var over in evvaDorIni)
                 ini = ini.Select(l => l.StartsWith(over.Substring(0, over.IndexOf('=') + 1)) ? over : l).ToArray();
             li.WriteComponentIni("EvvaDor", string.Join("\n", ini));
-            li.Start();
-            Assert.Contains("msg;running;", li.WaitForFileText(LiHost.ProbeLog, "msg;running;"));
             return li;
         }
 
@@ -110,6 +116,17 @@ namespace LogistikInterface.Tests
                     foreach (var form in Gui.OpenForms().Reverse())
                         try { Gui.Close(form); } catch { }
                 }
+            }
+        }
+
+        [Fact]
+        public void IniOffsetWidthOfOne_StopsTheStartWithItsMessage()
+        {
+            using (var li = Install(0, "/dev/null", "Telegram_DigitsShiftOffsetInMm=1").Start())
+            {
+                Assert.True(li.WaitForExit(), li.Stderr);
+                Assert.Contains("EvvaDor: Telegram_DigitsPosOffsetInMm, Telegram_DigitsHeightOffsetInMm und Telegram_DigitsShiftOffsetInMm dürfen nicht 1 sein", li.Stderr);
+                Assert.DoesNotContain("msg;running", li.ReadFile(LiHost.ProbeLog));
             }
         }
 
