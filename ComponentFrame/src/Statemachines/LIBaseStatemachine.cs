@@ -57,6 +57,8 @@ namespace LogistikInterface.Statemachines
 
 		private const int TIMER_COUNT = 3;
 		private const int SIGNAL_TIMEOUT = 12;
+		// bounds the walk up to TopState (m_maxNestingDepth is only informative)
+		private const int MAX_PATH_LENGTH = 32;
 
 		protected StateFunc m_stateFunc;
 		protected LIBaseStatemachine m_parentStatemachine;
@@ -305,7 +307,7 @@ namespace LogistikInterface.Statemachines
 		{
 			List<StateFunc> path = new List<StateFunc>();
 			LIEvent check = new LIEvent(LIEventType.CHECK, 0, null);
-			while (state != null && path.Count <= m_maxNestingDepth + 2)
+			while (state != null && path.Count < MAX_PATH_LENGTH)
 			{
 				path.Add(state);
 				state = isTopState(state) ? null : state(check);
