@@ -24,7 +24,7 @@ namespace LogistikInterface.Tests
         /// <summary>The shipped EvvaDor.ini with the overrides "Key=Value".</summary>
         private static LiHost Install(int port, string rs232Port, params string[] evvaDorIni)
         {
-            var li = new LiHost(LiHost.MainIni(port, "MainGui"), "MainGui", "EvvaDor", "Rs232", LiHost.ProbeDll);
+            var li = new LiHost(LiHost.MainIni(port, "MainGui,LIUnitTest"), "MainGui", "EvvaDor", "Rs232", LiHost.ProbeDll);
             li.WriteComponentIni("Rs232", "[General]\nPortName=" + rs232Port + "\nRecipients=EvvaDor\n");
             var ini = File.ReadAllLines(Path.Combine(LiHost.Built, "components", "EvvaDor.ini"));
             foreach (var over in evvaDorIni)
@@ -59,11 +59,13 @@ namespace LogistikInterface.Tests
             return Gui.On(form, () => Gui.Find<Control>(form, name).Text);
         }
 
-        /// <summary>The start sends a delete (22) first: the test answers it as the truck.</summary>
-        private static void AnswerStartDelete(PtyPair line)
+        /// <summary>The start sends a delete (22) first: the test answers it as the truck, and waits
+        /// until the answer is on its way to EvvaDor (the probe gets a copy of every message).</summary>
+        private static void AnswerStartDelete(PtyPair line, LiHost li)
         {
             Assert.Equal(new byte[] { 2, 22, 13 }, line.Read(3));
             line.Write(2, 33, 13);
+            WaitForLog(li, "msg;rs232DataReceived;Rs232;");
         }
 
         [Fact]
@@ -89,7 +91,7 @@ namespace LogistikInterface.Tests
                         Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("O: 2.33.13"), 15000, "start delete answered");
 
                         int putaway = Send(port, "sendCommandToLSTruck", LIMessageKind.Request, new object[] { 1, "01.002.03", "", -1 });
-                        WaitForLog(li, "msg;sendCommandToLSTruck;EvvaDor;1;" + putaway + ";0\\s+" + Info(1, "01.002.03", 1, putaway) +
+                        WaitForLog(li, "msg;sendCommandToLSTruck;EvvaDor;1;" + putaway + ";0[\\s\\S]*" + Info(1, "01.002.03", 1, putaway) +
                             "[\\s\\S]*" + Info(30, "01.002.03", 1, putaway) + "[\\s\\S]*" + Info(40, "01.002.03", 1, putaway) + "[\\s\\S]*" + Info(70, "01.002.03", 1, putaway));
                         // the long telegram putaway (21): row, place, height, display text, height offset
                         Assert.Contains("I: 2.21." + string.Join(".", Encoding.ASCII.GetBytes("0100203          +000")) + ".13", Text(truck, "byteTxt"));
@@ -137,7 +139,7 @@ namespace LogistikInterface.Tests
             using (var line = new PtyPair())
             using (var li = Start(port, line.A))
             {
-                AnswerStartDelete(line);
+                AnswerStartDelete(line, li);
                 Send(port, "navigationDisplayIcon", LIMessageKind.Information, new object[] { "Gate", "B", 7, 3.456, true });
                 // command 40, row 07, place and height zero, "%1 %2 %3" cut to 10 characters, height offset
                 var telegram = "\u0002\u0028" + "0700000" + "Gate B 3.4" + "+000" + "\r";
@@ -152,7 +154,7 @@ namespace LogistikInterface.Tests
             using (var line = new PtyPair())
             using (var li = Start(port, line.A, "OptionalConnectionTimeoutInSec=5"))
             {
-                AnswerStartDelete(line);
+                AnswerStartDelete(line, li);
                 int retrieval = Send(port, "sendCommandToLSTruck", LIMessageKind.Request, new object[] { 2, "02.003.04", "", -1 });
                 var telegram = Encoding.ASCII.GetBytes("\u0002\u00140200304          +000\r");
                 Assert.Equal(telegram, line.Read(telegram.Length));
