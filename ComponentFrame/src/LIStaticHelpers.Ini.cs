@@ -249,5 +249,10 @@ namespace LogistikInterface
 			showIniValueMessageBox("IniValueNotNumber", comp, sec, key, value, min.ToString(CultureInfo.InvariantCulture), max.ToString(CultureInfo.InvariantCulture));
 			return false;
 		}
+
+		public static bool getSingleOptionalIntFromIniAndShowMessageBoxes(string comp, string sec, string key, ref int target)
+		{
+			return getIntFromIniAndShowMessageBoxes(comp, sec, key, false, int.MinValue, int.MaxValue, ref target);
+		}
 	}
 }
