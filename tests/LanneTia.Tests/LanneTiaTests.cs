@@ -231,7 +231,7 @@ namespace LogistikInterface.Tests
                 var code = Row(form, "Main", "Code");
                 Later(form, () => Gui.Find<Button>(code, "BTKeyboard").PerformClick());
                 var keyboard = Gui.WaitForForm(f => f is KeyboardForm);
-                Assert.Equal("XY", Gui.On(keyboard, () => Gui.Find<TextBox>(keyboard, "TBResult").Text));
+                Gui.WaitUntil(() => Gui.On(keyboard, () => Gui.Find<TextBox>(keyboard, "TBResult").Text) == "XY", 5000, "the row's value in the keyboard");
                 foreach (var key in new[] { "cmdClear", "cmdAbc123", "cmdQ", "cmdZ", "cmdOK" })
                     Gui.On(keyboard, () => Gui.Find<Button>(keyboard, key).PerformClick());
                 Gui.WaitUntil(() => Shown(code) == "QZ", 5000, "typed into the row");
