@@ -216,5 +216,68 @@ namespace LogistikInterface
 					new object[] { timerName, counter }));
 			}, null, ms, System.Threading.Timeout.Infinite);
 		}
+
+		/// <summary>allowEmpty: an empty value is taken as it is (no component); else it counts as missing.</summary>
+		public static bool getComponentNameFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, bool allowEmpty, ref string target)
+		{
+			string value;
+			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, allowEmpty, out value))
+			{
+				return false;
+			}
+			if (value != null && value.Length > 0 && !LIMainFrame.runningMain.isComponentNameValid(value))
+			{
+				showIniValueMessageBox("IniValueNotComponentName", comp, sec, key, value, string.Empty, string.Empty);
+				return false;
+			}
+			if (value != null)
+			{
+				target = value;
+			}
+			return true;
+		}
+
+		public static bool getOptionalRegExRuleFromIniAndShowMessageBoxes(string comp, string sec, string key, bool allowEmpty, ref string target)
+		{
+			return getRegExRuleFromIniAndShowMessageBoxes(comp, sec, key, allowEmpty, false, false, ref target);
+		}
+
+		public static bool getOptionalRegExRuleFromIniAndShowMessageBoxes(string comp, string sec, string key, bool allowEmpty, bool keepEmpty, ref string target)
+		{
+			return getRegExRuleFromIniAndShowMessageBoxes(comp, sec, key, allowEmpty, keepEmpty, false, ref target);
+		}
+
+		public static bool getMandatoryRegExRuleFromIniAndShowMessageBoxes(string comp, string sec, string key, bool allowEmpty, bool keepEmpty, ref string target)
+		{
+			return getRegExRuleFromIniAndShowMessageBoxes(comp, sec, key, allowEmpty, keepEmpty, true, ref target);
+		}
+
+		/// <summary>
+		/// A rule that compiles. allowEmpty: the key may be missing or empty even when mandatory;
+		/// keepEmpty: an empty value sets the target to "" (no rule) instead of leaving it.
+		/// </summary>
+		public static bool getRegExRuleFromIniAndShowMessageBoxes(string comp, string sec, string key, bool allowEmpty, bool keepEmpty, bool mandatory, ref string target)
+		{
+			string value;
+			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory && !allowEmpty, allowEmpty || keepEmpty, out value))
+			{
+				return false;
+			}
+			if (value == null)
+			{
+				return true;
+			}
+			try
+			{
+				new Regex(value);
+			}
+			catch (ArgumentException e)
+			{
+				showIniValueMessageBox("IniValueNotRegEx", comp, sec, key, value, e.Message, string.Empty);
+				return false;
+			}
+			target = value;
+			return true;
+		}
 	}
 }

@@ -459,6 +459,14 @@ namespace RalnenorProzess
 			WMS_REPLY, OSD, AUTO_ID_TRIGGER
 		};
 		/// <summary>
+		/// The origin of raw data in externalLinkRawDataReceived (element 0); SIMULATION marks a
+		/// reply this component sends to itself to be parsed again.
+		/// </summary>
+		public enum MessageOrigin
+		{
+			SIMULATION
+		};
+		/// <summary>
 		/// Reply sections refer to these events; the explicit 0 start means the numeric values
 		/// follow the order of declaration, so inserting members shifts every value after them.
 		/// </summary>

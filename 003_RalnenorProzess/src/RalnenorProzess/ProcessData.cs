@@ -101,14 +101,14 @@ namespace RalnenorProzess
     {
         public int SendDataToTruckMsgId { get; set; }
 
-        public LIStaticHelpers.RegexGroupData RegexGroupData { get; set; }
+        public RegexGroupData RegexGroupData { get; set; }
         public string WmsInput { get; set; }
 
         public TruckPositionData()
         {
             //Initialize variables and stuff
             this.SendDataToTruckMsgId = 0;
-            this.RegexGroupData = new LIStaticHelpers.RegexGroupData();
+            this.RegexGroupData = new RegexGroupData();
             this.WmsInput = String.Empty;
         }
     }

@@ -745,6 +745,7 @@ namespace RalnenorProzess {
                     if (!LogistikInterface.LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_TRUCK_ANSWER_SECTION, INI_TRUCK_ANSWER_WAITING_TIME_IN_MS, 0, Int32.MaxValue, ref GlobalContext.Instance.iniTruckAnswerWaitingTimeBeforeSendingTheOrderAgainInMs)) return false;
                 }
 
+                GlobalContext.Instance.iniJhWmsSpecificRequestColorReplyGroupsFromWmsComponentName = string.Empty;
                 if (!LogistikInterface.LIStaticHelpers.getComponentNameFromIniAndShowMessageBoxes(getInternalName(), INI_JH_WMS_SPECIFIC_SECTION, INI_JH_WMS_SPECIFIC_REQUEST_COLOR_REPLY_COMPONENT, false, false, ref GlobalContext.Instance.iniJhWmsSpecificRequestColorReplyGroupsFromWmsComponentName)) return false;
 
                 GlobalContext.Instance.iniRepliesSkipRepliesForDriverRestartedJob = INI_REPLIES_SKIP_REPLIES_FOR_DRIVER_RESTARTED_JOB_DEFAULT;

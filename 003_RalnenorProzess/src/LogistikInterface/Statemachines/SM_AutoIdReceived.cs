@@ -13,7 +13,7 @@ namespace LogistikInterface.Statemachines
 	/// Hierarchical state machine for one auto-ID reading. Each state function returns null when it
 	/// has handled the event, or its parent state so the caller can pass the event upward.
 	/// </summary>
-	class SM_AutoIdReceived : LIBaseStatemachine {
+	partial class SM_AutoIdReceived : LIBaseStatemachine {
 		/// <summary>
 		/// Must stay equal to the m_maxNestingDepth set in the constructor.
 		/// </summary>

@@ -14,7 +14,7 @@ namespace LogistikInterface.Statemachines
 	/// relocation loop, Y-group match, post-processing. Every state except the final one is nested
 	/// in State003, so ERROR_OCCURS ends the job from any of them.
 	/// </summary>
-	class SM_Conversion : LIBaseStatemachine {
+	partial class SM_Conversion : LIBaseStatemachine {
 		/// <summary>
 		/// Must stay equal to the m_maxNestingDepth set in the constructor.
 		/// </summary>

@@ -10,7 +10,7 @@ namespace LogistikInterface.Statemachines
     /// Statemachine solely made to parse incomming jobs from wms. They are passed on
     /// to trucks or sent as RS232 data
     /// </summary>
-    internal class SM_InputFromWms : LIBaseStatemachine
+    internal partial class SM_InputFromWms : LIBaseStatemachine
     {
         /// <summary>
         /// The flags are Int32 0/1 values that the actions set. The transitions compare them only

@@ -9,7 +9,7 @@ using ComponentFrame.I18n;
 namespace LogistikInterface.Statemachines
 {
     //----------------------------------------------------------------------
-    internal class SM_PickingAssistSend : LIBaseStatemachine
+    internal partial class SM_PickingAssistSend : LIBaseStatemachine
     {
         public const int MAX_NESTING_DEPTH = 2;
         public const int CHAIN_TOTAL_LENGTH = 11;

@@ -11,7 +11,7 @@ using ComponentFrame.I18n;
 namespace LogistikInterface.Statemachines
 {
     //----------------------------------------------------------------------
-    internal class SM_ReplyToWms : LIBaseStatemachine
+    internal partial class SM_ReplyToWms : LIBaseStatemachine
     {
         public struct InternalVariables
 		{

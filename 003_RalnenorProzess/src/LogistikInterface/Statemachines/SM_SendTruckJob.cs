@@ -12,7 +12,7 @@ namespace LogistikInterface.Statemachines
     /// optionally runs a picking assist, reports to the WMS before sending or when the height
     /// offset is invalid, and ends by rewriting the current job.
     /// </summary>
-    class SM_SendTruckJob : LIBaseStatemachine
+    partial class SM_SendTruckJob : LIBaseStatemachine
     {
 
         // Summary:

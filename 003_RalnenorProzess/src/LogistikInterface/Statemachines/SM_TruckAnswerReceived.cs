@@ -6,7 +6,7 @@ namespace LogistikInterface.Statemachines
 /// returns null, or returns its parent state so the base class passes the event upward; TopState is
 /// the root and returns null for everything.
 /// </summary>
-internal class SM_TruckAnswerReceived : LIBaseStatemachine
+internal partial class SM_TruckAnswerReceived : LIBaseStatemachine
 {
     public const int MAX_NESTING_DEPTH = 2;
     /// <summary>

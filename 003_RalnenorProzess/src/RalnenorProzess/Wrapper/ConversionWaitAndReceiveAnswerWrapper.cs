@@ -171,9 +171,9 @@ namespace RalnenorProzess.Wrapper
                          * 
                          */
                         int i_Level = (int)data[0];
-                        // Element 1 is the converted storage location; PickingAssistSendWrapper
-                        // reads element 0 of the signalled array as that location, so the order of
-                        // these four fields matters to it.
+                        // Element 1 is the converted storage location; the receivers of the
+                        // signalled array read it there, so the order of these four fields
+                        // matters to them.
                         string s_StorageLocationToSend = (string)data[1];
                         string s_Turn = (string)data[2];
                         int i_StackingHeightOffset = (int)data[3];

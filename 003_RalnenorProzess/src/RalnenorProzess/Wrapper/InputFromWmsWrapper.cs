@@ -370,7 +370,7 @@ namespace RalnenorProzess.Wrapper
 
             GlobalContext.Instance.sendLiMsg(GlobalContext.Instance.iniRs232SendComponentName, "rs232Send",
                 new LIMessageCommandVersion(1, 0),
-                LIMessageKind.Standard, 1, true, bytes);
+                LIMessageKind.REQUEST, new object[] { 1, true, bytes });
             statemachine.trigger((int)SM_InputFromWms.EVENTS.evFinisheRs232Send);
         }
 

@@ -143,9 +143,9 @@ namespace RalnenorProzess.Wrapper
             try
             {
                 object[] data = (object[])param;
-                // Element 0 of the signalled array is the level (an int), so the string cast
-                // throws here and the catch sets an empty destination.
-                destinationAfterConversion = (string)data[0];
+                // Element 1 of the signalled array is the converted location (element 0 is the
+                // level).
+                destinationAfterConversion = (string)data[1];
             }
             catch
             {
