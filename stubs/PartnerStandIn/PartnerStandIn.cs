@@ -81,7 +81,7 @@ namespace PartnerStandIn
 		{
 			string folder = Path.GetDirectoryName(Path.GetFullPath(file));
 			Directory.CreateDirectory(folder);
-			File.AppendAllText(file, line + Environment.NewLine, Encoding.UTF8);
+			File.AppendAllText(file, line + Environment.NewLine, new UTF8Encoding(false));
 		}
 
 		public override LIMessageCommand[] getRequestMessageCommandsServiced()
