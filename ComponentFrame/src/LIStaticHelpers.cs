@@ -9,7 +9,8 @@ namespace LogistikInterface
 {
 	/// <summary>
 	/// Helpers for the host and the plug-ins. The INI getters "...FromIniAndShowMessageBoxes",
-	/// the regex helpers and the one-time timer are in LIStaticHelpers.Ini.cs.
+	/// the regex test and the one-time timer are in LIStaticHelpers.Ini.cs, the regex group helpers
+	/// in LIStaticHelpers.Regex.cs.
 	/// </summary>
 	public static partial class LIStaticHelpers
 	{
