@@ -10,7 +10,7 @@ namespace LogistikInterface.Statemachines
 	/// once more for 7000 ms, reports the outcome to the WMS through the SM_ReplyToWms submachine
 	/// and raises one triggerBack event for the parent.
 	/// </summary>
-	internal partial class SM_ConversionWaitAndReceiveAnswer : LIBaseStatemachine
+	internal partial class SM_ConversionWaitAndReceiveAnswer: LIBaseStatemachine
 	{
 		/// <summary>
 		/// Depth of nested states below TopState (State003 holds State004 and State005); must match

@@ -7,7 +7,7 @@ namespace LogistikInterface.Statemachines
 /// <summary>
 /// Statemachine SM_TruckAnswerSingleAndMultiJobs
 /// </summary>
-internal partial class SM_TruckAnswerSingleAndMultiJobs : LIBaseStatemachine
+internal partial class SM_TruckAnswerSingleAndMultiJobs: LIBaseStatemachine
 {
 	/// <summary>
 	/// Needs to handle nesting depth 2 for chain initial/final transition initialcomponent/SM_TruckAnswerSingleAndMultiJobs
