@@ -111,6 +111,7 @@ namespace LogistikInterface.Tests
                         li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
                         li.Start();
                         Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
+                        WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;"); // the answer is on its way to EvvaDor
 
                         Telegram(li, "t1", "4711;PUT;01.002.03");
                         Assert.Equal("4711;RECEIVED;PUT\n4711;STARTED\n4711;AT_DESTINATION;01.002.03\n4711;DONE\n", WaitFor(li, Replies, "4711;DONE"));
