@@ -185,7 +185,7 @@ namespace LogistikInterface.Tests
             var form = Start("fr");
             try
             {
-                Assert.Equal("Fonction:", Text(form, "lblRolle"));
+                Gui.WaitUntil(() => Text(form, "lblRolle") == "Fonction:", 5000, "French texts");
                 Assert.StartsWith("Simulateur de chariot", Gui.On(form, () => form.Text));
                 Gui.On(form, () => Gui.Find<ComboBox>(form, "comboLanguage").SelectedItem = "DE");
                 Assert.Equal("Rolle:", Text(form, "lblRolle"));
