@@ -86,9 +86,17 @@ namespace LogistikInterface.Tests
             File.WriteAllText(Path.Combine(Folder, "components", component + ".ini"), content);
         }
 
-        public LiHost Start()
+        /// <summary>named: runs under a copy of this process's mono named LogistikInterface in the
+        /// folder, so that the process bears the name that the restart jobs of 006 and 008 look for.</summary>
+        public LiHost Start(bool named = false)
         {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "LogistikInterface.exe") + "\"")
+            var runtime = "mono";
+            if (named)
+            {
+                runtime = Path.Combine(Folder, "LogistikInterface");
+                File.Copy(Process.GetCurrentProcess().MainModule.FileName, runtime);
+            }
+            var info = new ProcessStartInfo(runtime, "\"" + Path.Combine(Folder, "LogistikInterface.exe") + "\"")
             {
                 WorkingDirectory = Folder, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
             };
