@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace LogistikInterface.Tests
@@ -18,10 +20,12 @@ namespace LogistikInterface.Tests
         private const string Running = "msg;running;main_F0E54FF3;2;";
         private const string CopyList = "CommaSeperatedListOfComponentsToGetAllMessagesInCopy";
 
+        /// <summary>An install with MainGui, the probe, and Logging with its shipped INI (FolderPath=log, the folder made).</summary>
         private static LiHost Install(string copyList, string loggingActivate, int port = 0)
         {
-            var li = new LiHost(LiHost.MainIni(port, copyList), "MainGui", LiHost.ProbeDll);
-            li.WriteComponentIni("Logging", "[General]\nLoggingActivate=" + loggingActivate + "\nFolderPath=/var/log/li\n");
+            var li = new LiHost(LiHost.MainIni(port, copyList), "MainGui", LiHost.ProbeDll, "Logging");
+            LIStaticHelpers.writeIniStringItem(Path.Combine(li.Folder, "components", "Logging.ini"), "General", "LoggingActivate", loggingActivate);
+            Directory.CreateDirectory(Path.Combine(li.Folder, "log"));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logging-Changer.exe"), Path.Combine(li.Folder, "Logging-Changer.exe"));
             return li;
         }
@@ -67,7 +71,7 @@ namespace LogistikInterface.Tests
         {
             using (var li = Install("MainGui Logging", "True"))
             {
-                Assert.Equal("-query True True " + Base64("/var/log/li"), Run(li, "-query"));
+                Assert.Equal("-query True True " + Base64("log"), Run(li, "-query"));
                 li.WriteComponentIni("Logging", "[General]\nLoggingActivate=True\n");
                 Assert.Equal("-query True True ", Run(li, "-query"));
                 File.Delete(Path.Combine(li.Folder, "components", "Logging.ini"));
@@ -132,11 +136,53 @@ namespace LogistikInterface.Tests
             }
         }
 
-        /// <summary>Has the probe of the LI on the port click its Exit button.</summary>
+        [Fact]
+        public void Enable_ThenAnLiStart_MakesLoggingWriteItsLog()
+        {
+            int port = LiHost.FreePort();
+            using (var li = Install("LIUnitTest", "False", port))
+            {
+                Assert.Equal("-enable", Run(li, "-enable"));
+                li.Start();
+                li.WaitForFileText(LiHost.ProbeLog, Running);
+                try
+                {
+                    // a message between two others reaches the log only as the copy the list gives Logging
+                    Probe(port, "unitTestSubmit", new LIMessage("LIUnitTest", new[] { "LIUnitTest" }, "toLog", new LIMessageCommandVersion(1, 0), LIMessageKind.Information, 1));
+                    Gui.WaitUntil(() => Directory.GetFiles(Path.Combine(li.Folder, "log"), "*_LogistikInterface.sqlog").Any(f => Logged(f, "toLog") > 0), 30000, "message logged");
+                }
+                finally { EndLi(port); }
+            }
+        }
+
+        /// <summary>The rows of the log's view_message with the command; 0 while the file is no database yet.</summary>
+        private static long Logged(string file, string commandName)
+        {
+            try
+            {
+                using (var connection = new SqliteConnection("Data Source=" + file))
+                {
+                    connection.Open();
+                    using (var command = new SqliteCommand("SELECT COUNT(*) FROM view_message WHERE command_name = @name", connection))
+                    {
+                        command.Parameters.AddWithValue("@name", commandName);
+                        return (long)command.ExecuteScalar();
+                    }
+                }
+            }
+            catch (SqliteException) { return 0; }
+        }
+
+        /// <summary>Has the probe of the LI on the port submit a message or click a control.</summary>
+        private static void Probe(int port, string command, object data)
+        {
+            Assert.Equal(0, LiHost.SendTelegram(port, new LIMessage("LIUnitTest", new[] { "LIUnitTest" }, command,
+                new LIMessageCommandVersion(1, 0), LIMessageKind.Request, data).getXmlVersionOfNode()));
+        }
+
         private static void EndLi(int port)
         {
-            LiHost.SendTelegram(port, new LIMessage("LIUnitTest", new[] { "LIUnitTest" }, "unitTestClick",
-                new LIMessageCommandVersion(1, 0), LIMessageKind.Request, "buttonExit").getXmlVersionOfNode());
+            Probe(port, "unitTestClick", "buttonExit");
         }
 
         /// <summary>Starts the window through Main in the LI's folder and returns it.</summary>
