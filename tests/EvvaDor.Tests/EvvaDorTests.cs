@@ -74,18 +74,9 @@ namespace LogistikInterface.Tests
             int port = LiHost.FreePort();
             using (var line = new PtyPair(false))
             {
-                Gui.StartSta(() => Gui.RunMain("TruckSimulatorAnalyzer", "TruckSimulatorAnalyzer.FrmTruckSimulator", "EN"));
-                var truck = (FrmTruckSimulator)Gui.WaitForForm(f => f is FrmTruckSimulator);
+                var truck = line.StartExtendedTruck();
                 try
                 {
-                    Gui.On(truck, () => Gui.Find<ComboBox>(truck, "comboComPort").Text = line.A);
-                    truck.BeginInvoke((Action)(() => Gui.Find<Button>(truck, "cmdOpenComPort").PerformClick()));
-                    Gui.WaitUntil(() => Gui.On(truck, () => Gui.Find<ComboBox>(truck, "cmbRolle").Enabled), 5000, "port open");
-                    Gui.On(truck, () =>
-                    {
-                        Gui.Find<ComboBox>(truck, "cmbRolle").SelectedIndex = 2; // Extended
-                        Gui.Find<CheckBox>(truck, "autoReplyCB").Checked = true;
-                    });
                     using (var li = Start(port, line.B))
                     {
                         Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("O: 2.33.13"), 15000, "start delete answered");

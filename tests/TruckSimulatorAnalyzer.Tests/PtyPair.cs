@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Threading;
+using System.Windows.Forms;
+using TruckSimulatorAnalyzer;
 
 namespace LogistikInterface.Tests
 {
@@ -45,6 +47,27 @@ namespace LogistikInterface.Tests
         {
             Thread.Sleep(ms);
             return b.BytesToRead == 0;
+        }
+
+        /// <summary>The truck: 013 TruckSimulatorAnalyzer started in this process on end A, in the
+        /// Extended role with AutoReply on (end B is left to the LI's Rs232).</summary>
+        public FrmTruckSimulator StartExtendedTruck()
+        {
+            Gui.StartSta(() => Gui.RunMain("TruckSimulatorAnalyzer", "TruckSimulatorAnalyzer.FrmTruckSimulator", "EN"));
+            var truck = (FrmTruckSimulator)Gui.WaitForForm(f => f is FrmTruckSimulator);
+            try
+            {
+                Gui.On(truck, () => Gui.Find<ComboBox>(truck, "comboComPort").Text = A);
+                truck.BeginInvoke((Action)(() => Gui.Find<Button>(truck, "cmdOpenComPort").PerformClick()));
+                Gui.WaitUntil(() => Gui.On(truck, () => Gui.Find<ComboBox>(truck, "cmbRolle").Enabled), 5000, "port open");
+                Gui.On(truck, () =>
+                {
+                    Gui.Find<ComboBox>(truck, "cmbRolle").SelectedIndex = 2; // Extended
+                    Gui.Find<CheckBox>(truck, "autoReplyCB").Checked = true;
+                });
+                return truck;
+            }
+            catch { Gui.Close(truck); throw; }
         }
 
         public void Dispose()
