@@ -1290,9 +1290,10 @@ namespace TruckSimulatorAnalyzer
 								UpdateTextBoxesDel del = this.updateTextBoxesOnInput;
 								if (del != null)
 								{
-									// Invoke blocks this timer thread until the UI thread has
-									// drained the queue and shown the frame.
-									this.Invoke(del);
+									// The UI thread drains the queue and shows the frame once
+									// this lock is released: it takes the lock to write the text
+									// boxes, so waiting for it here would deadlock.
+									this.BeginInvoke(del);
 								}
 							}
 						}
