@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LoggingViewer.Controls;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace LogistikInterface.Tests
+{
+    public class LoggingViewerTests
+    {
+        /// <summary>Writes a log in the Logging plug-in's layout: the view view_message over a table;
+        /// each row: timestamp, sender, recipients, command_name, command_version, kind, message_id, data.</summary>
+        static string WriteLog(params object[][] rows)
+        {
+            var file = Path.Combine(Path.GetTempPath(), "lv_" + Guid.NewGuid().ToString("N") + ".sqlog");
+            using (var connection = new SqliteConnection("Data Source=" + file))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE message (id INTEGER PRIMARY KEY, timestamp TEXT, sender TEXT, recipients TEXT, command_name TEXT, command_version TEXT, kind TEXT, message_id INTEGER, data TEXT);" +
+                    "CREATE VIEW view_message AS SELECT id, timestamp, sender, recipients, command_name, command_version, kind, message_id, data FROM message", connection).ExecuteNonQuery();
+                foreach (var row in rows)
+                {
+                    var insert = new SqliteCommand("INSERT INTO message (timestamp, sender, recipients, command_name, command_version, kind, message_id, data) VALUES (@0, @1, @2, @3, @4, @5, @6, @7)", connection);
+                    for (int i = 0; i < row.Length; i++)
+                        insert.Parameters.AddWithValue("@" + i, row[i] ?? DBNull.Value);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            return file;
+        }
+
+        static readonly string Log = WriteLog(
+            new object[] { "2026-12-13 10:00:00.123", "RalnenorProzess", "MainGui,Logging", "sendTelegram", "1.0", "Request", 1, "<object_array><int>1</int><string>abc</string></object_array>" },
+            new object[] { "2026-12-13 10:00:01.456", "RalnenorProzess", "MainGui", "receiveTelegram", "1.1", "Reply", 2, "<string>abc def</string>" },
+            new object[] { "2026-12-13 10:00:02.789", "EvvaDor", null, "sendStatus", "1.0", "Information", 3, "<object_array><null /><unknown_object>Foo.Bar</unknown_object><int_array><int>5</int><int>6</int></int_array></object_array>" },
+            new object[] { "2026-12-13 10:00:03.000", "WmsConnectionFileTransfer", "RalnenorProzess", "externalLinkRawDataReceived", "1.0", "Information", 4, "<null />" });
+
+        /// <summary>Starts the viewer through its Main with the log as its argument.</summary>
+        static Form Open(string file)
+        {
+            Gui.StartSta(() => Gui.RunMain("LoggingViewer", "LoggingViewer.Program", file));
+            return Gui.WaitForText("LoggingViewer - ");
+        }
+
+        static DataGridView Grid(Form form)
+        {
+            return Gui.Find<DataGridView>(form, "dgvMessages");
+        }
+
+        /// <summary>The ids of the rows the grid shows.</summary>
+        static long[] Ids(Form form)
+        {
+            var grid = Grid(form);
+            return Gui.On(form, () => grid.Rows.Cast<DataGridViewRow>().Select(r => (long)r.Cells["id"].Value).ToArray());
+        }
+
+        static void Click(Form form, string button)
+        {
+            var control = Gui.Find<Button>(form, button);
+            Gui.On(form, () => control.PerformClick());
+        }
+
+        /// <summary>Types the filter into the active filter tab and submits it.</summary>
+        static long[] Filter(Form form, string expression)
+        {
+            var logic = Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl");
+            Gui.On(form, () => logic.ExpressionText = expression);
+            Click(form, "btnSubmitSQL");
+            return Ids(form);
+        }
+
+        /// <summary>Right-clicks the cell at (x, y) inside it and chooses the item of its menu.</summary>
+        static void FilterFromCell(Form form, string column, int row, int x, int y, string item)
+        {
+            var grid = Grid(form);
+            Gui.On(form, () =>
+            {
+                var args = new DataGridViewCellMouseEventArgs(grid.Columns[column].Index, row, x, y, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { args });
+                var menu = (ContextMenuStrip)form.GetType().GetField("cellMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+            });
+        }
+
+        /// <summary>Runs the action on the form's thread without waiting (it opens a modal box),
+        /// waits for the box holding the text and closes it.</summary>
+        static void ExpectBox(Form form, Action action, string text)
+        {
+            form.BeginInvoke(action);
+            Gui.Close(Gui.WaitForText(text));
+        }
+
+        [Fact]
+        public void OpensALogAndShowsItsMessages()
+        {
+            var form = Open(Log);
+            try
+            {
+                Assert.Equal(new long[] { 1, 2, 3, 4 }, Ids(form));
+                var grid = Grid(form);
+                var values = Gui.On(form, () => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToArray());
+                Assert.Equal(new object[] { 1L, new DateTime(2026, 12, 13, 10, 0, 0, 123), "RalnenorProzess", "MainGui,Logging", "sendTelegram", "1.0", "Request", 1L, new object[] { 1, "abc" } }, values[0]);
+                // NULL stays empty; an unknown element keeps its text; typed arrays keep their type
+                Assert.Equal(DBNull.Value, values[2][3]);
+                var data = (object[])values[2][8];
+                Assert.Null(data[0]);
+                Assert.Equal("Foo.Bar", data[1].ToString());
+                Assert.Equal(new[] { 5, 6 }, data[2]);
+                Assert.Equal(DBNull.Value, values[3][8]);
+                Assert.Equal("2026-12-13 10:00:00.123", Gui.On(form, () => grid["timestamp", 0].FormattedValue));
+            }
+            finally { Gui.Close(form); }
+        }
+
+        [Fact]
+        public void AFileThatIsNoLogIsRefusedWithItsError()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "no log");
+            Gui.StartSta(() => Gui.RunMain("LoggingViewer", "LoggingViewer.Program", file));
+            var box = Gui.WaitForText("file is");
+            Gui.Close(box);
+            var form = Gui.WaitForText("LoggingViewer");
+            Assert.Equal("LoggingViewer", Gui.On(form, () => form.Text));
+            Gui.Close(form);
+        }
+    }
+}
