@@ -35,7 +35,7 @@ namespace LogistikInterface.Tests
 
         static readonly string Log = WriteLog(
             new object[] { "2026-12-13 10:00:00.123", "RalnenorProzess", "MainGui,Logging", "sendTelegram", "1.0", "Request", 1, "<object_array><int>1</int><string>abc</string></object_array>" },
-            new object[] { "2026-12-13 10:00:01.456", "RalnenorProzess", "MainGui", "receiveTelegram", "1.1", "Reply", 2, "<string>abc def</string>" },
+            new object[] { "2026-12-13 10:00:01.456", "RalnenorProzess", "MainGui", "receiveTelegram", "1.1", "Reply", 2, "<string>Grüße abc</string>" },
             new object[] { "2026-12-13 10:00:02.789", "EvvaDor", null, "sendStatus", "1.0", "Information", 3, "<object_array><null /><unknown_object>Foo.Bar</unknown_object><int_array><int>5</int><int>6</int></int_array></object_array>" },
             new object[] { "2026-12-13 10:00:03.000", "WmsConnectionFileTransfer", "RalnenorProzess", "externalLinkRawDataReceived", "1.0", "Information", 4, "<null />" });
 
@@ -127,6 +127,102 @@ namespace LogistikInterface.Tests
             var form = Gui.WaitForText("LoggingViewer");
             Assert.Equal("LoggingViewer", Gui.On(form, () => form.Text));
             Gui.Close(form);
+        }
+
+        [Fact]
+        public void ATypedFilterNarrowsTheRowsAndAMalformedOneIsRefused()
+        {
+            var form = Open(Log);
+            try
+            {
+                Assert.Equal(new long[] { 1 }, Filter(form, "[sender] = 'RalnenorProzess' AND [command_name] LIKE 'send*'"));
+                Assert.Equal(new long[] { 1, 2, 4 }, Filter(form, "NOT ([kind] = 'information') OR message_id >= 4"));
+                Assert.Equal(new long[] { 1, 2 }, Filter(form, "[timestamp] < #2026-12-13 10:00:02# AND [recipients] <> NULL"));
+                // a data array matches when one of its elements does
+                Assert.Equal(new long[] { 3 }, Filter(form, "[data] = 6"));
+
+                var logic = Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl");
+                ExpectBox(form, () => logic.ExpressionText = "[sender] = 'EvvaDor' AND", "operand is missing");
+                ExpectBox(form, () => logic.ExpressionText = "[sender] = 'EvvaDor", "string starting at position 11 is not closed");
+                ExpectBox(form, () => logic.ExpressionText = "[nobody] = 1", "Cannot find column [nobody].");
+                Click(form, "btnSubmitSQL");
+                Assert.Equal(new long[] { 3 }, Ids(form));
+            }
+            finally { Gui.Close(form); }
+        }
+
+        [Fact]
+        public void FiltersBuiltFromCellsNarrowTheRows()
+        {
+            var form = Open(Log);
+            try
+            {
+                FilterFromCell(form, "sender", 2, 5, 5, "Not equals");
+                // the element "abc" of the first message's data, the third line of its tree
+                FilterFromCell(form, "data", 0, 60, 40, "Equals");
+                Click(form, "btnSubmitSQL");
+                Assert.Equal(new long[] { 1 }, Ids(form));
+                Assert.Equal("(NOT ([sender] = 'EvvaDor')) AND ([data] = 'abc')", Gui.On(form, () => Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl").ExpressionText));
+
+                // an empty filter shows all rows again
+                Click(form, "btnResetFilter");
+                Click(form, "btnSubmitSQL");
+                FilterFromCell(form, "recipients", 1, 5, 5, "Like or empty");
+                Click(form, "btnSubmitSQL");
+                Assert.Equal(new long[] { 2, 3 }, Ids(form));
+            }
+            finally { Gui.Close(form); }
+        }
+
+        [Fact]
+        public void SearchFindsEveryCellWithTheTextAndStepsToTheNextAndPrevious()
+        {
+            var form = Open(Log);
+            try
+            {
+                var grid = Grid(form);
+                var results = Gui.Find<TreeView>(form, "tvSearchResults");
+                Func<string> current = () => Gui.On(form, () => grid.CurrentCell.OwningColumn.Name + grid.CurrentCell.RowIndex);
+                Gui.On(form, () => Gui.Find<TextBox>(form, "tbSearchFor").Text = "ralnenorprozess");
+                Click(form, "btnFindAll");
+                var found = Gui.On(form, () => results.Nodes[0].Text + ": " + string.Join(" ", results.Nodes[0].Nodes.Cast<TreeNode>().Select(n => ((DataGridViewCell)n.Tag).OwningColumn.Name + ((DataGridViewCell)n.Tag).RowIndex)));
+                Assert.Equal("3 Search results for 'ralnenorprozess': sender0 sender1 recipients3", found);
+
+                Gui.On(form, () => results.SelectedNode = results.Nodes[0].Nodes[1]);
+                Assert.Equal("sender1", current());
+                Click(form, "btnSearchNext");
+                Assert.Equal("recipients3", current());
+                Click(form, "btnSearchPrev");
+                Assert.Equal("sender1", current());
+                Click(form, "btnSearchPrev");
+                Assert.Equal("sender0", current());
+                ExpectBox(form, () => Gui.Find<Button>(form, "btnSearchPrev").PerformClick(), "No further entries found");
+
+                // inside the data arrays, and their unknown objects
+                Gui.On(form, () => Gui.Find<TextBox>(form, "tbSearchFor").Text = "foo.bar");
+                Click(form, "btnSearchNext");
+                Assert.Equal("data2", current());
+            }
+            finally { Gui.Close(form); }
+        }
+
+        [Fact]
+        public void AnArrayCellShowsAsATreeAndCopiesAsJson()
+        {
+            var form = Open(Log);
+            try
+            {
+                var grid = Grid(form);
+                var cell = Gui.On(form, () => grid["data", 0]);
+                var hitTest = cell.GetType().GetMethod("HitTest");
+                Assert.Equal(new[] { "object[]", "int: 1", "string: abc" }, Gui.On(form, () => new[] { 5, 20, 40 }.Select(y => ((TreeViewHitTestInfo)hitTest.Invoke(cell, new object[] { 0, 60, y })).Node.Text).ToArray()));
+                Assert.Equal(48, Gui.On(form, () => grid.Rows[0].Height));
+
+                Func<int, string> copy = row => Gui.On(form, () => { grid.ClearSelection(); grid["data", row].Selected = true; return grid.GetClipboardContent().GetText(); });
+                Assert.Equal("[1,\"abc\"]", copy(0));
+                Assert.Equal("\"Grüße abc\"", copy(1));
+            }
+            finally { Gui.Close(form); }
         }
     }
 }

@@ -234,6 +234,8 @@ namespace LoggingViewer.Expressions
     public void Clear()
     {
       tv.Nodes.Clear();
+      // Mono's TreeView keeps the removed node selected, and the next add would go into it.
+      tv.SelectedNode = null;
       UpdateAllowedModesChanged();
       OnTreeChanged();
     }
