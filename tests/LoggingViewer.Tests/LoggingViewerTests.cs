@@ -64,11 +64,17 @@ namespace LogistikInterface.Tests
             Gui.On(form, () => control.PerformClick());
         }
 
-        /// <summary>Types the filter into the active filter tab and submits it.</summary>
+        /// <summary>Types the filter into the filter tab's expression box (as a user, who leaves it
+        /// modified).</summary>
+        static void Type(Form form, string expression)
+        {
+            var box = Gui.Find<TextBox>(form, "tbExpression");
+            Gui.On(form, () => { box.Focus(); box.Text = expression; box.Modified = true; });
+        }
+
         static long[] Filter(Form form, string expression)
         {
-            var logic = Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl");
-            Gui.On(form, () => logic.ExpressionText = expression);
+            Type(form, expression);
             Click(form, "btnSubmitSQL");
             return Ids(form);
         }
@@ -141,12 +147,14 @@ namespace LogistikInterface.Tests
                 // a data array matches when one of its elements does
                 Assert.Equal(new long[] { 3 }, Filter(form, "[data] = 6"));
 
-                var logic = Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl");
-                ExpectBox(form, () => logic.ExpressionText = "[sender] = 'EvvaDor' AND", "operand is missing");
-                ExpectBox(form, () => logic.ExpressionText = "[sender] = 'EvvaDor", "string starting at position 11 is not closed");
-                ExpectBox(form, () => logic.ExpressionText = "[nobody] = 1", "Cannot find column [nobody].");
-                Click(form, "btnSubmitSQL");
-                Assert.Equal(new long[] { 3 }, Ids(form));
+                // the last good filter stays
+                var submit = Gui.Find<Button>(form, "btnSubmitSQL");
+                foreach (var malformed in new[] { "[sender] = 'EvvaDor' AND|operand is missing", "[sender] = 'EvvaDor|string starting at position 11 is not closed", "[nobody] = 1|Cannot find column [nobody]." })
+                {
+                    Type(form, malformed.Split('|')[0]);
+                    ExpectBox(form, () => submit.PerformClick(), malformed.Split('|')[1]);
+                    Gui.WaitUntil(() => Ids(form).SequenceEqual(new long[] { 3 }), what: "the rows of the last filter");
+                }
             }
             finally { Gui.Close(form); }
         }
