@@ -91,7 +91,8 @@ namespace LoggingViewer
             foreach (DataRow row in (IEnumerable)rows)
                 table.ImportRow(row);
             dgvMessages.DataSource = table;
-            // the trees of the data column need the rows' height
+            // the cells' widths, and the heights of the data column's trees
+            dgvMessages.AutoResizeColumns();
             dgvMessages.AutoResizeRows();
             tvSearchResults.Nodes.Clear();
         }
@@ -217,7 +218,6 @@ namespace LoggingViewer
             // 
             this.dgvMessages.AllowUserToAddRows = false;
             this.dgvMessages.AutoGenerateColumns = false;
-            this.dgvMessages.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             this.dgvMessages.Dock = DockStyle.Fill;
             this.dgvMessages.Name = "dgvMessages";
             this.dgvMessages.ReadOnly = true;
