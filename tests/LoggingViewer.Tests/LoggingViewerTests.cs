@@ -101,25 +101,54 @@ namespace LogistikInterface.Tests
         }
 
         [Fact]
-        public void OpensALogAndShowsItsMessages()
+        public void OpensALogWrittenByAnLIRunAndShowsItsMessages()
         {
-            var form = Open(Log);
+            int port = LiHost.FreePort();
+            using (var li = new LiHost(LiHost.MainIni(port, "Logging"), "MainGui", "Logging"))
+            {
+                Directory.CreateDirectory(Path.Combine(li.Folder, "log"));
+                li.Start();
+                Assert.Equal(0, LiHost.SendTelegram(port, "<LogistikInterface_Message command_name=\"sendTelegram\" command_mainversion=\"1\" command_subversion=\"1\" " +
+                    "kind=\"Request\" sender=\"RalnenorProzess\" message_id=\"4711\"><recipient name=\"MainGui\" /><data><object_array><int>1</int><string>abc</string>" +
+                    "<LogistikInterface_Message command_name=\"inner\" command_mainversion=\"1\" command_subversion=\"0\" kind=\"Information\" sender=\"EvvaDor\" message_id=\"1\"><data><int>2</int></data></LogistikInterface_Message><int_array><int>5</int></int_array><null /></object_array></data></LogistikInterface_Message>"));
+                string log = null;
+                Gui.WaitUntil(() => (log = Directory.GetFiles(Path.Combine(li.Folder, "log"), "*.sqlog").FirstOrDefault()) != null && Count(log, "sendTelegram") == 1, 30000, "the logged message");
+
+                var form = Open(log);
+                try
+                {
+                    var grid = Grid(form);
+                    var row = Gui.On(form, () => grid.Rows.Cast<DataGridViewRow>().Single(r => "sendTelegram".Equals(r.Cells["command_name"].Value)).Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
+                    Assert.Equal(new object[] { "RalnenorProzess", "MainGui", "sendTelegram", "1.1", "Request", 4711L }, row.Skip(2).Take(6).ToArray());
+                    Assert.IsType<DateTime>(row[1]);
+                    // typed arrays keep their type, null stays null; a nested message, which the
+                    // viewer has no type for, keeps its XML
+                    var data = (object[])row[8];
+                    Assert.Equal(new object[] { 1, "abc", new[] { 5 }, null }, new[] { data[0], data[1], data[3], data[4] });
+                    Assert.IsType<LogistikInterface.LIMessage.UnknownObject>(data[2]);
+                    Assert.StartsWith("<LogistikInterface_Message command_name=\"inner\"", data[2].ToString());
+                }
+                finally { Gui.Close(form); }
+            }
+        }
+
+        /// <summary>The log's rows of the command, 0 while the file is no database yet.</summary>
+        static long Count(string log, string command)
+        {
             try
             {
-                Assert.Equal(new long[] { 1, 2, 3, 4 }, Ids(form));
-                var grid = Grid(form);
-                var values = Gui.On(form, () => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToArray());
-                Assert.Equal(new object[] { 1L, new DateTime(2026, 12, 13, 10, 0, 0, 123), "RalnenorProzess", "MainGui,Logging", "sendTelegram", "1.0", "Request", 1L, new object[] { 1, "abc" } }, values[0]);
-                // NULL stays empty; an unknown element keeps its text; typed arrays keep their type
-                Assert.Equal(DBNull.Value, values[2][3]);
-                var data = (object[])values[2][8];
-                Assert.Null(data[0]);
-                Assert.Equal("Foo.Bar", data[1].ToString());
-                Assert.Equal(new[] { 5, 6 }, data[2]);
-                Assert.Equal(DBNull.Value, values[3][8]);
-                Assert.Equal("2026-12-13 10:00:00.123", Gui.On(form, () => grid["timestamp", 0].FormattedValue));
+                using (var connection = new SqliteConnection("Data Source=" + log))
+                {
+                    connection.Open();
+                    var select = new SqliteCommand("SELECT COUNT(*) FROM view_message WHERE command_name = @command", connection);
+                    select.Parameters.AddWithValue("@command", command);
+                    return (long)select.ExecuteScalar();
+                }
             }
-            finally { Gui.Close(form); }
+            catch (SqliteException)
+            {
+                return 0;
+            }
         }
 
         [Fact]
