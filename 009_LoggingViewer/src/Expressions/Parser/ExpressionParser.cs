@@ -45,19 +45,14 @@ namespace LoggingViewer.Expressions.Parser {
         }
 
         private ExpressionNode ParseOr() {
-            ExpressionNode node = ParseAnd();
-            while (token == Tokens.BinaryOp && op == Operators.OpCode.Or) {
-                Scan();
-                node = new BinaryNode(table, Operators.OpCode.Or, node, ParseAnd());
-            }
-            return node;
+            return ParseConnective(Operators.OpCode.Or, () => ParseConnective(Operators.OpCode.And, ParseNot));
         }
 
-        private ExpressionNode ParseAnd() {
-            ExpressionNode node = ParseNot();
-            while (token == Tokens.BinaryOp && op == Operators.OpCode.And) {
+        private ExpressionNode ParseConnective(Operators.OpCode connective, Func<ExpressionNode> parseOperand) {
+            ExpressionNode node = parseOperand();
+            while (token == Tokens.BinaryOp && op == connective) {
                 Scan();
-                node = new BinaryNode(table, Operators.OpCode.And, node, ParseNot());
+                node = new BinaryNode(table, connective, node, parseOperand());
             }
             return node;
         }
