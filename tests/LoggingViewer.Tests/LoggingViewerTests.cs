@@ -64,11 +64,12 @@ namespace LogistikInterface.Tests
             Gui.On(form, () => control.PerformClick());
         }
 
-        /// <summary>Types the filter into the filter tab's expression box (as a user, who leaves it
+        /// <summary>Types the filter into the selected filter tab's expression box (as a user, who leaves it
         /// modified).</summary>
         static void Type(Form form, string expression)
         {
-            var box = Gui.Find<TextBox>(form, "tbExpression");
+            var tabs = Gui.Find<TabControl>(form, "expressionTabs");
+            var box = Gui.On(form, () => Gui.Find<TextBox>(tabs.SelectedTab, "tbExpression"));
             Gui.On(form, () => { box.Focus(); box.Text = expression; box.Modified = true; });
         }
 
@@ -184,6 +185,15 @@ namespace LogistikInterface.Tests
                     ExpectBox(form, () => submit.PerformClick(), malformed.Split('|')[1]);
                     Gui.WaitUntil(() => Ids(form).SequenceEqual(new long[] { 3 }), what: "the rows of the last filter");
                 }
+
+                // "+" adds a tab with a filter of its own; each tab submits its own
+                var tabs = Gui.Find<TabControl>(form, "expressionTabs");
+                Gui.On(form, () => tabs.SelectedIndex = 1);
+                Assert.Equal("#2", Gui.On(form, () => tabs.SelectedTab.Text));
+                Assert.Equal(new long[] { 2 }, Filter(form, "[kind] = 'Reply'"));
+                Gui.On(form, () => tabs.SelectedIndex = 0);
+                Click(form, "btnSubmitSQL");
+                Assert.Equal(new long[] { 3 }, Ids(form));
             }
             finally { Gui.Close(form); }
         }
