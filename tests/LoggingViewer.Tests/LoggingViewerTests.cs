@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,7 +34,7 @@ namespace LogistikInterface.Tests
 
         static readonly string Log = WriteLog(
             new object[] { "2026-12-13 10:00:00.123", "RalnenorProzess", "MainGui,Logging", "sendTelegram", "1.0", "Request", 1, "<object_array><int>1</int><string>abc</string></object_array>" },
-            new object[] { "2026-12-13 10:00:01.456", "RalnenorProzess", "MainGui", "receiveTelegram", "1.1", "Reply", 2, "<string>Grüße abc</string>" },
+            new object[] { "2026-12-13 10:00:01.456", "RalnenorProzess", "MainGui", "receiveTelegram", "1.1", "Reply", 2, "<string>Grüße &lt;abc&gt;</string>" },
             new object[] { "2026-12-13 10:00:02.789", "EvvaDor", null, "sendStatus", "1.0", "Information", 3, "<object_array><null /><unknown_object>Foo.Bar</unknown_object><int_array><int>5</int><int>6</int></int_array></object_array>" },
             new object[] { "2026-12-13 10:00:03.000", "WmsConnectionFileTransfer", "RalnenorProzess", "externalLinkRawDataReceived", "1.0", "Information", 4, "<null />" });
 
@@ -267,7 +266,8 @@ namespace LogistikInterface.Tests
 
                 Func<int, string> copy = row => Gui.On(form, () => { grid.ClearSelection(); grid["data", row].Selected = true; return grid.GetClipboardContent().GetText(); });
                 Assert.Equal("[1,\"abc\"]", copy(0));
-                Assert.Equal("\"Grüße abc\"", copy(1));
+                // the serializer escapes "<" and ">" as \u003c and \u003e
+                Assert.Equal("\"Grüße <abc>\"", copy(1));
             }
             finally { Gui.Close(form); }
         }
