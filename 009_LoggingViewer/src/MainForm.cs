@@ -60,9 +60,9 @@ namespace LoggingViewer
             addCellFilterItem("Higher or equals", m => m.addHigherEquals(filterColumn, filterValue));
         }
 
-        protected override void OnLoad(EventArgs e)
+        protected override void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
             if (fileName != null)
                 openLog(fileName);
         }

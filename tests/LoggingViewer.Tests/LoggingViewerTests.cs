@@ -93,11 +93,13 @@ namespace LogistikInterface.Tests
         }
 
         /// <summary>Runs the action on the form's thread without waiting (it opens a modal box),
-        /// waits for the box holding the text and closes it.</summary>
+        /// waits for the box holding the text, closes it and waits for the action's end.</summary>
         static void ExpectBox(Form form, Action action, string text)
         {
-            form.BeginInvoke(action);
+            var done = new System.Threading.ManualResetEventSlim();
+            form.BeginInvoke((Action)(() => { action(); done.Set(); }));
             Gui.Close(Gui.WaitForText(text));
+            Assert.True(done.Wait(15000), "the box did not close");
         }
 
         [Fact]
@@ -156,12 +158,13 @@ namespace LogistikInterface.Tests
         {
             var file = Path.GetTempFileName();
             File.WriteAllText(file, "no log");
-            Gui.StartSta(() => Gui.RunMain("LoggingViewer", "LoggingViewer.Program", file));
-            var box = Gui.WaitForText("file is");
-            Gui.Close(box);
-            var form = Gui.WaitForText("LoggingViewer");
+            var thread = Gui.StartSta(() => Gui.RunMain("LoggingViewer", "LoggingViewer.Program", file));
+            Gui.Close(Gui.WaitForText("file is"));
+            // the window (not the box, whose title is the same) stays, without a log
+            var form = Gui.WaitForForm(f => f.GetType().Name == "MainForm");
             Assert.Equal("LoggingViewer", Gui.On(form, () => form.Text));
             Gui.Close(form);
+            Assert.True(thread.Join(15000), "the program did not end with its window");
         }
 
         [Fact]
@@ -182,7 +185,7 @@ namespace LogistikInterface.Tests
                 {
                     Type(form, malformed.Split('|')[0]);
                     ExpectBox(form, () => submit.PerformClick(), malformed.Split('|')[1]);
-                    Gui.WaitUntil(() => Ids(form).SequenceEqual(new long[] { 3 }), what: "the rows of the last filter");
+                    Assert.Equal(new long[] { 3 }, Ids(form));
                 }
 
                 // "+" adds a tab with a filter of its own; each tab submits its own
