@@ -69,17 +69,20 @@ namespace LoggingViewer
 
         private void openLog(string path)
         {
+            // a log that cannot be read leaves the window without one
             try
             {
                 dataSet.Clear();
                 dataSet.ReadLog(path);
-                showRows(dataSet.view_message.Rows);
                 Text = "LoggingViewer - " + path;
             }
             catch (Exception ex)
             {
+                dataSet.Clear();
+                Text = "LoggingViewer";
                 MessageBox.Show(ex.Message, "LoggingViewer");
             }
+            showRows(dataSet.view_message.Rows);
         }
 
         /// <summary>
