@@ -120,43 +120,24 @@ namespace LogistikInterface
 		/// <summary>An empty value of an optional key is taken as it is (no component).</summary>
 		public static bool getComponentNameFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, ref string target)
 		{
-			string value;
-			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, !mandatory, out value))
-			{
-				return false;
-			}
-			if (value == null)
-			{
-				return true;
-			}
-			if (value.Length > 0 && !LIMainFrame.runningMain.isComponentNameValid(value))
-			{
-				showIniValueMessageBox("IniValueNotComponentName", comp, sec, key, value, string.Empty, string.Empty);
-				return false;
-			}
-			target = value;
-			return true;
+			return getComponentNameFromIniAndShowMessageBoxes(comp, sec, key, mandatory, !mandatory, ref target);
 		}
 
 		public static bool getNonEmptyStringFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, ref string target)
 		{
-			string value;
-			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, false, out value))
-			{
-				return false;
-			}
-			if (value != null)
-			{
-				target = value;
-			}
-			return true;
+			return getStringFromIniAndShowMessageBoxes(comp, sec, key, mandatory, false, ref target);
 		}
 
 		/// <summary>An empty value is taken as it is.</summary>
 		public static bool getStringFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, ref string target)
 		{
+			return getStringFromIniAndShowMessageBoxes(comp, sec, key, mandatory, true, ref target);
+		}
+
+		private static bool getStringFromIniAndShowMessageBoxes(string comp, string sec, string key, bool mandatory, bool keepEmpty, ref string target)
+		{
 			string value;
-			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, true, out value))
+			if (!readIniValueAndShowMessageBoxes(comp, sec, key, mandatory, keepEmpty, out value))
 			{
 				return false;
 			}
@@ -170,26 +151,7 @@ namespace LogistikInterface
 		/// <summary>A non-empty rule that compiles; allowEmpty (always false where called) would accept an empty one.</summary>
 		public static bool getMandatoryRegExRuleFromIniAndShowMessageBoxes(string comp, string sec, string key, bool allowEmpty, ref string target)
 		{
-			string value;
-			if (!readIniValueAndShowMessageBoxes(comp, sec, key, !allowEmpty, allowEmpty, out value))
-			{
-				return false;
-			}
-			if (value == null)
-			{
-				return true;
-			}
-			try
-			{
-				new Regex(value);
-			}
-			catch (ArgumentException e)
-			{
-				showIniValueMessageBox("IniValueNotRegEx", comp, sec, key, value, e.Message, string.Empty);
-				return false;
-			}
-			target = value;
-			return true;
+			return getRegExRuleFromIniAndShowMessageBoxes(comp, sec, key, allowEmpty, false, true, ref target);
 		}
 
 		public static bool isRegExMatch(string rule, string input)
