@@ -32,9 +32,6 @@ namespace IxreTec.Diagnostic {
         _base64Content = value;
       }
     }
-    public void SerializeMessage(pb::LIOutputStream output) {
-      SerializeMessage(this, output);
-    }
     public static void SerializeMessage(FileContent result, pb::LIOutputStream output) {
       output.WriteMessage(result.Properties, FileProperties.SerializeMessage);
       output.WriteString(result.Base64Content);
@@ -64,13 +61,6 @@ namespace IxreTec.Diagnostic {
       }
       input.SkipField();
       return input.IsAtEnd;
-    }
-    public FileContent Clone() {
-      FileContent clone = new FileContent();
-      pb::LIOutputStream tempStream = pb::LIOutputStream.CreateInstance();
-      SerializeMessage(this, tempStream);
-      UnserializeMessage(clone, pb::LIInputStream.CreateInstance(tempStream.Buffer));
-      return clone;
     }
     public override int GetHashCode() {
       int hash = GetType().GetHashCode();
