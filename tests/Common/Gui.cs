@@ -76,6 +76,12 @@ namespace LogistikInterface.Tests
             control.Invoke(action);
         }
 
+        /// <summary>The text of the form's control of that name.</summary>
+        public static string Text(Form form, string name)
+        {
+            return On(form, () => Find<Control>(form, name).Text);
+        }
+
         public static void Close(Form form)
         {
             On(form, () => form.Close());

@@ -54,11 +54,6 @@ namespace LogistikInterface.Tests
             Assert.Matches(regex, li.ReadFile(LiHost.ProbeLog));
         }
 
-        private static string Text(Form form, string name)
-        {
-            return Gui.On(form, () => Gui.Find<Control>(form, name).Text);
-        }
-
         /// <summary>The start sends a delete (22) first: the test answers it as the truck, and waits
         /// until the answer is on its way to EvvaDor (the probe gets a copy of every message).</summary>
         private static void AnswerStartDelete(PtyPair line, LiHost li)
@@ -79,19 +74,19 @@ namespace LogistikInterface.Tests
                 {
                     using (var li = Start(port, line.B))
                     {
-                        Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("O: 2.33.13"), 15000, "start delete answered");
+                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 15000, "start delete answered");
 
                         int putaway = Send(port, "sendCommandToLSTruck", LIMessageKind.Request, new object[] { 1, "01.002.03", "", -1 });
                         WaitForLog(li, "msg;sendCommandToLSTruck;EvvaDor;1;" + putaway + ";0[\\s\\S]*" + Info(1, "01.002.03", 1, putaway) +
                             "[\\s\\S]*" + Info(30, "01.002.03", 1, putaway) + "[\\s\\S]*" + Info(40, "01.002.03", 1, putaway) + "[\\s\\S]*" + Info(70, "01.002.03", 1, putaway));
                         // the long telegram putaway (21): row, place, height, display text, height offset
-                        Assert.Contains("I: 2.21." + string.Join(".", Encoding.ASCII.GetBytes("0100203          +000")) + ".13", Text(truck, "byteTxt"));
+                        Assert.Contains("I: 2.21." + string.Join(".", Encoding.ASCII.GetBytes("0100203          +000")) + ".13", Gui.Text(truck, "byteTxt"));
 
                         int delete = Send(port, "sendCommandToLSTruck", LIMessageKind.Request, new object[] { -1, "01.002.03", "", -1 });
                         WaitForLog(li, Info(70, "01.002.03", -1, delete));
 
                         int location = Send(port, "sendCommandToLSTruck", LIMessageKind.Request, new object[] { 40, "", "", -1 });
-                        Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("I: 2.34.13"), 15000, "location request");
+                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("I: 2.34.13"), 15000, "location request");
                         Gui.On(truck, () =>
                         {
                             Gui.Find<TextBox>(truck, "txtCmdNumberRealTelegramm1").Text = "60";

@@ -31,11 +31,6 @@ namespace LogistikInterface.Tests
             Gui.On(form, () => Gui.Find<Control>(form, name).Text = text);
         }
 
-        static string Text(Form form, string name)
-        {
-            return Gui.On(form, () => Gui.Find<Control>(form, name).Text);
-        }
-
         [Fact]
         public void SavesTheTypedTelegramAsAsciiAndCreatesAMissingFolder()
         {
@@ -47,12 +42,12 @@ namespace LogistikInterface.Tests
                 Set(form, "tbTelegramm", "WMS;4711;Grüße");
                 Click(form, "btnSend");
                 Assert.Equal("WMS;4711;Gr??e", File.ReadAllText(file));
-                Assert.Equal("Directory created and file saved.", Text(form, "labStatusDirekt"));
+                Assert.Equal("Directory created and file saved.", Gui.Text(form, "labStatusDirekt"));
 
                 Set(form, "tbTelegramm", "NEXT");
                 Click(form, "btnSend");
                 Assert.Equal("NEXT", File.ReadAllText(file));
-                Assert.Equal("File saved successfully.", Text(form, "labStatusDirekt"));
+                Assert.Equal("File saved successfully.", Gui.Text(form, "labStatusDirekt"));
             }
             finally { Gui.Close(form); }
         }
@@ -91,16 +86,16 @@ namespace LogistikInterface.Tests
                 Set(form, "tbSendPath", Path.Combine(dir, "transfer.txt"));
                 Set(form, "tbTelegramm", "");
                 Click(form, "btnSend");
-                Assert.Equal("No content.", Text(form, "labStatusDirekt"));
+                Assert.Equal("No content.", Gui.Text(form, "labStatusDirekt"));
 
                 Set(form, "tbTelegramm", "T");
                 Set(form, "tbSendPath", Path.Combine(dir, "transfer"));
                 Click(form, "btnSend");
-                Assert.Equal("Invalid path.", Text(form, "labStatusDirekt"));
+                Assert.Equal("Invalid path.", Gui.Text(form, "labStatusDirekt"));
 
                 Set(form, "tbSendPath", Path.Combine(dir, "folder.txt"));
                 Click(form, "btnSend");
-                Assert.Equal("File could not be written.", Text(form, "labStatusDirekt"));
+                Assert.Equal("File could not be written.", Gui.Text(form, "labStatusDirekt"));
             }
             finally { Gui.Close(form); }
             Assert.False(File.Exists(Path.Combine(dir, "transfer.txt")));
@@ -125,14 +120,14 @@ namespace LogistikInterface.Tests
                 var combo = Gui.Find<ComboBox>(form, "cbExamples");
                 Gui.WaitUntil(() => Gui.On(form, () => combo.Items.Count) == 2, 5000, "examples listed");
                 Assert.Equal(new[] { "a.txt", "b.txt" }, Gui.On(form, () => combo.Items.Cast<string>().OrderBy(n => n).ToArray()));
-                Assert.Equal("Examples loaded successfully.", Text(form, "labStatusFile"));
+                Assert.Equal("Examples loaded successfully.", Gui.Text(form, "labStatusFile"));
 
                 Set(form, "tbCurrentExample", "T");
                 Click(form, "btOverwritingExampleFile");
-                Assert.Equal("No valid example chosen.", Text(form, "labStatusFile"));
+                Assert.Equal("No valid example chosen.", Gui.Text(form, "labStatusFile"));
 
                 Gui.On(form, () => combo.SelectedItem = "a.txt");
-                Assert.Equal("EXAMPLE A", Text(form, "tbCurrentExample"));
+                Assert.Equal("EXAMPLE A", Gui.Text(form, "tbCurrentExample"));
 
                 Set(form, "tbExampleSendFilePath", output);
                 Click(form, "btnSendFile");
@@ -141,7 +136,7 @@ namespace LogistikInterface.Tests
                 Set(form, "tbCurrentExample", "CHANGED");
                 Click(form, "btOverwritingExampleFile");
                 Assert.Equal("CHANGED", File.ReadAllText(Path.Combine(examples, "a.txt")));
-                Assert.Equal("File saved successfully.", Text(form, "labStatusFile"));
+                Assert.Equal("File saved successfully.", Gui.Text(form, "labStatusFile"));
             }
             finally { Gui.Close(form); }
         }
@@ -158,9 +153,9 @@ namespace LogistikInterface.Tests
                 Set(form, "tbTelegramm", "");
                 Click(form, "btnSend");
                 Click(form, "pictureBoxGerman");
-                Assert.Equal(german, names.Select(n => Text(form, n)));
+                Assert.Equal(german, names.Select(n => Gui.Text(form, n)));
                 Click(form, "pictureBoxEnglish2");
-                Assert.Equal(english, names.Select(n => Text(form, n)));
+                Assert.Equal(english, names.Select(n => Gui.Text(form, n)));
             }
             finally { Gui.Close(form); }
         }
@@ -190,7 +185,7 @@ namespace LogistikInterface.Tests
             {
                 Set(form, "tbTelegramm", "DEFAULT");
                 Click(form, "btnSend");
-                Assert.Equal("Directory created and file saved.", Text(form, "labStatusDirekt"));
+                Assert.Equal("Directory created and file saved.", Gui.Text(form, "labStatusDirekt"));
                 Assert.Equal("DEFAULT", File.ReadAllText(Path.Combine(made, "jalralia", "transfer", "transfer.txt")));
             }
             finally { Gui.Close(form); Directory.Delete(made, true); }

@@ -83,11 +83,6 @@ namespace LogistikInterface.Tests
                 new object[] { code, destination, "", action, "RalnenorProzess", jobId, -1, truckLocation });
         }
 
-        private static string Text(Form form, string name)
-        {
-            return Gui.On(form, () => Gui.Find<Control>(form, name).Text);
-        }
-
         [Fact]
         public void PutawayTelegram_IsConvertedAndDrivenThroughTheSimulatedTruck_AnswersGiveRepliesAndOsdTexts_AnUnmatchedTelegramTheInvalidReply()
         {
@@ -101,7 +96,7 @@ namespace LogistikInterface.Tests
                     {
                         li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
                         li.Start();
-                        Gui.WaitUntil(() => Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
+                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
                         WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;"); // the answer is on its way to EvvaDor
 
                         Telegram(li, "t1", "4711;PUT;01.002.03");
@@ -111,7 +106,7 @@ namespace LogistikInterface.Tests
                             "msg;performStorageLocationTransformation;PartnerStandIn;1;\\1;1,01.002.03,,-1[\\s\\S]*" +
                             "msg;sendCommandToLSTruck;RalnenorProzess;0;\\d+;1,01.002.03,,-1", li.ReadFile(LiHost.ProbeLog));
                         // the truck got the putaway (21) to row 01, place 002, height 03
-                        Assert.Contains("I: 2.21." + string.Join(".", Encoding.ASCII.GetBytes("0100203")), Text(truck, "byteTxt"));
+                        Assert.Contains("I: 2.21." + string.Join(".", Encoding.ASCII.GetBytes("0100203")), Gui.Text(truck, "byteTxt"));
 
                         Telegram(li, "t2", "no telegram");
                         Assert.Matches("\nINVALID;\\d{4}-\\d\\d-\\d\\d \\d\\d:\\d\\d:\\d\\d\n$", WaitFor(li, Replies, "INVALID;"));

@@ -44,11 +44,6 @@ namespace LogistikInterface.Tests
                 try { Gui.Close(form); } catch { }
         }
 
-        static string Text(Form form, string name)
-        {
-            return Gui.On(form, () => Gui.Find<Control>(form, name).Text);
-        }
-
         [Fact]
         public void SendsShortAndLongTelegramsAsSet()
         {
@@ -76,7 +71,7 @@ namespace LogistikInterface.Tests
                     Act(form, () => Gui.Find<Button>(form, "cmdSendPlaceTel1").PerformClick());
                     // checksum: XOR of (position * byte) % 256 over start, command and payload
                     Assert.Equal(new byte[] { 1, 27, 48, 49, 50, 97, 46, 98, 141, 4 }, line.Read(10));
-                    Assert.Contains("] O: 2.20.13", Text(form, "txt"));
+                    Assert.Contains("] O: 2.20.13", Gui.Text(form, "txt"));
                 }
                 finally { CloseAll(); }
             }
@@ -96,15 +91,15 @@ namespace LogistikInterface.Tests
                         Gui.Find<CheckBox>(form, "chkXor").Checked = true;
                     });
                     line.Write(2, 20, 49, 50, 113, 13);
-                    Gui.WaitUntil(() => Text(form, "txt").Contains("[OK]"), 5000, "telegram shown");
-                    Assert.Contains("] I: 2.20.49(1).50(2).113[OK].13", Text(form, "txt"));
-                    Assert.Contains("] I: {2}{20}12{113}[OK]{13}", Text(form, "asciiTxt"));
-                    Assert.Contains("] I: 2.20.49.50.113[OK].13", Text(form, "byteTxt"));
+                    Gui.WaitUntil(() => Gui.Text(form, "txt").Contains("[OK]"), 5000, "telegram shown");
+                    Assert.Contains("] I: 2.20.49(1).50(2).113[OK].13", Gui.Text(form, "txt"));
+                    Assert.Contains("] I: {2}{20}12{113}[OK]{13}", Gui.Text(form, "asciiTxt"));
+                    Assert.Contains("] I: 2.20.49.50.113[OK].13", Gui.Text(form, "byteTxt"));
 
                     Gui.On(form, () => Gui.Find<CheckBox>(form, "transTruckCodesCB").Checked = true);
                     line.Write(2, 20, 49, 50, 114, 13);
-                    Gui.WaitUntil(() => Text(form, "txt").Contains("[ERR]"), 5000, "bad telegram shown");
-                    Assert.Contains("] I: {2}{20-Retrieval}12{114}[ERR]{13}", Text(form, "asciiTxt"));
+                    Gui.WaitUntil(() => Gui.Text(form, "txt").Contains("[ERR]"), 5000, "bad telegram shown");
+                    Assert.Contains("] I: {2}{20-Retrieval}12{114}[ERR]{13}", Gui.Text(form, "asciiTxt"));
                 }
                 finally { CloseAll(); }
             }
@@ -185,11 +180,11 @@ namespace LogistikInterface.Tests
             var form = Start("fr");
             try
             {
-                Gui.WaitUntil(() => Text(form, "lblRolle") == "Fonction:", 5000, "French texts");
+                Gui.WaitUntil(() => Gui.Text(form, "lblRolle") == "Fonction:", 5000, "French texts");
                 Assert.StartsWith("Simulateur de chariot", Gui.On(form, () => form.Text));
                 Gui.On(form, () => Gui.Find<ComboBox>(form, "comboLanguage").SelectedItem = "DE");
-                Assert.Equal("Rolle:", Text(form, "lblRolle"));
-                Assert.Equal("Port öffnen", Text(form, "cmdOpenComPort"));
+                Assert.Equal("Rolle:", Gui.Text(form, "lblRolle"));
+                Assert.Equal("Port öffnen", Gui.Text(form, "cmdOpenComPort"));
             }
             finally { CloseAll(); }
         }
