@@ -12,8 +12,8 @@ namespace Logging_Changer
     {
       InitializeComponent();
       domain = new LoggingChangerDomain();
-      setButtonStatesFromFiles();
       errorTextLabel.Text = "";
+      setButtonStatesFromFiles();
     }
 
     /// <summary>

@@ -201,7 +201,7 @@ namespace LogistikInterface.Tests
         }
 
         [Fact]
-        public void Window_OnAndOffSwitchAllThreeValues_FolderButtonSetsTheFolder()
+        public void Window_OnAndOffSwitchAllThreeValues_FolderButtonSetsTheFolder_AMissingKeyShowsTheError()
         {
             var cwd = Directory.GetCurrentDirectory();
             using (var li = Install("MainGui", "False"))
@@ -221,6 +221,14 @@ namespace LogistikInterface.Tests
                     Gui.On(form, () => form.BeginInvoke((Action)(() => Gui.Find<Button>(form, "chooseFolderBtn").PerformClick())));
                     Gui.ChooseFolderInDialog(li.Folder);
                     Gui.WaitUntil(() => Ini(li, Path.Combine("components", "Logging.ini"), "FolderPath") == li.Folder, 15000, "folder written");
+                    Assert.Equal("", Gui.Text(form, "errorTextLabel").Trim());
+                    Gui.Close(form);
+
+                    var loggingIni = Path.Combine(li.Folder, "components", "Logging.ini");
+                    File.WriteAllLines(loggingIni, File.ReadAllLines(loggingIni).Where(line => !line.StartsWith("LoggingActivate")));
+                    form = Open(li);
+                    Assert.Equal("Error occured", Gui.Text(form, "errorTextLabel"));
+                    Assert.False(Gui.On(form, () => Gui.Find<Button>(form, "onBtn").Enabled || Gui.Find<Button>(form, "offBtn").Enabled));
                     Gui.Close(form);
                 }
                 finally { Directory.SetCurrentDirectory(cwd); }
