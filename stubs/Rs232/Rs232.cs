@@ -4,7 +4,8 @@
  * object[]{mode 0 = string / 1 = byte[], bool, payload}): it writes start char, payload, end char
  * to the serial port of its INI and replies 0 (ok), 1 (invalid data) or 2 (port not open) with
  * the request's id. It polls the port and sends each frame found between start and end char as
- * rs232DataReceived 1.0 (data object[]{1, byte[]}) to the recipients of its INI.
+ * rs232DataReceived 1.0 (data object[]{1, byte[]}) to the recipients of its INI. As every
+ * component, it sends nothing before "running": it opens the port only then.
  */
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,7 @@ namespace Rs232
 
 		private SerialPort port;
 		private DateTime nextOpenTry = DateTime.MinValue;
+		private volatile bool running;
 		private readonly List<byte> received = new List<byte>();
 
 		public Rs232(string internalName)
@@ -46,7 +48,11 @@ namespace Rs232
 
 		public override void processSingleMessage(LIMessage msg)
 		{
-			if (msg.command.commandName == "rs232Send" && msg.kind == LIMessageKind.Request)
+			if (msg.command.commandName == "running")
+			{
+				running = true;
+			}
+			else if (msg.command.commandName == "rs232Send" && msg.kind == LIMessageKind.Request)
 			{
 				int status = send(msg.data as object[]);
 				msg.recipients = new string[] { msg.sender };
@@ -98,6 +104,10 @@ namespace Rs232
 		/// <summary>Opens the port (again) when it is closed; hands on each complete frame read.</summary>
 		public override void extraThreadSingleWorkStepInInfiniteLoop()
 		{
+			if (!running)
+			{
+				return;
+			}
 			List<byte[]> frames = new List<byte[]>();
 			lock (received)
 			{

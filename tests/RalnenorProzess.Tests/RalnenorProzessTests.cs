@@ -97,9 +97,10 @@ namespace LogistikInterface.Tests
                         li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
                         li.Start();
                         Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
-                        WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;"); // the answer is on its way to EvvaDor
+                        var log = WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;"); // the answer is on its way to EvvaDor
+                        Assert.True(log.IndexOf("msg;running;") < log.IndexOf(";Rs232;"), "Rs232 sent before running");
 
-                        Telegram(li, "t1", "4711;PUT;01.002.03");
+                        Telegram(li, "t1", "4711;PUT;01.002.03\n"); // as echo writes it
                         Assert.Equal("4711;RECEIVED;PUT\n4711;STARTED\n4711;AT_DESTINATION;01.002.03\n4711;DONE\n", WaitFor(li, Replies, "4711;DONE"));
                         Assert.Equal("Put away to 01.002.03\nJob 4711: drive to 01.002.03\nJob 4711: at 01.002.03\nJob 4711: done\n", WaitFor(li, Osd, "done"));
                         Assert.Matches("msg;performStorageLocationTransformation;RalnenorProzess;0;(\\d+);1,01.002.03,,-1[\\s\\S]*" +
@@ -197,23 +198,51 @@ namespace LogistikInterface.Tests
             }
         }
 
+        /// <summary>The truck's answers sent from 013's quick-response panel, as a user clicks them.</summary>
+        private static void TruckPanel(FrmTruckSimulator truck, string code)
+        {
+            Gui.On(truck, () => truck.BeginInvoke((Action)(() => Gui.Find<Panel>(truck, "quickResponsePanel").Controls.OfType<Button>().First(b => b.Text == code).PerformClick())));
+        }
+
         [Fact]
-        public void SecondPickAtTheSamePosition_ReachedWithinTwoSeconds_GivesTheSamePositionReply()
+        public void SecondPickAtTheSamePosition_WhileTheTruckIsAtItsTarget_GivesTheSamePositionReply_TheTrucks48EndsIt()
         {
             int port = LiHost.FreePort();
-            using (var li = StartWithProbeTruck(port))
+            using (var line = new PtyPair(false))
             {
-                Telegram(li, "t1", "4716;PICK;02.001.01");
-                WaitFor(li, LiHost.ProbeLog, "sendCommandToLSTruck;RalnenorProzess;");
-                TruckAnswer(port, 40, "02.001.01", 3, TruckJobId(li));
-                WaitFor(li, Replies, "4716;AT_DESTINATION");
+                var truck = line.StartExtendedTruck();
+                try
+                {
+                    using (var li = Create(port, new[] { "EvvaDor", "Rs232" }))
+                    {
+                        li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
+                        li.Start();
+                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
+                        WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;");
+                        // the user answers the pick: accepted (20), at the target (51)
+                        Gui.On(truck, () => Gui.Find<CheckBox>(truck, "autoReplyCB").Checked = false);
 
-                Telegram(li, "t2", "4717;PICK;02.001.01");
-                Gui.WaitUntil(() => Regex.Matches(li.ReadFile(LiHost.ProbeLog), "sendCommandToLSTruck;RalnenorProzess;").Count == 2, 20000, "second pick sent");
-                TruckAnswer(port, 40, "02.001.01", 3, TruckJobId(li));
-                Assert.Equal("4716;RECEIVED;PICK\n4716;AT_DESTINATION;02.001.01\n4717;RECEIVED;PICK\n4717;AT_DESTINATION;02.001.01\n4717;SAME_POSITION;02.001.01\n",
-                    WaitFor(li, Replies, "SAME_POSITION"));
-                Assert.Contains("Pick again at 02.001.01", WaitFor(li, Osd, "Pick again"));
+                        Telegram(li, "t1", "4730;PICK;02.001.01");
+                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("I: 2.27."), 20000, "pick sent to the truck");
+                        TruckPanel(truck, "20");
+                        WaitFor(li, Replies, "4730;STARTED");
+                        TruckPanel(truck, "51");
+                        WaitFor(li, Replies, "4730;AT_DESTINATION");
+
+                        Telegram(li, "t2", "4731;PICK;02.001.01");
+                        Assert.Equal("4730;RECEIVED;PICK\n4730;STARTED\n4730;AT_DESTINATION;02.001.01\n4731;RECEIVED;PICK\n4731;AT_DESTINATION;02.001.01\n4731;SAME_POSITION;02.001.01\n",
+                            WaitFor(li, Replies, "SAME_POSITION"));
+                        Assert.Contains("Pick again at 02.001.01", WaitFor(li, Osd, "Pick again"));
+
+                        TruckPanel(truck, "48");
+                        WaitFor(li, Replies, "4731;DONE");
+                    }
+                }
+                finally
+                {
+                    foreach (var form in Gui.OpenForms().Reverse())
+                        try { Gui.Close(form); } catch { }
+                }
             }
         }
 
