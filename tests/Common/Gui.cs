@@ -38,13 +38,15 @@ namespace LogistikInterface.Tests
             }
         }
 
-        /// <summary>Waits for an open form that matches, e.g. a message box with a given text.</summary>
+        /// <summary>Waits for an open form that matches, e.g. a message box with a given text, once
+        /// its handle is made. Mono shows a form and runs its Load while it makes the handle, and
+        /// until then the form's Invoke runs on the caller's thread, beside the form's own.</summary>
         public static Form WaitForForm(Func<Form, bool> match, int timeoutMs = 15000)
         {
             var end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
             {
-                var form = OpenForms().FirstOrDefault(f => { try { return f.IsHandleCreated && f.Visible && match(f); } catch { return false; } });
+                var form = OpenForms().FirstOrDefault(f => { try { return f.IsHandleCreated && f.Visible && f.InvokeRequired && match(f); } catch { return false; } });
                 if (form != null) return form;
                 Thread.Sleep(50);
             }
@@ -82,9 +84,30 @@ namespace LogistikInterface.Tests
             return On(form, () => Find<Control>(form, name).Text);
         }
 
+        /// <summary>Closes the form (or message box) and waits until it is gone; see Dismiss.</summary>
         public static void Close(Form form)
         {
-            On(form, () => form.Close());
+            Dismiss(form, f => f.Close());
+        }
+
+        /// <summary>Runs the action (a close, an answer) on the form's thread without waiting on it,
+        /// and again while the form stays: a modal loop that took the action before it ran misses it
+        /// until its next message. Fails after the timeout, also when the form opens a box of its own.</summary>
+        public static void Dismiss(Form form, Action<Form> action, int timeoutMs = 15000)
+        {
+            var end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!Gone(form))
+            {
+                if (DateTime.Now > end) throw new TimeoutException("still open: " + AllText(form));
+                try { form.BeginInvoke(action, form); }
+                catch (InvalidOperationException) { } // its handle is gone meanwhile
+                for (var i = 0; i < 10 && !Gone(form); i++) Thread.Sleep(100);
+            }
+        }
+
+        private static bool Gone(Form form)
+        {
+            return form.IsDisposed || !form.IsHandleCreated || !form.Visible;
         }
 
         /// <summary>Finds a control by its Name anywhere in the form.</summary>

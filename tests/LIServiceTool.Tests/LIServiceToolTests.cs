@@ -45,7 +45,7 @@ namespace LogistikInterface.Tests
             var box = Gui.WaitForText(text);
             var all = Gui.AllText(box);
             if (button == null) Gui.Close(box);
-            else Gui.On(box, () => box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
+            else Gui.Dismiss(box, b => b.Controls.OfType<Button>().First(c => c.Text == button).PerformClick());
             return all;
         }
 

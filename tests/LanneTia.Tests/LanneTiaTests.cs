@@ -30,13 +30,16 @@ namespace LogistikInterface.Tests
             return components;
         }
 
-        /// <summary>Opens the editor in the test's folder, as Main does once the password passed.</summary>
-        MainForm OpenEditor(bool waitForTabs = true)
+        /// <summary>Opens the editor in the test's folder, as Main does once the password passed;
+        /// whileLoading answers what its Load asks.</summary>
+        MainForm OpenEditor(Action whileLoading = null)
         {
             Environment.CurrentDirectory = dir;
+            var before = Gui.OpenForms();
             Gui.StartSta(() => Application.Run(new MainForm()));
-            var form = (MainForm)Gui.WaitForForm(f => f is MainForm);
-            if (waitForTabs) WaitForTabs(form);
+            if (whileLoading != null) whileLoading();
+            var form = (MainForm)Gui.WaitForForm(f => f is MainForm && !before.Contains(f));
+            WaitForTabs(form);
             return form;
         }
 
@@ -48,11 +51,10 @@ namespace LogistikInterface.Tests
             Gui.WaitUntil(() => Gui.On(form, () => (int)lastIndex.GetValue(form) >= 0 && (int)lastIndex.GetValue(form) == Gui.Find<ListBox>(form, "LBComponents").SelectedIndex), 15000, "component loaded");
         }
 
-        /// <summary>Answers the message box that holds the text.</summary>
+        /// <summary>Answers the message box that holds the text, until it is gone.</summary>
         static void Answer(string text, DialogResult result)
         {
-            var box = Gui.WaitForText(text);
-            Gui.On(box, () => box.DialogResult = result);
+            Gui.Dismiss(Gui.WaitForText(text), box => box.DialogResult = result);
         }
 
         /// <summary>Runs the action on the form's thread without waiting, for one that opens a modal box.</summary>
@@ -177,9 +179,7 @@ namespace LogistikInterface.Tests
         public void AMissingIniIsCreatedAfterAskingAndFilledWithTheDefaults()
         {
             var ini = Path.Combine(Install("Sample.lic"), "Sample.ini");
-            var form = OpenEditor(false);
-            Answer("Component: Sample has no ini-File! Create it?", DialogResult.Yes);
-            WaitForTabs(form);
+            var form = OpenEditor(() => Answer("Component: Sample has no ini-File! Create it?", DialogResult.Yes));
             Assert.True(File.Exists(ini));
             // Closing asks to save what was created.
             Later(form, form.Close);
@@ -232,8 +232,9 @@ namespace LogistikInterface.Tests
                 Later(form, () => Gui.Find<Button>(code, "BTKeyboard").PerformClick());
                 var keyboard = Gui.WaitForForm(f => f is KeyboardForm);
                 Gui.WaitUntil(() => Gui.On(keyboard, () => Gui.Find<TextBox>(keyboard, "TBResult").Text) == "XY", 5000, "the row's value in the keyboard");
-                foreach (var key in new[] { "cmdClear", "cmdAbc123", "cmdQ", "cmdZ", "cmdOK" })
+                foreach (var key in new[] { "cmdClear", "cmdAbc123", "cmdQ", "cmdZ" })
                     Gui.On(keyboard, () => Gui.Find<Button>(keyboard, key).PerformClick());
+                Gui.Dismiss(keyboard, k => Gui.Find<Button>(k, "cmdOK").PerformClick());
                 Gui.WaitUntil(() => Shown(code) == "QZ", 5000, "typed into the row");
 
                 Later(form, () => Gui.Find<Button>(form, "BTSave").PerformClick());
