@@ -90,6 +90,13 @@ namespace LogistikInterface.Tests
             Dismiss(form, f => f.Close());
         }
 
+        /// <summary>Closes every open form, the last opened first, whatever fails.</summary>
+        public static void CloseAll()
+        {
+            foreach (var form in OpenForms().Reverse())
+                try { Close(form); } catch { }
+        }
+
         /// <summary>Runs the action (a close, an answer) on the form's thread without waiting on it,
         /// and again while the form stays: a modal loop that took the action before it ran misses it
         /// until its next message. Fails after the timeout, also when the form opens a box of its own.</summary>

@@ -99,11 +99,7 @@ namespace LogistikInterface.Tests
                         WaitForLog(li, "msg;sendCommandToLSTruck;EvvaDor;1;" + malformed + ";98");
                     }
                 }
-                finally
-                {
-                    foreach (var form in Gui.OpenForms().Reverse())
-                        try { Gui.Close(form); } catch { }
-                }
+                finally { Gui.CloseAll(); }
             }
         }
 

@@ -68,6 +68,18 @@ namespace LogistikInterface.Tests
             return int.Parse(jobs[jobs.Count - 1].Groups[1].Value);
         }
 
+        /// <summary>Started with EvvaDor and Rs232 on end B of the line, the simulated truck on end
+        /// A, once the truck's answer to EvvaDor's start delete is on its way to EvvaDor.</summary>
+        private static LiHost StartWithSimulatedTruck(int port, PtyPair line, FrmTruckSimulator truck)
+        {
+            var li = Create(port, new[] { "EvvaDor", "Rs232" });
+            li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
+            li.Start();
+            Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
+            WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;");
+            return li;
+        }
+
         /// <summary>A message from the probe to RalnenorProzess, submitted by the probe in the LI.</summary>
         private static void Submit(int port, string command, LIMessageCommandVersion version, object data)
         {
@@ -92,12 +104,9 @@ namespace LogistikInterface.Tests
                 var truck = line.StartExtendedTruck();
                 try
                 {
-                    using (var li = Create(port, new[] { "EvvaDor", "Rs232" }))
+                    using (var li = StartWithSimulatedTruck(port, line, truck))
                     {
-                        li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
-                        li.Start();
-                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
-                        var log = WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;"); // the answer is on its way to EvvaDor
+                        var log = li.ReadFile(LiHost.ProbeLog);
                         Assert.True(log.IndexOf("msg;running;") < log.IndexOf(";Rs232;"), "Rs232 sent before running");
 
                         Telegram(li, "t1", "4711;PUT;01.002.03\n"); // as echo writes it
@@ -114,11 +123,7 @@ namespace LogistikInterface.Tests
                         Assert.Contains("Invalid WMS telegram", WaitFor(li, Osd, "Invalid"));
                     }
                 }
-                finally
-                {
-                    foreach (var form in Gui.OpenForms().Reverse())
-                        try { Gui.Close(form); } catch { }
-                }
+                finally { Gui.CloseAll(); }
             }
         }
 
@@ -213,12 +218,8 @@ namespace LogistikInterface.Tests
                 var truck = line.StartExtendedTruck();
                 try
                 {
-                    using (var li = Create(port, new[] { "EvvaDor", "Rs232" }))
+                    using (var li = StartWithSimulatedTruck(port, line, truck))
                     {
-                        li.WriteComponentIni("Rs232", "[General]\nPortName=" + line.B + "\nRecipients=EvvaDor\n");
-                        li.Start();
-                        Gui.WaitUntil(() => Gui.Text(truck, "byteTxt").Contains("O: 2.33.13"), 20000, "EvvaDor's start delete answered");
-                        WaitFor(li, LiHost.ProbeLog, "msg;rs232DataReceived;Rs232;");
                         // the user answers the pick: accepted (20), at the target (51)
                         Gui.On(truck, () => Gui.Find<CheckBox>(truck, "autoReplyCB").Checked = false);
 
@@ -238,11 +239,7 @@ namespace LogistikInterface.Tests
                         WaitFor(li, Replies, "4731;DONE");
                     }
                 }
-                finally
-                {
-                    foreach (var form in Gui.OpenForms().Reverse())
-                        try { Gui.Close(form); } catch { }
-                }
+                finally { Gui.CloseAll(); }
             }
         }
 

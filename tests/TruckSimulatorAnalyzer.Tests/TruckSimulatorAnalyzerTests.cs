@@ -27,21 +27,15 @@ namespace LogistikInterface.Tests
             {
                 Gui.WaitUntil(() => Gui.On(form, () => Gui.Find<ComboBox>(form, "cmbRolle").Enabled), 5000, "port open");
             }
-            catch { CloseAll(); throw; }
+            catch { Gui.CloseAll(); throw; }
             return form;
         }
 
         /// <summary>Clicks etc. run without waiting, so that a message box they open fails the
-        /// test instead of blocking it; CloseAll closes it.</summary>
+        /// test instead of blocking it; Gui.CloseAll closes it.</summary>
         static void Act(Form form, Action action)
         {
             form.BeginInvoke(action);
-        }
-
-        static void CloseAll()
-        {
-            foreach (var form in Gui.OpenForms().Reverse())
-                try { Gui.Close(form); } catch { }
         }
 
         [Fact]
@@ -73,7 +67,7 @@ namespace LogistikInterface.Tests
                     Assert.Equal(new byte[] { 1, 27, 48, 49, 50, 97, 46, 98, 141, 4 }, line.Read(10));
                     Assert.Contains("] O: 2.20.13", Gui.Text(form, "txt"));
                 }
-                finally { CloseAll(); }
+                finally { Gui.CloseAll(); }
             }
         }
 
@@ -101,7 +95,7 @@ namespace LogistikInterface.Tests
                     Gui.WaitUntil(() => Gui.Text(form, "txt").Contains("[ERR]"), 5000, "bad telegram shown");
                     Assert.Contains("] I: {2}{20-Retrieval}12{114}[ERR]{13}", Gui.Text(form, "asciiTxt"));
                 }
-                finally { CloseAll(); }
+                finally { Gui.CloseAll(); }
             }
         }
 
@@ -131,7 +125,7 @@ namespace LogistikInterface.Tests
                     Assert.True(enabled("57"));
                     Assert.False(enabled("20"));
                 }
-                finally { CloseAll(); }
+                finally { Gui.CloseAll(); }
             }
         }
 
@@ -155,7 +149,7 @@ namespace LogistikInterface.Tests
                 });
                 Act(form, () => typeof(FrmTruckSimulator).GetMethod("save_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }));
                 try { Gui.WaitUntil(() => File.Exists(form.saveFile), 5000, "settings saved"); }
-                finally { CloseAll(); }
+                finally { Gui.CloseAll(); }
 
                 var start = new ProcessStartInfo("mono", "\"" + Path.Combine(app, "TruckSimulatorAnalyzer.exe") + "\"") { UseShellExecute = false };
                 start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -186,7 +180,7 @@ namespace LogistikInterface.Tests
                 Assert.Equal("Rolle:", Gui.Text(form, "lblRolle"));
                 Assert.Equal("Port öffnen", Gui.Text(form, "cmdOpenComPort"));
             }
-            finally { CloseAll(); }
+            finally { Gui.CloseAll(); }
         }
     }
 }
