@@ -247,6 +247,7 @@ namespace LogistikInterface.Tests
         [InlineData("ReplySection_2/EventThatTriggers=WMS_NONSENSE", "RalnenorProzess: In der INI-Datei ist [ReplySection_2] EventThatTriggers ungültig.")]
         [InlineData("General/RegexDataIn=(", "der Wert RegexDataIn=( kein gültiger regulärer Ausdruck")]
         [InlineData("General/TruckComponentName=Nobody", "der Wert TruckComponentName=Nobody kein gültiger Komponentenname")]
+        [InlineData("ReplySection_12/ReplyRecipientComponentName=WmsConnectionFileTransfer", "erwartet, dass WmsConnectionFileTransfer den Befehl wmsSendReply")]
         [InlineData("Replies/NumberOfReplySections=13", "fehlt im Abschnitt [ReplySection_13] der Wert für EventThatTriggers")]
         public void BadIniValue_StopsTheStartWithItsMessage(string bad, string message)
         {

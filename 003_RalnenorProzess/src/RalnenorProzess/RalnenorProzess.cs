@@ -1090,10 +1090,10 @@ namespace RalnenorProzess {
                 if (!(GlobalContext.Instance.iniJhWmsSpecificRequestColorReplyGroupsFromWmsComponentName.Equals(string.Empty)) && GlobalContext.Instance.iniJhWmsSpecificRequestColorReplyGroupsFromWmsComponentName != null) {
                     sortedAssertionList.Add(new LogistikInterface.IxreTecerviceAssertion(GlobalContext.Instance.iniJhWmsSpecificRequestColorReplyGroupsFromWmsComponentName, new LogistikInterface.LIMessageCommand("wmsGetColorCodeKbwText", new LogistikInterface.LIMessageCommandVersion(1, 0))));
                 }
-                // Only the first iniRepliesNumberOfReplySections entries of the combined list are
-                // visited here. differentComponents keeps a recipient from being asserted twice,
-                // but only for WMS replies, because only that branch records the name.
-                for (int i = 0; i < GlobalContext.Instance.iniRepliesNumberOfReplySections; i++) {
+                // Only the auto-ID trigger entries and the WMS reply entries at the front of the
+                // combined list are visited here. differentComponents keeps a recipient from being
+                // asserted twice, but only for WMS replies, because only that branch records the name.
+                for (int i = 0; i < GlobalContext.Instance.iniAutoIdNumberOfAutoIdTriggerSections + GlobalContext.Instance.iniRepliesNumberOfReplySections; i++) {
                     if (!(GlobalContext.Instance.iniReplySection[i].replyRecipientComponentName.Equals(string.Empty))
                          && !(differentComponents.Contains(GlobalContext.Instance.iniReplySection[i].replyRecipientComponentName))) {
                         if (GlobalContext.Instance.iniReplySection[i].replyKind.Equals(GlobalContext.ReplyKind.WMS_REPLY)) {
