@@ -529,9 +529,8 @@ namespace RalnenorProzess.Wrapper
         {
             if (ProcessData.Instance.LastPickingOrRetrievalJob != null)
             {
-                helperUpdateNewTruckJobWithHistoryData(ProcessData.Instance.LastPickingOrRetrievalJob, 1);
                 //send to truck
-                return true;
+                return helperUpdateNewTruckJobWithHistoryData(ProcessData.Instance.LastPickingOrRetrievalJob, 1);
             }
             GlobalContext.Instance.submitLog("Putaway to last picking or retrieval position is not possible. No position found.");
             statemachine.trigger((int) SM_InputFromWms.EVENTS.evFinish);
@@ -598,6 +597,7 @@ namespace RalnenorProzess.Wrapper
             {
                 GlobalContext.Instance.submitErrorLog(
                     "It's not possible to change action code, because no action is defined. Check regex for regex action group.");
+                statemachine.trigger((int) SM_InputFromWms.EVENTS.evFinish);
                 return false;
             }
 
