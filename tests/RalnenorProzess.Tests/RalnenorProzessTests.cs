@@ -243,6 +243,24 @@ namespace LogistikInterface.Tests
             }
         }
 
+        [Fact]
+        public void AJobSentWhileAnotherWaitsForItsConversion_StaysTheCurrentJobWhenThatConversionTimesOut()
+        {
+            int port = LiHost.FreePort();
+            using (var li = StartWithProbeTruck(port, "General/ConversionComponentName=LIUnitTest"))
+            {
+                Telegram(li, "t1", "4720;PUT;01.002.03");
+                WaitFor(li, LiHost.ProbeLog, "msg;performStorageLocationTransformation;RalnenorProzess;0;");
+                Telegram(li, "t2", "4721;DEL");
+                WaitFor(li, LiHost.ProbeLog, "msg;sendCommandToLSTruck;RalnenorProzess;0;");
+                int job = TruckJobId(li);
+                WaitFor(li, Replies, ";CONVERSION_TIMEOUT");
+                TruckAnswer(port, 1, "", -1, job);
+                TruckAnswer(port, 70, "", -1, job);
+                WaitFor(li, Replies, "4721;DONE");
+            }
+        }
+
         [Theory]
         [InlineData("ReplySection_2/EventThatTriggers=WMS_NONSENSE", "RalnenorProzess: In der INI-Datei ist [ReplySection_2] EventThatTriggers ungültig.")]
         [InlineData("General/RegexDataIn=(", "der Wert RegexDataIn=( kein gültiger regulärer Ausdruck")]

@@ -98,8 +98,8 @@ namespace RalnenorProzess.Wrapper
             }
 
             // When the job awaiting the truck answer is no longer the current job, it is marked
-            // CANCELLED and copied to LastJob only if LastJob equals it; execution then continues,
-            // so it still becomes CurrentJob below and the trigger fires a second time.
+            // CANCELLED and copied to LastJob only if LastJob equals it; the machine then moves on
+            // without touching CurrentJob.
             if (truckJobData.Equals(ProcessData.Instance.CurrentJob) == false)
             {
                 // During the wait for the TT answer the current job was already switched by another state machine.
@@ -110,6 +110,7 @@ namespace RalnenorProzess.Wrapper
                     ProcessData.Instance.LastJob = truckJobData;
                 }
                 statemachine.trigger(SM_SendTruckJob.TRIGGERS.time_dependency);
+                return;
             }
 
             ProcessData.Instance.CurrentJob = truckJobData;
