@@ -150,6 +150,7 @@ namespace RalnenorProzess.Wrapper
                 if (currentTruckLocation.Equals(string.Empty))
                 {
                     this.helperSubmitErrorLogAndTriggerQuit("Error: No truck location received.");
+                    return;
                 }
 
                 // check if the received location should be converted
