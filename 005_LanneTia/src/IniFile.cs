@@ -370,7 +370,7 @@ namespace LanneTia
 				//if first line of the next section
 				if ((beginFound == true)&&(!(iniline.sectionName == name)))
 				{
-					for (int j = i;j > 0;j--)
+					for (int j = i-1;(j >= 0)&&(((iniLine)Lines[j]).sectionName == name);j--)
 					{
 						iniline = (iniLine)Lines[j];
 						if (iniline.valueName != "")

@@ -190,6 +190,25 @@ namespace LogistikInterface.Tests
         }
 
         [Fact]
+        public void AValueMissingFromAnEmptySectionIsCreatedInThatSection()
+        {
+            var ini = Path.Combine(Install("Sample.lic", "Sample.ini"), "Sample.ini");
+            File.WriteAllLines(ini, File.ReadAllLines(ini).Where(l => !l.StartsWith("Folder") && !l.StartsWith("Log")));
+            var form = OpenEditor();
+            // In expert mode the missing entries can be shown, which asks to create them.
+            Gui.On(form, () => Gui.Find<ComboBox>(form, "CBMode").SelectedIndex = 1);
+            WaitForTabs(form);
+            Later(form, () => Gui.Find<CheckBox>(form, "CBHideNotExistant").Checked = false);
+            Answer("value: 'Folder' not found! Create it?", DialogResult.Yes);
+            Answer("value: 'Log' not found! Create it?", DialogResult.Yes);
+            Later(form, form.Close);
+            Answer("Save changes in 'Sample.ini' ?", DialogResult.Yes);
+            Gui.WaitUntil(() => File.ReadAllText(ini).Contains("Folder"), 5000, "INI saved");
+            Assert.Equal(new[] { "Tuning = 3", "Legacy = 1", "[Files]", "Folder = ", "Log = ", "[Links]" },
+                File.ReadAllLines(ini).SkipWhile(l => l != "Tuning = 3").Take(6));
+        }
+
+        [Fact]
         public void ResetRestoresTheDefaultAndValuesOutsideTheRangeOrPatternAreRefused()
         {
             var ini = Path.Combine(Install("Sample.lic", "Sample.ini"), "Sample.ini");
