@@ -863,6 +863,7 @@ namespace LanneTia
             // the number pad.
             cmdAbc123.Visible = !onlyNumbers;
             cmdPointNumbers.Visible = pointAllowed;
+            cmdPlusMinus.Visible = plusMinusAllowed;
             LBValueName.Text = valueName;
             // Starts with the current value and the cursor after its last character.
             setText(actValue, actValue.Length);
