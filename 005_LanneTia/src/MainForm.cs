@@ -444,8 +444,10 @@ namespace LanneTia
 			LIComponent actLIcomponent=getComponentByName(iteme);
 			LBComponentName.Text = actLIcomponent.name;
 
+			IniFile prevIniFile = actIniFile;
 			if(!readComponentData(ref actLIcomponent))
 			{
+				actIniFile = prevIniFile;
 				// On failure the previous component stays selected; lastIndex is left unchanged so
 				// the reselect does not reload.
 				LBComponents.SelectedIndex = lastIndex;
