@@ -45,7 +45,7 @@ namespace LanneTia
 
 				if(defaultValue != "")
 				{
-					CBComponent.SelectedItem = defaultValue;
+					CBComponent.SelectedItem = (defaultValue == "auto") ? "<auto>" : defaultValue;
 					MainF.EnableSaveButton(true);
 				}
 				else
