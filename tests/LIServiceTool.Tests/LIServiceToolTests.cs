@@ -200,10 +200,10 @@ namespace LogistikInterface.Tests
             using (var li = Li(LiHost.FreePort()))
             {
                 var tool = Tool.StartIn(li.Folder);
-                tool.Click("buttonKeyW", "buttonKeyM", "buttonKeyS", "buttonKey;", "buttonKey4", "buttonKey7", "buttonShift", "buttonKeyA", "buttonKey1");
-                Assert.Equal("WMS;47a!", tool.Text("textBoxTelegram"));
+                tool.Click("buttonKeyW", "buttonKeyM", "buttonKeyS", "buttonKey;", "buttonKey4", "buttonKey7", "buttonShift", "buttonKeyA", "buttonKey1", "buttonKey7", "buttonKey,");
+                Assert.Equal("WMS;47a!&<", tool.Text("textBoxTelegram"));
                 tool.Send();
-                Assert.Contains("msg;externalLinkRawDataReceived;LiTesttool;2;1000000;0,WMS;47a!", li.WaitForFileText(LiHost.ProbeLog, "WMS;47a!"));
+                Assert.Contains("msg;externalLinkRawDataReceived;LiTesttool;2;1000000;0,WMS;47a!&<", li.WaitForFileText(LiHost.ProbeLog, "WMS;47a!"));
 
                 li.Process.Kill();
                 li.Process.WaitForExit();

@@ -40,9 +40,8 @@ namespace LIServiceTool {
 		}
 
 		public override string ToString() {
-			// Parts are concatenated unescaped, so quotes or angle brackets in the values end up
-			// verbatim in the XML.
-			return msgPart1 + _senderPart2 + msgPart3 + messageID_Part4 + msgPart5 + _recipientPart6 + msgPart7 + msg_Part8 + msgPart9;
+			// Values are XML-escaped before being concatenated into the message.
+			return msgPart1 + System.Security.SecurityElement.Escape(_senderPart2) + msgPart3 + messageID_Part4 + msgPart5 + System.Security.SecurityElement.Escape(_recipientPart6) + msgPart7 + System.Security.SecurityElement.Escape(msg_Part8) + msgPart9;
 		}
 	}
 }
