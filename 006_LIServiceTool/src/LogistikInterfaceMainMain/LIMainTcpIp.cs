@@ -71,6 +71,8 @@ namespace LogistikInterfaceMainMain {
 					}
 					if (!connectionEstablished) {
 						if (DateTime.Now.Subtract(dtStart).TotalMilliseconds >= externalListeningMaxMsMsgSendConnect) break;
+						tcpClient.Close();
+						tcpClient = new TcpClient();
 					}
 				}
 
