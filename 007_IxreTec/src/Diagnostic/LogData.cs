@@ -321,7 +321,7 @@ namespace IxreTec.Diagnostic
       if (HasLongValue) hash ^= LongValue.GetHashCode();
       if (HasUlongValue) hash ^= UlongValue.GetHashCode();
       if (HasBoolValue) hash ^= BoolValue.GetHashCode();
-      if (HasStringValue) hash ^= StringValue.GetHashCode();
+      if (HasStringValue && StringValue != null) hash ^= StringValue.GetHashCode();
       if (HasByteArrayValue) hash ^= ByteArrayValue.GetHashCode();
       return hash;
     }
@@ -340,7 +340,7 @@ namespace IxreTec.Diagnostic
       if (HasLongValue != other.HasLongValue || (HasLongValue && !LongValue.Equals(other.LongValue))) return false;
       if (HasUlongValue != other.HasUlongValue || (HasUlongValue && !UlongValue.Equals(other.UlongValue))) return false;
       if (HasBoolValue != other.HasBoolValue || (HasBoolValue && !BoolValue.Equals(other.BoolValue))) return false;
-      if (HasStringValue != other.HasStringValue || (HasStringValue && !StringValue.Equals(other.StringValue))) return false;
+      if (HasStringValue != other.HasStringValue || (HasStringValue && !string.Equals(StringValue, other.StringValue))) return false;
       if (HasByteArrayValue != other.HasByteArrayValue || (HasByteArrayValue && !ByteArrayValue.Equals(other.ByteArrayValue))) return false;
       return true;
     }
