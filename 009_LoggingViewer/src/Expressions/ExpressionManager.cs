@@ -145,7 +145,7 @@ namespace LoggingViewer.Expressions
 
         // A NotPredicate has children but reports MultipleChildren false, so AddToExisting is not
         // offered for it through AllowedModes.
-        if (accessNodeElement.HasChildren && Mode == ConnectionMode.AddToExisting)
+        if (accessNodeElement.MultipleChildren && Mode == ConnectionMode.AddToExisting)
         {
           parentCollection = GetParentCollection(accessNodeElement);
           newSelectedNode = accessNodeElement;
@@ -156,8 +156,8 @@ namespace LoggingViewer.Expressions
           // After one wrap, further additions go into the new connective until the caller changes
           // Mode again.
           Mode = ConnectionMode.AddToExisting;
-          // Throws when Mode is AddToExisting but the selected node is a leaf, since GetModeNode
-          // has no node for that mode.
+          // Throws when Mode is AddToExisting but the selected node is a leaf or a NOT, since
+          // GetModeNode has no node for that mode.
           newSelectedNode = ReattachNode(accessNodeElement, modeNode);
           parentCollection = newSelectedNode.Nodes;
         }
@@ -329,11 +329,11 @@ namespace LoggingViewer.Expressions
       {
         return;
       }
-      // A single child takes its parent's place and position; no TreeChanged event is raised on
-      // this path.
+      // A single child takes its parent's place and position.
       if (node.Nodes.Count == 1)
       {
         ReplaceNode(node, node.Nodes[0]);
+        OnTreeChanged();
       }
       else
       {
