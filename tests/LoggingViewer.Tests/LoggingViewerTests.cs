@@ -196,8 +196,17 @@ namespace LogistikInterface.Tests
                 Gui.On(form, () => tabs.SelectedIndex = 0);
                 Click(form, "btnSubmitSQL");
                 Assert.Equal(new long[] { 3 }, Ids(form));
+
+                // a fraction, submitted under a culture that writes a decimal comma (a refused filter opens a box)
+                Type(form, "[message_id] >= 2.5");
+                form.BeginInvoke((Action)(() =>
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    Gui.Find<Button>(form, "btnSubmitSQL").PerformClick();
+                }));
+                Gui.WaitUntil(() => Ids(form).SequenceEqual(new long[] { 3, 4 }), 5000, "rows 3 and 4");
             }
-            finally { Gui.Close(form); }
+            finally { Gui.CloseAll(); }
         }
 
         [Fact]

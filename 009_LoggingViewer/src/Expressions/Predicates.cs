@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -185,7 +186,9 @@ namespace LoggingViewer.Expressions
       }
 
       // Double negation collapses: NOT(NOT(x)) gives x. The inner child is not itself optimized.
-      return child.Predicate;
+      var grandchild = child.Predicate;
+      child.Nodes.Clear();
+      return grandchild;
     }
 
     #endregion
@@ -258,7 +261,7 @@ namespace LoggingViewer.Expressions
       {
         case TypeClass.Boolean:
         case TypeClass.Numeric:
-          return data.ToString();
+          return Convert.ToString(data, CultureInfo.InvariantCulture);
         case TypeClass.String:
           // Single quotes are doubled, so O'Neil becomes 'O''Neil'.
           return string.Format("'{0}'", data.ToString().Replace("'", "''"));
