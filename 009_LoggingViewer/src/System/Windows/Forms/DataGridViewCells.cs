@@ -232,10 +232,12 @@ namespace System.Windows.Forms
 
             tv.EndUpdate();
 
-            Bitmap bitmap = new Bitmap(cellBounds.Width, cellBounds.Height);
-            tv.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+            using (Bitmap bitmap = new Bitmap(cellBounds.Width, cellBounds.Height))
+            {
+                tv.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
 
-            graphics.DrawImage(bitmap, cellBounds, new Rectangle(0, 0, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
+                graphics.DrawImage(bitmap, cellBounds, new Rectangle(0, 0, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
+            }
         }
 
         private static Color GetBackColor(DataGridViewCellStyle cellStyle, DataGridViewPaintParts paintParts, bool cellSelected)
