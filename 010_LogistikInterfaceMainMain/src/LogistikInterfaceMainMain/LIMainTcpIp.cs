@@ -98,6 +98,15 @@ public class LIMainTcpIp
                 catch
                 {
                     connected = false;
+                    try
+                    {
+                        client.Close();
+                    }
+                    catch
+                    {
+                    }
+                    client = new TcpClient();
+                    client.LingerState = new LingerOption(true, 0);
                 }
                 if (!connected)
                 {
