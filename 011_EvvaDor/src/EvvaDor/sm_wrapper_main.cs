@@ -81,7 +81,10 @@ namespace EvvaDor
 		private void sm_sendLongCmdToSerialSM(LogistikInterface.Statemachines.LIBaseStatemachine sender, object param)
 		{
 			// Send rs232Send to serial sm
-			SendLongTruckCommand(sm.internalVariables.sendToTruckCmd, sm.internalVariables.sendToTruckUseDestination == 1, sm.internalVariables.sendToTruckUseDestinationForTurn == 1, sm.internalVariables.sendToTruckAddEmptyPalStackingHeightOffset == 1);
+			if (SendLongTruckCommand != null)
+			{
+				SendLongTruckCommand(sm.internalVariables.sendToTruckCmd, sm.internalVariables.sendToTruckUseDestination == 1, sm.internalVariables.sendToTruckUseDestinationForTurn == 1, sm.internalVariables.sendToTruckAddEmptyPalStackingHeightOffset == 1);
+			}
 		}
 
 		private void sm_sendShortCmdToSerialSM(LogistikInterface.Statemachines.LIBaseStatemachine sender, object param)
