@@ -303,7 +303,7 @@ namespace EvvaDor
 			{
 				// If the same command is sent while we are busy, mark it as not an overwrite
 				// (a new repeating client request was sent)
-				if (toSend != null && toSend.Equals(data))
+				if (toSend != null && System.Linq.Enumerable.SequenceEqual(toSend, data))
 				{
 					// Reset
 					toSendOverwritePosition = null;
