@@ -86,7 +86,7 @@ namespace LISupportTool
             // needs no search.
             string toolFolderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            // If neither branch matches, DirectoryLogisticsInterface stays unset.
+            // If neither branch matches, the interface directory counts as not found.
             if (this.CheckForLIDirectory(toolFolderPath))
             {
                 this.DirectoryLogisticsInterface = toolFolderPath;
@@ -105,8 +105,16 @@ namespace LISupportTool
                     throw new Exception("Multiple LI-Directories detected: Compression for multiple directories from the tools folder not supported.");
                 }
 
+                if (directoriesFound.Count == 0)
+                {
+                    throw new DirectoryNotFoundException();
+                }
                 this.DirectoryLogisticsInterface = directoriesFound[0];
                 this.MainGui.progressBar1.PerformStep();
+            }
+            else
+            {
+                throw new DirectoryNotFoundException();
             }
         }
 

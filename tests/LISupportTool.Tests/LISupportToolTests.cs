@@ -101,15 +101,14 @@ namespace LogistikInterface.Tests
         }
 
         [Fact]
-        public void WithoutAnInstallShowsTheErrorAndWritesSupportExceptionLog()
+        public void WithoutAnInstallSaysThatTheFolderWasNotFound()
         {
             var dir = MakeInstall(false);
             var menu = OpenMenu(dir);
             menu.BeginInvoke((Action)(() => Gui.Find<Button>(menu, "RunButton").PerformClick()));
-            Gui.Close(Gui.WaitForText("Support file could not be created"));
-            Gui.WaitUntil(() => File.Exists(Path.Combine(dir, "SupportException.log")));
+            Gui.Close(Gui.WaitForText("Logistics Interface directory was not found!"));
             Gui.Close(menu);
-            Assert.Contains("Message : ", File.ReadAllText(Path.Combine(dir, "SupportException.log")));
+            Assert.False(File.Exists(Path.Combine(dir, "SupportException.log")));
             Assert.Empty(Directory.GetFiles(dir, "*.zip"));
         }
     }
