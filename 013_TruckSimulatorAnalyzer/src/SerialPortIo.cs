@@ -110,7 +110,7 @@ namespace TruckSimulatorAnalyzer
                     }
                     else
                     {
-                        Stream internalStream = (Stream)fiInternalSerialStream.GetValue(_port);
+                        this._internalSerialStream = (Stream)fiInternalSerialStream.GetValue(_port);
                     }
                 }
                 Console.WriteLine("An error occurred while constructing the serial port adaptor: "
