@@ -148,9 +148,10 @@ namespace WmsConnectionFileTransfer
                 }
                 arrNewFiles = cleanArrayOfNewFiles();
             }
-            catch
+            catch (Exception ex)
             {
-                submitErrorLog("Error in processFiles()");
+                submitErrorLog("Error in processFiles(): " + ex);
+                arrNewFiles = cleanArrayOfNewFiles();
             }
 
             // Sets the retry wait even after an exception, for files that failed but stay below
