@@ -141,7 +141,7 @@ namespace WmsConnectionFileTransfer
                 // Replaces every <env:NAME> token with the value of that environment variable, for
                 // example <env:TEMP> with the temp path; an undefined variable becomes an empty
                 // string because a null replacement inserts nothing.
-                Operation.iniFolder = Regex.Replace(Operation.iniFolder, "<env:(\\S+)>", (Match match) => Environment.GetEnvironmentVariable(match.Groups[1].Value));
+                Operation.iniFolder = Regex.Replace(Operation.iniFolder, "<env:([^\\s>]+)>", (Match match) => Environment.GetEnvironmentVariable(match.Groups[1].Value));
                 // A trailing backslash is ensured so file names can be appended directly.
                 Operation.iniFolder = LIStaticHelpers.ensureBackslash(Operation.iniFolder);
 
@@ -571,10 +571,16 @@ namespace WmsConnectionFileTransfer
                     Boolean complete = false;
                     while (!complete)
                     {
-                        // Busy-waits in steps of the read-cycle interval until the previous cycle
-                        // is finished, sleeping is off and the folders are reachable; this blocks
-                        // the message thread for as long as that takes.
-                        if (!Operation.isRunningFinished || Operation.doSleep || !this.areFoldersAccessible)
+                        // A trigger that arrives before the component started or while the folders
+                        // are unreachable is logged and dropped, since that state is only updated on
+                        // this thread; otherwise it waits in steps of the read-cycle interval while
+                        // sleeping is on.
+                        if (!Operation.isRunningFinished || !this.areFoldersAccessible)
+                        {
+                            this.submitLog("triggerOneReadCycle ignored, component not started or folders not accessible.");
+                            complete = true;
+                        }
+                        else if (Operation.doSleep)
                         {
                             System.Threading.Thread.Sleep(Operation.iniSleepMSForNextReadCycle);
                         }

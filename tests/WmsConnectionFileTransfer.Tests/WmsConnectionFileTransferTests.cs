@@ -121,6 +121,23 @@ namespace LogistikInterface.Tests
             }
         }
 
+        [Fact]
+        public void InTriggerMode_ATriggerWhileTheFolderIsMissing_LeavesTheRetryRunning()
+        {
+            int port = LiHost.FreePort();
+            using (var li = Start(port, "EnabledDetailedLoggingTrueOrFalse=true", "CreateReadPath=False", "FolderPathMoveTo=", "TriggerProcessingOnlyByMessage=True"))
+            {
+                li.Start();
+                li.WaitForFileText(LiHost.ProbeLog, "folders in filetransfer ini file not found");
+                Trigger(port);
+                Directory.CreateDirectory(Path.Combine(li.Folder, "in"));
+                Assert.Contains("folders in filetransfer ini file found", li.WaitForFileText(LiHost.ProbeLog, "folders in filetransfer ini file found", 10000));
+                Put(li, "f001.txt");
+                Trigger(port);
+                Assert.Contains("7,c001", li.WaitForFileText(LiHost.ProbeLog, "7,c001"));
+            }
+        }
+
         [Theory]
         [InlineData("OperationMode=SIDEWAYS", "WmsConnectionFileTransfer: OperationMode in der INI-Datei ist ungültig")]
         [InlineData("FileShareWhenOpening=4", "[General_File_Reading] der Wert FileShareWhenOpening=4 ungültig. Erlaubt ist eine ganze Zahl von 1 bis 3.")]
