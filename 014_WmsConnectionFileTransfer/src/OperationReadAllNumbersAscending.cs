@@ -133,9 +133,10 @@ namespace WmsConnectionFileTransfer
                 // and files are left
                 arrNewFiles = cleanArrayOfNewFiles();
             }
-            catch
+            catch (Exception ex)
             {
-                submitErrorLog("Error in processNewFiles()");
+                submitErrorLog("Error in processNewFiles(): " + ex);
+                arrNewFiles = cleanArrayOfNewFiles();
             }
 
             if (isFileToRetryInNewFilesArray())
