@@ -80,11 +80,11 @@ namespace LoggingViewer.Controls
                 boundTable = value;
                 // TabPages also holds the add tab, which is not an ExpressionLogicTabPage; the
                 // cast check skips it.
-                foreach (var i in expressionTabs.TabPages)
+                foreach (var tabPage in expressionTabs.TabPages)
                 {
-                    var j = i as ExpressionLogicTabPage;
-                    if (j != null)
-                        j.BoundTable = boundTable;
+                    var logicPage = tabPage as ExpressionLogicTabPage;
+                    if (logicPage != null)
+                        logicPage.BoundTable = boundTable;
                 }
             }
         }

@@ -117,7 +117,7 @@ namespace LoggingViewer.Controls
                 // single search column that lies right of the current cell, start there in the
                 // same row. Example: current column 2, search column 1 gives start 3, which
                 // exceeds maxIndex 1, so the row is skipped.
-                int columnIndex = (searchColumnIndex != -1 && searchColumnIndex > currentCell.ColumnIndex) ? searchColumnIndex : currentCell.ColumnIndex + 1; ;
+                int columnIndex = (searchColumnIndex != -1 && searchColumnIndex > currentCell.ColumnIndex) ? searchColumnIndex : currentCell.ColumnIndex + 1;
                 string searchString = this.SearchString;
 
                 while (rowIndex < this.DataGridView.RowCount)

@@ -169,7 +169,7 @@ namespace LoggingViewer.Expressions
       }
       // Adding a second root when none is selected gives tv two roots; Predicate returns only the
       // first.
-      parentCollection.Add((TreeNode)node);
+      parentCollection.Add(node);
       node.ExpandAll();
       tv.SelectedNode = newSelectedNode;
       tv.PerformLayout();
@@ -215,7 +215,7 @@ namespace LoggingViewer.Expressions
       ReplaceNode(oldNode, newNode);
       newNode.Nodes.Add(oldNode);
       newNode.Expand();
-      return (PredicateTreeNode)newNode;
+      return newNode;
     }
 
     private PredicateTreeNode GetModeNode()
@@ -406,8 +406,8 @@ namespace LoggingViewer.Expressions
         return;
       }
 
-      var andNode = new OrPredicate((ConnectivePredicate)editNode);
-      ReplaceNode(editNode, andNode);
+      var orNode = new OrPredicate((ConnectivePredicate)editNode);
+      ReplaceNode(editNode, orNode);
       OnTreeChanged();
     }
 

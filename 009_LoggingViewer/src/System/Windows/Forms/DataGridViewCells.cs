@@ -375,7 +375,7 @@ namespace System.Windows.Forms
                 return true;
             }
 
-            var alreadyCollection = collection;
+            var childCollection = collection;
 
             // Skipping applies only to the outermost level; recursive calls always pass false. The
             // container's Tag keeps the unsplit string.
@@ -385,14 +385,14 @@ namespace System.Windows.Forms
                 node.Tag = stringVal ?? value;
                 ++elemCount;
 
-                alreadyCollection = node.Nodes;
+                childCollection = node.Nodes;
             }
 
             // Any value reaching this point must be an Array or the split string array; other
             // types throw InvalidCastException here.
             foreach (object val in (Array)value)
             {
-                if (!DataGridViewTreeViewCell.exploreArray(val, alreadyCollection, false, elemMax, showEntryTypes, ref elemCount))
+                if (!DataGridViewTreeViewCell.exploreArray(val, childCollection, false, elemMax, showEntryTypes, ref elemCount))
                     return false;
             }
             return true;
