@@ -102,9 +102,9 @@ namespace LogistikInterface
             }
 
             // Convert timestamp from Unix base date (January 1st 1970).
-            int i = BitConverter.ToInt32(b, 0);
+            int linkerTimestamp = BitConverter.ToInt32(b, 0);
             System.DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            return dt.AddSeconds((double)i).ToLocalTime();
+            return dt.AddSeconds(linkerTimestamp).ToLocalTime();
         }
 
         /// <summary>

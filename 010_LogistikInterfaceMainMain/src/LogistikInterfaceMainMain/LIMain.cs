@@ -657,7 +657,7 @@ namespace LogistikInterfaceMainMain
                     // is not kept.
                     if(!IPAddress.TryParse(ownIp, out tmpIpAdr))
                     {
-                        IPHostEntry iphostentry = Dns.GetHostEntry(ownIp);
+                        Dns.GetHostEntry(ownIp);
                     }
                     
                 }
@@ -834,10 +834,10 @@ namespace LogistikInterfaceMainMain
                                 }
 
                                 // Only one GUI component may be loaded, apart from the debug and
-                                // test components named in ASSERTION_WILDCARD_COMPONENT_NAMES. A
+                                // test components named in DEBUG_EXTRA_SINGLE_GUI_COMPS. A
                                 // second one stops startup.
                                 if (type.IsSubclassOf(typeof(LIComponentSingleGui)) &&
-                                    !new ArrayList(ASSERTION_WILDCARD_COMPONENT_NAMES.Split(',')).Contains(tmpString))
+                                    !new ArrayList(DEBUG_EXTRA_SINGLE_GUI_COMPS.Split(',')).Contains(tmpString))
                                 {
                                     
                                     if (masterGuiComponentName.Equals(string.Empty))
@@ -1049,7 +1049,7 @@ namespace LogistikInterfaceMainMain
                                         // served.
                                         this.submitMessage(new LIMessage("main_F0E54FF3", new string[] { }, "log_error",
                                                                          new LIMessageCommandVersion(1, 0), LIMessageKind.krReport,
-                                                                         (Object)"Error in Main: " + exc.Message));
+                                                                         "Error in Main: " + exc.Message));
                                     }
                                 }
                             }
@@ -1457,7 +1457,7 @@ namespace LogistikInterfaceMainMain
                         {
                             this.submitMessage(new LIMessage("main_F0E54FF3", new string[] { }, "log_error",
                                                              new LIMessageCommandVersion(1, 0), LIMessageKind.krReport,
-                                                             (Object)"Error in Main: " + exc.Message));
+                                                             "Error in Main: " + exc.Message));
                             // The first failing recipient ends processing with false. Later
                             // recipients and copy recipients do not get the message.
                             return false;

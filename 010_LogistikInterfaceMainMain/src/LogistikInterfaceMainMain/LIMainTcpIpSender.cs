@@ -97,7 +97,7 @@ class LIMainTcpIpSender
                     }
                     else
                     {
-                        errorNumber = 199;
+                        errorNumber = LIMain.OUTBOUND_FAILURE_INFO_MSG_OTHER_ERROR;
                         LIMainFrame.runningMain.submitMessage(new LIMessage("main_F0E54FF3", new String[0], new LIMessageCommand("log_detailed", new LIMessageCommandVersion(1, 0)), LIMessageKind.fire_and_forget, e.Message));
                     }
                     if (isExternalSocketDirectRecipientOfMessage(msgToSend))                                     // only if sender would have been able to receive messages directly from receiver
