@@ -777,7 +777,7 @@ namespace EvvaDor
                         }break;
 
                     case MSG_SPEC_REQ_DRIVE_TO_POS_WITHOUT_PALLET_MOVING_IGNORE_FORKTURN: isCanceledJobDeleted = false; smwMain.triggerSMBySignal(45); break;
-                    case MSG_SPEC_REQ_DRIVE_TO_ORDERPICKING_POS_WITHOUT_FURTHER_ACTION: isCanceledJobDeleted = false; isCanceledJobDeleted = false; smwMain.triggerSMBySignal(53); break;
+                    case MSG_SPEC_REQ_DRIVE_TO_ORDERPICKING_POS_WITHOUT_FURTHER_ACTION: isCanceledJobDeleted = false; smwMain.triggerSMBySignal(53); break;
                     case MSG_SPEC_REQ_EMPTY_PALLET_STACKING: isCanceledJobDeleted = false; smwMain.triggerSMBySignal(44); break;
                     case MSG_SPEC_REQ_RETRIEVAL_PUTAWAY_BY_LOADSENSOR: isCanceledJobDeleted = false; smwMain.triggerSMBySignal(49); break;
                     // Swivel forks fires no signal, so the main state machine stays where it is.

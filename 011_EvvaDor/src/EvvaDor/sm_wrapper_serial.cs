@@ -28,7 +28,7 @@ namespace EvvaDor
 		private const int TRIGGER_RS232SEND_ERROR = 16;
 		private const int TRIGGER_RECEIVE_TRUCK_REPLY = 17;
 		private const int TRIGGER_REQUEST_TRUCK_RESEND = 18;
-		private const int TRIGGER_RETURN_TO_IDLE = 19;
+		private const int TRIGGER_WAIT_FOR_NDI_REPLY = 19;
 		private const int TRIGGER_RESET_TO_IDLE = 20;
 		private const int TRIGGER_RECEIVE_TRUCK_INFORMATION = 21;
 
@@ -272,10 +272,10 @@ namespace EvvaDor
 				return;
 			}
 
-			// Sent directly, not stored in toSend, so no reply is tracked and the machine goes
-			// straight back to idle.
+			// Sent directly, not stored in toSend; the machine waits in the navigation display
+			// exchange, which returns to idle on the reply, an error or a timeout.
 			sendMessageToTruck(data);
-			sm.trigger(TRIGGER_RETURN_TO_IDLE);
+			sm.trigger(TRIGGER_WAIT_FOR_NDI_REPLY);
 		}
 
 		/**

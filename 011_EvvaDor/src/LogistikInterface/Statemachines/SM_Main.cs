@@ -31,7 +31,7 @@ namespace LogistikInterface.Statemachines
 		{
 			// The deepest leaf states sit three levels below TopState (TopState, State206General,
 			// a job group state, a leaf), which matches MAX_NESTING_DEPTH.
-			m_maxNestingDepth = 3;
+			m_maxNestingDepth = MAX_NESTING_DEPTH;
 		}
 
 		public override void reset(LIBaseStatemachine parentStatemachine)
