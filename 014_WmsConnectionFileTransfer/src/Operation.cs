@@ -403,7 +403,7 @@ namespace WmsConnectionFileTransfer
             {
                 // Starts at -1 so any parsed number (at least 0) wins; names whose number fails to
                 // parse return -1 and never win.
-                long maxNumber = -1;
+                long maxNumber = DEFAULT_START_FILENAME_NUMBER;
                 FileInfo fileInfoWithMaxNumber = null;
                 DirectoryInfo di = new DirectoryInfo(iniFolder);
                 foreach (FileInfo f in di.GetFiles())
@@ -575,12 +575,11 @@ namespace WmsConnectionFileTransfer
             {
                 return;
             }
-            LIMessageKind messageKind = LIMessageKind.NORMAL;
             LIMessage message = new LIMessage(
                 componentName,
                 new string[] { },
                 new LIMessageCommand("log_detailed", new LIMessageCommandVersion(1, 0)),
-                messageKind,
+                LIMessageKind.NORMAL,
                 data
             );
 
@@ -589,12 +588,11 @@ namespace WmsConnectionFileTransfer
 
         public virtual void submitErrorLog(Object data)
         {
-            LIMessageKind messageKind = LIMessageKind.NORMAL;
             LIMessage message = new LIMessage(
                 componentName,
                 new string[] { },
                 new LIMessageCommand("log_error", new LIMessageCommandVersion(1, 0)),
-                messageKind,
+                LIMessageKind.NORMAL,
                 data
             );
             LIMainFrame.runningMain.submitMessage(message);

@@ -190,7 +190,7 @@ namespace WmsConnectionFileTransfer
                 // Allowed characters are y, M, m, d, H, s, f, underscore, whitespace and hyphen;
                 // an empty format is rejected. The default yyyyMMdd-HHmmssfff- gives, for example,
                 // 20240105-134502123-.
-                if (Operation.iniTimeStampFormat.Equals(string.Empty) || !LIStaticHelpers.isRegExMatch(@"^[yMmdHsf_\s-]*$", Operation.iniTimeStampFormat))
+                if (Operation.iniTimeStampFormat.Equals(string.Empty) || !LIStaticHelpers.isRegExMatch(Operation.DEFAULT_REGEX_TIMESTAMP_FORMAT, Operation.iniTimeStampFormat))
                 {
                      LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey(getInternalName(), "ErrorCheckTimeStampFormat").Replace("%1", getInternalName()), LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
@@ -236,7 +236,7 @@ namespace WmsConnectionFileTransfer
                     }
                 }
 
-                Operation.iniOptionalRemoveLeadingAndTrailingWhiteSpaceCharacters = false;
+                Operation.iniOptionalRemoveLeadingAndTrailingWhiteSpaceCharacters = INI_GENERAL_FILE_READING_OPTIONAL_REMOVE_WHITE_SPACE_CHAR_DEFAULT_VALUE;
                 if (!LIStaticHelpers.getSingleOptionalBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_OPTIONAL_REMOVE_WHITE_SPACE_CHARACTERS, ref Operation.iniOptionalRemoveLeadingAndTrailingWhiteSpaceCharacters))
                 {
                     return false;
@@ -254,18 +254,18 @@ namespace WmsConnectionFileTransfer
 
                 // 1 means no sharing, 2 shared reading and 3 shared reading and writing; the value
                 // is limited to 1 to 3.
-                int tmpFileShareWhenOpening = 1;
-                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_FILESHARE_WHEN_OPENING, 1, 3, ref tmpFileShareWhenOpening))
+                int tmpFileShareWhenOpening = Operation.DEFAULT_FILESHARE_VALUE_NONE;
+                if (!LIStaticHelpers.getSingleMandatoryIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_FILESHARE_WHEN_OPENING, 1, Operation.DEFAULT_FILESHARE_MINVALUE1_MAXVALUE, ref tmpFileShareWhenOpening))
                 {
                     return false;
                 }
 
                 switch (tmpFileShareWhenOpening)
                 {
-                    case 2:
+                    case Operation.DEFAULT_FILESHARE_VALUE_READ:
                         Operation.iniFileShare = FileShare.Read;
                         break;
-                    case 3:
+                    case Operation.DEFAULT_FILESHARE_VALUE_READWRITE:
                         Operation.iniFileShare = FileShare.ReadWrite;
                         break;
                     default: Operation.iniFileShare = FileShare.None;
@@ -274,22 +274,21 @@ namespace WmsConnectionFileTransfer
 
                 Operation.iniMaxCountOfTryReading = INI_GENERAL_FILE_READING_MAX_TRY_ERROR_COUNT_DEFAULT;
                 // Allowed range is 0 to 10 retries, with a default of 2.
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_MAX_TRY_ERROR_COUNT, 0, 10, ref Operation.iniMaxCountOfTryReading))
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_MAX_TRY_ERROR_COUNT, Operation.DEFAULT_MIN_COUNT_TRY_READING, Operation.DEFAULT_MAX_COUNT_TRY_READING, ref Operation.iniMaxCountOfTryReading))
                 {
                     return false;
                 }
                 
                 Operation.iniSleepingMsForRetry = INI_GENERAL_FILE_READING_RETRY_WAIT_MS_KEY_DEFAULT;
-                // The lower limit reuses the read-cycle default of 100 ms, so the retry wait is
-                // between 100 and 60000 ms, with a default of 300.
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_RETRY_WAIT_MS, INI_GENERAL_FILE_READING_MS_WAIT_READ_CYCLE_DEFAULT, 60000, ref Operation.iniSleepingMsForRetry))
+                // The retry wait is between 100 and 60000 ms, with a default of 300.
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_RETRY_WAIT_MS, Operation.DEFAULT_MIN_SLEEPING_AFTER_ERROR, Operation.DEFAULT_MAX_SLEEPING_AFTER_ERROR, ref Operation.iniSleepingMsForRetry))
                 {
                     return false;
                 }
 
                 Operation.iniSleepMSForNextReadCycle = INI_GENERAL_FILE_READING_MS_WAIT_READ_CYCLE_DEFAULT;
                 // The read-cycle wait is limited to 100 to 1000 ms.
-                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_MS_WAIT_READ_CYCLE, INI_GENERAL_FILE_READING_MS_WAIT_READ_CYCLE_DEFAULT, 1000, ref Operation.iniSleepMSForNextReadCycle))
+                if (!LIStaticHelpers.getSingleOptionalIntFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_FILE_READING_SECTION, INI_GENERAL_FILE_READING_MS_WAIT_READ_CYCLE, Operation.DEFAULT_MIN_SLEEPING_READ_CYCLE, Operation.DEFAULT_MAX_SLEEPING_READ_CYCLE, ref Operation.iniSleepMSForNextReadCycle))
                 {
                     return false;
                 }
