@@ -44,13 +44,13 @@ namespace LISupportTool
         {
             // Radio buttons are checked in a fixed order: All wins over Configuration, and if
             // neither is checked the run falls back to LogsOnly.
-            Enum mode1 = MainGui.radioButtonModeAll.Checked ? ExecutionModes.All : (MainGui.radioButtonModeConfiguration.Checked ? ExecutionModes.ConfigurationOnly : ExecutionModes.LogsOnly);
+            Enum executionMode = MainGui.radioButtonModeAll.Checked ? ExecutionModes.All : (MainGui.radioButtonModeConfiguration.Checked ? ExecutionModes.ConfigurationOnly : ExecutionModes.LogsOnly);
             // The same fallback applies to the log mode: when neither All nor Today is checked,
             // LogsYesterday is used.
-            Enum mode2 = MainGui.radioButtonAllLogs.Checked ? LogModes.LogsAll : MainGui.radioButtonTodayLogs.Checked ? LogModes.LogsToday : LogModes.LogsYesterday;
+            Enum logMode = MainGui.radioButtonAllLogs.Checked ? LogModes.LogsAll : MainGui.radioButtonTodayLogs.Checked ? LogModes.LogsToday : LogModes.LogsYesterday;
             // Slot 0 holds the execution mode and slot 1 the log mode; RunCompression relies on
             // this order.
-            return new Enum[] { mode1, mode2 };
+            return new Enum[] { executionMode, logMode };
         }
         private void RunCompression(Enum[] mode)
         {
@@ -176,9 +176,9 @@ namespace LISupportTool
             List<String> pathList = new List<string>();
             try
             {
-                foreach (var directoryPath in Directory.GetFiles(path))
+                foreach (var filePath in Directory.GetFiles(path))
                 {
-                    pathList.Add(directoryPath);
+                    pathList.Add(filePath);
                 }
                 foreach (var dir in Directory.GetDirectories(path))
                 {

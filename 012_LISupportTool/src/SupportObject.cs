@@ -205,21 +205,19 @@ namespace LISupportTool
             List<FileInfo> fileInfo = new List<FileInfo>();
             foreach (string item in collectionOfPaths)
             {
-                FileInfo myfileInfo = new FileInfo(item);
-                fileInfo.Add(myfileInfo);
+                fileInfo.Add(new FileInfo(item));
             }
             return fileInfo;
         }
 
         public List<FileVersionInfo> GetFileVersionInfoOfCollectible(ICollection<string> collectionOfPaths)
         {
-            List<FileVersionInfo> fileInfo = new List<FileVersionInfo>();
+            List<FileVersionInfo> versionInfo = new List<FileVersionInfo>();
             foreach (string item in collectionOfPaths)
             {
-                FileVersionInfo myVersionInfo = FileVersionInfo.GetVersionInfo(item);
-                fileInfo.Add(myVersionInfo);
+                versionInfo.Add(FileVersionInfo.GetVersionInfo(item));
             }
-            return fileInfo;
+            return versionInfo;
         }
 
         /// <summary>
@@ -265,16 +263,16 @@ namespace LISupportTool
             string shortenedPath = null;
             if (path.Contains(@"logistikinterface\"))
             {
-                int returnValue = path.IndexOf(@"logistikinterface\");
-                int directoryCut = System.IO.Directory.GetParent(System.IO.Directory.GetParent(path.Substring(0, returnValue + 18)).FullName).FullName.Length + 1;
-                /// substring erstellen aus: (@"logistikinterface.*") -> returnValue und länge der Liste ergeben length des substrings an passender Stelle
-                shortenedPath = path.Substring(directoryCut, path.Length - returnValue);
+                int markerIndex = path.IndexOf(@"logistikinterface\");
+                int directoryCut = System.IO.Directory.GetParent(System.IO.Directory.GetParent(path.Substring(0, markerIndex + 18)).FullName).FullName.Length + 1;
+                /// substring erstellen aus: (@"logistikinterface.*") -> markerIndex und länge der Liste ergeben length des substrings an passender Stelle
+                shortenedPath = path.Substring(directoryCut, path.Length - markerIndex);
             }
             else if (path.Contains(@"supportdata\"))
             {
-                int returnValue = path.IndexOf(@"supportdata\");
-                int directoryCut = System.IO.Directory.GetParent(System.IO.Directory.GetParent(path.Substring(0, returnValue + 18)).FullName).FullName.Length + 1;
-                shortenedPath = path.Substring(directoryCut, path.Length - returnValue);
+                int markerIndex = path.IndexOf(@"supportdata\");
+                int directoryCut = System.IO.Directory.GetParent(System.IO.Directory.GetParent(path.Substring(0, markerIndex + 18)).FullName).FullName.Length + 1;
+                shortenedPath = path.Substring(directoryCut, path.Length - markerIndex);
             }
             else
             {

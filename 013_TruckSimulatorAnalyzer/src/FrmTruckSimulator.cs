@@ -1050,7 +1050,7 @@ namespace TruckSimulatorAnalyzer
 			btnDisconnect.Visible = false;
 			List<String> comPortNamesSorted = new List<String>(System.IO.Ports.SerialPort.GetPortNames());
 			// Natural order puts COM2 before COM10.
-			comPortNamesSorted.Sort((IComparer<String>)new NaturalComparer());
+			comPortNamesSorted.Sort(new NaturalComparer());
 			this.comboComPort.Items.AddRange(comPortNamesSorted.ToArray());
 			// When settings are loaded from the saved file, the port is opened right away using
 			// them.
@@ -1378,7 +1378,7 @@ namespace TruckSimulatorAnalyzer
 						cmdBuffer.Add(Convert.ToByte(c));
 					}
 				}
-				cmdBuffer.Add((byte)Byte.Parse(endCharTB.Text.Trim()));
+				cmdBuffer.Add(Byte.Parse(endCharTB.Text.Trim()));
 				if (chkXor.Checked)
 				{
 					// The checksum goes just before the end char and covers start, command and
