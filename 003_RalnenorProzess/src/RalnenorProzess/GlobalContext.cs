@@ -886,7 +886,7 @@ namespace RalnenorProzess
 			// Zero and DEFAULT_NO_EMPTY_PAL_STACK_HEIGHT both go out as -1, so the receiver cannot
 			// tell "offset 0" from "no offset". Any other value, positive or negative, is passed
 			// through unchanged, e.g. 150 stays 150.
-			data[3] = emptyPalOffset == DEFAULT_NO_EMPTY_PAL_STACK_HEIGHT || emptyPalOffset == 0 ? DEFAULT_NO_EMPTY_PAL_STACK_HEIGHT : (int)emptyPalOffset; // -1 if not set
+			data[3] = emptyPalOffset == DEFAULT_NO_EMPTY_PAL_STACK_HEIGHT || emptyPalOffset == 0 ? DEFAULT_NO_EMPTY_PAL_STACK_HEIGHT : emptyPalOffset; // -1 if not set
 			return Instance.sendLiMsg(componentName, "performStorageLocationTransformation", new LIMessageCommandVersion(1, 0), LIMessageKind.COMMAND, data);
 		}
 

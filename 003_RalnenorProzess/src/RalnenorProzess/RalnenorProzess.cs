@@ -1535,7 +1535,7 @@ namespace RalnenorProzess {
                 bool matchRequestTruckPos = (actualPosData != null) && (msgId == actualPosData.SendDataToTruckMsgId);
                 if (!matchRequestTruckOrder && !matchRequestTruckPos) {
                     /* truck sends asynchronous data to all components, so we will receive not_matching id's very often */
-                    int logId = -1;
+                    int logId = INIT_MSG_ID_NOT_VALID;
                     if (actualPosData != null && infoCode == INFO_CODE_POSITION) { logId = actualPosData.SendDataToTruckMsgId; }
                     else if (actualOrderData != null) { logId = actualOrderData.SendDataToTruckMsgId; }
                     GlobalContext.Instance.submitLog("Received sendCommandToLSTruck info with not matching msg-id " + msgId.ToString() + " where expected requestMsgId was " + logId.ToString() + ". Ignoring this reply.");

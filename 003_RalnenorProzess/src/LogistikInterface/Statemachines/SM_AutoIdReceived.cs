@@ -26,7 +26,7 @@ namespace LogistikInterface.Statemachines
 		public event ActionEventHandler setEventAutoIdDataReceived;
 		public event ActionEventHandler setEventAutoIdDataNotValid;
 		protected SM_ReplyToWms m_submachineOf_State005SendReplyAutoId = new SM_ReplyToWms();
-		public SM_AutoIdReceived() { m_maxNestingDepth = 2; }
+		public SM_AutoIdReceived() { m_maxNestingDepth = MAX_NESTING_DEPTH; }
 		/// <summary>
 		/// Also resets the reply submachine, with this machine as its parent, so both start over
 		/// together.

@@ -36,7 +36,7 @@ namespace LogistikInterface.Statemachines
 		public event ActionEventHandler sendErrorEventBack;
 		protected SM_ConversionWaitAndReceiveAnswer m_submachineOf_State006WaitForConverterAnswer = new SM_ConversionWaitAndReceiveAnswer();
 		protected SM_ReplyToWms m_submachineOf_State013SendReplyYMatchFailed = new SM_ReplyToWms();
-		public SM_Conversion() { m_maxNestingDepth = 2; }
+		public SM_Conversion() { m_maxNestingDepth = MAX_NESTING_DEPTH; }
 		/// <summary>
 		/// Both submachines are reset with this machine as their parent, so a reused instance
 		/// starts clean.

@@ -61,7 +61,7 @@ namespace LogistikInterface.Statemachines
     	public SM_InputFromWms()
     	{
     	    // This matches MAX_NESTING_DEPTH: this machine and its one level of submachines.
-    	    m_maxNestingDepth = 2;
+    	    m_maxNestingDepth = MAX_NESTING_DEPTH;
     	}
     	
     	public override void reset(LIBaseStatemachine parentStatemachine)

@@ -32,7 +32,7 @@ namespace LogistikInterface.Statemachines
 
         public SM_PickingAssistSend()
         {
-            m_maxNestingDepth = 2;
+            m_maxNestingDepth = MAX_NESTING_DEPTH;
         }
 
         public override void reset(LIBaseStatemachine parentStatemachine)

@@ -42,7 +42,7 @@ namespace LogistikInterface.Statemachines
 
         public SM_ReplyToWms()
         {
-            m_maxNestingDepth = 2;
+            m_maxNestingDepth = MAX_NESTING_DEPTH;
         }
 
         public override void reset(LIBaseStatemachine parentStatemachine)

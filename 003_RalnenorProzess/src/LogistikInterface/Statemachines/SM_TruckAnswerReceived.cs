@@ -20,7 +20,7 @@ internal partial class SM_TruckAnswerReceived : LIBaseStatemachine
     {
         // Must match MAX_NESTING_DEPTH, which is 2 levels of states below TopState, such as
         // State003 and one of its children.
-        m_maxNestingDepth = 2;
+        m_maxNestingDepth = MAX_NESTING_DEPTH;
     }
     public struct InternalVariables {
 		public int waitingBeforeRepeat;

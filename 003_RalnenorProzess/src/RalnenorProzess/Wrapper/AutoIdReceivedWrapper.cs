@@ -105,7 +105,7 @@ namespace RalnenorProzess.Wrapper
             {
                 RegexGroupData =
                     {
-                        GroupValues = (Dictionary<String, String>) regexDataParsedFromMessageData,
+                        GroupValues = regexDataParsedFromMessageData,
                     },
                 WmsInput = data
             }; 

@@ -43,9 +43,6 @@ namespace RalnenorProzess.Wrapper
             TimerEventHandler timerEventHandler, string wmsInput) :
             base(msg, new SM_InputFromWms(), stateFramework, timerEventHandler)
         {
-            #region Statemachine asignment
-            var sm = statemachine;
-            #endregion
 
             #region Local constant assignment
             this.wmsInput = wmsInput;

@@ -624,9 +624,9 @@ namespace RalnenorProzess.Wrapper
             // Builds the string to match from the job's regex group values, replacing the
             // configured var-X and var-G group names. Null RegexGroupData on the job would throw
             // here.
-            string varX = LIStaticHelpers.replaceGroupNamesToDictionaryValues(GlobalContext.Instance.iniTruckActionWhatToMatchAgainst, truckJobData.RegexGroupData.GroupValues, new LIStaticHelpers.RegexGroupMultipleValue[] { GlobalContext.Instance.iniRegexGroupVarX, GlobalContext.Instance.iniRegexGroupVarG });
+            string actionToMatchAgainst = LIStaticHelpers.replaceGroupNamesToDictionaryValues(GlobalContext.Instance.iniTruckActionWhatToMatchAgainst, truckJobData.RegexGroupData.GroupValues, new LIStaticHelpers.RegexGroupMultipleValue[] { GlobalContext.Instance.iniRegexGroupVarX, GlobalContext.Instance.iniRegexGroupVarG });
 
-            if (LIStaticHelpers.isRegExMatch(GlobalContext.Instance.iniCeCounterActiveActionRegexToMatch, varX) == true)
+            if (LIStaticHelpers.isRegExMatch(GlobalContext.Instance.iniCeCounterActiveActionRegexToMatch, actionToMatchAgainst) == true)
             {
                 sendMsg2CeCounter(increaseOrDecrease);
             }

@@ -105,9 +105,7 @@ namespace RalnenorProzess.Wrapper
             {
                 // The converted location is expected as a string at index 1 of the object array
                 // passed in param.
-                var convertedLocation = (string)((object[])param)[1];
-
-                this.currentTruckLocation = convertedLocation;
+                this.currentTruckLocation = (string)((object[])param)[1];
 
                 addTruckLocToRegexGroups();
             }
