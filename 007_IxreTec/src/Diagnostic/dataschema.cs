@@ -71,13 +71,13 @@ namespace IxreTec.Diagnostic {
       set {
         // A null value means "no section" instead of setting the case to Caption with a null
         // payload, so HasCaption never reports a null caption.
-        TypeOneofCase alternativeVar;
+        TypeOneofCase activeCase;
         if (value == null) {
-          alternativeVar = TypeOneofCase.TypeOneofNotSet;
+          activeCase = TypeOneofCase.TypeOneofNotSet;
         } else {
-          alternativeVar = TypeOneofCase.Caption;
+          activeCase = TypeOneofCase.Caption;
         }
-        TypeOneofCaseActive = alternativeVar;
+        TypeOneofCaseActive = activeCase;
         _caption = value;
       }
     }

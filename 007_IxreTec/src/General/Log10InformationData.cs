@@ -70,7 +70,7 @@ namespace IxreTec.General
       LIOutputStream output = LIOutputStream.CreateInstance();
 
       Log10InformationData.SerializeMessage( this, output );
-      LIInputStream input = LIInputStream.CreateInstance( (object[])output.Buffer );
+      LIInputStream input = LIInputStream.CreateInstance( output.Buffer );
       Log10InformationData.UnserializeMessage( r, input );
       return r;
     }

@@ -71,7 +71,7 @@ namespace IxreTec.General
       LIOutputStream output = LIOutputStream.CreateInstance();
 
       LogCustomer10InformationData.SerializeMessage( this, output );
-      LIInputStream input = LIInputStream.CreateInstance( (object[])output.Buffer );
+      LIInputStream input = LIInputStream.CreateInstance( output.Buffer );
       LogCustomer10InformationData.UnserializeMessage( r, input );
       return r;
     }

@@ -68,7 +68,7 @@ namespace IxreTec.General
       LIOutputStream output = LIOutputStream.CreateInstance();
 
       LogDetailed10InformationData.SerializeMessage( this, output );
-      LIInputStream input = LIInputStream.CreateInstance( (object[])output.Buffer );
+      LIInputStream input = LIInputStream.CreateInstance( output.Buffer );
       LogDetailed10InformationData.UnserializeMessage( r, input );
       return r;
     }

@@ -69,7 +69,7 @@ namespace IxreTec.General
       LIOutputStream output = LIOutputStream.CreateInstance();
 
       LogError10InformationData.SerializeMessage( this, output );
-      LIInputStream input = LIInputStream.CreateInstance( (object[])output.Buffer );
+      LIInputStream input = LIInputStream.CreateInstance( output.Buffer );
       LogError10InformationData.UnserializeMessage( r, input );
       return r;
     }

@@ -84,7 +84,7 @@ namespace IxreTec.General
       LIOutputStream output = LIOutputStream.CreateInstance();
 
       OneTimeTimerTick11InformationData.SerializeMessage( this, output );
-      LIInputStream input = LIInputStream.CreateInstance( (object[])output.Buffer );
+      LIInputStream input = LIInputStream.CreateInstance( output.Buffer );
       OneTimeTimerTick11InformationData.UnserializeMessage( r, input );
       return r;
     }

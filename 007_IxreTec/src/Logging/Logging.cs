@@ -57,14 +57,14 @@ namespace Logging
         {
             GlobalContext.Instance.mainComponent = this;
             databaseWriter = new DatabaseWriter();
-            LogError10InformationData a = new LogError10InformationData();
-            a.Description = new object[]
+            LogError10InformationData preInitWarningData = new LogError10InformationData();
+            preInitWarningData.Description = new object[]
             {
                 "There seems to be a problem in a component. Please check the log file, that no IxreTec are sent before 'running' was received and no statemachines are started. ",
                 "Check the component listed as sender. In case that's 'compframe_34BAFDE2', try to find out which component initiated it.",
                 "Sending IxreTec or starting statemachines before running can lead to misbehavior!"
             };
-            preInitWarningMsg = new LogError10Information(a).getLIMessage(getInternalName(), new string[]{});
+            preInitWarningMsg = new LogError10Information(preInitWarningData).getLIMessage(getInternalName(), new string[]{});
         }
 
         public override bool processIniFileAndVerifyAllData()
@@ -596,27 +596,27 @@ namespace Logging
         }
 
 
-        private string getFileName(bool isNewExecution,string fileExtensionToDelete, string folderPath, Queue<String> activeFileList)
+        private string getFileName(bool isNewExecution,string fileExtension, string folderPath, Queue<String> activeFileList)
         {
-            DateTime a = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Name starts with local time as yyyyMMddHHmmss, zero padded by hand; deleteOldFiles
             // parses the first 14 characters back, so this prefix and its width must not change.
             // Example: 5 Mar 2024 09:07:03 gives "20240305090703_LogistikInterface.sqlog".
             string fileName =
-                  a.Year.ToString() +
-                  new string('0', a.Month < 10 ? 1 : 0) +
-                  a.Month.ToString() +
-                  new string('0', a.Day < 10 ? 1 : 0) +
-                  a.Day.ToString() +
-                  new string('0', a.Hour < 10 ? 1 : 0) +
-                  a.Hour.ToString() +
-                  new string('0', a.Minute < 10 ? 1 : 0) +
-                  a.Minute.ToString() +
-                  new string('0', a.Second < 10 ? 1 : 0) +
-                  a.Second.ToString() +
+                  now.Year.ToString() +
+                  new string('0', now.Month < 10 ? 1 : 0) +
+                  now.Month.ToString() +
+                  new string('0', now.Day < 10 ? 1 : 0) +
+                  now.Day.ToString() +
+                  new string('0', now.Hour < 10 ? 1 : 0) +
+                  now.Hour.ToString() +
+                  new string('0', now.Minute < 10 ? 1 : 0) +
+                  now.Minute.ToString() +
+                  new string('0', now.Second < 10 ? 1 : 0) +
+                  now.Second.ToString() +
                   "_" + LOG_FILE_BASE_NAME +
                   (isNewExecution ? "" : "_cont") +
-                  fileExtensionToDelete;
+                  fileExtension;
             if (File.Exists(folderPath + fileName))
             {
                 int amount = 0;
@@ -626,7 +626,7 @@ namespace Logging
                     // On a name clash a counter is put before the extension, e.g.
                     // "..._LogistikInterface_0.sqlog", then _1 and so on until a free name is
                     // found. The prefix stays intact, so age parsing still works.
-                    modFileName = fileName.Replace(fileExtensionToDelete, "_" + amount + fileExtensionToDelete);
+                    modFileName = fileName.Replace(fileExtension, "_" + amount + fileExtension);
                     amount++;
                 } while (File.Exists(folderPath + modFileName));
                 fileName = modFileName;
@@ -647,9 +647,9 @@ namespace Logging
         }
         private static void deleteOldFiles(string deleteFolder, string fileExtensionToDelete)
         {
-            var d = GlobalContext.Instance.iniDeleteAfterDays;
+            var deleteAfterDays = GlobalContext.Instance.iniDeleteAfterDays;
             // Zero days turns age based deletion off.
-            if (d != 0)
+            if (deleteAfterDays != 0)
             {
                 var dirInfo = new DirectoryInfo(deleteFolder);
                 foreach (var file in dirInfo.GetFiles("*" + LOG_FILE_BASE_NAME + "*"))
@@ -670,7 +670,7 @@ namespace Logging
 
                         // Age is taken from the name, not the file system time. With 7 days, a
                         // file named for 1 Mar 10:00 is deleted once the clock passes 8 Mar 10:00.
-                        dt += new TimeSpan(d, 0, 0, 0);
+                        dt += new TimeSpan(deleteAfterDays, 0, 0, 0);
                         if (dt.CompareTo(DateTime.Now) < 0)
                         {
                             try

@@ -601,7 +601,7 @@ namespace MessageBlacklist
 		{
 			switch (dataEl.Name)
 			{
-				case "wildcard": return (Wildcard)new Wildcard();
+				case "wildcard": return new Wildcard();
 				// Any text other than "true", ignoring case, reads as false.
 				case "bool": return (dataEl.InnerText.ToLower().Equals("true"));
 				// The Convert calls use the current culture, as does ToString on writing, so

@@ -26,7 +26,7 @@ namespace IxreTec.General.Wrapper
 		Data.SerializeMessage( output );
 		// The data has one field, so the first buffer element alone is the payload. The two-field
 		// timer wrapper returns the whole array.
-		return ((object[])output.Buffer) [0];
+		return (output.Buffer) [0];
 		
         }
         public override void setLIMessage(LIMessage msg)

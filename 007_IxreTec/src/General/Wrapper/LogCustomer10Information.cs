@@ -26,7 +26,7 @@ namespace IxreTec.General.Wrapper
 		Data.SerializeMessage( output );
 		// The single string field is the whole payload, so only the first buffer element is
 		// returned, not the array.
-		return ((object[])output.Buffer) [0];
+		return (output.Buffer) [0];
 		
         }
         public override void setLIMessage(LIMessage msg)

@@ -26,7 +26,7 @@ namespace IxreTec.General.Wrapper
 		Data.SerializeMessage( output );
 		// There is one field, so its buffer element alone is returned as the payload instead of
 		// the array.
-		return ((object[])output.Buffer) [0];
+		return (output.Buffer) [0];
 		
         }
         public override void setLIMessage(LIMessage msg)

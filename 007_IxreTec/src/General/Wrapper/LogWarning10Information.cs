@@ -26,7 +26,7 @@ namespace IxreTec.General.Wrapper
 		Data.SerializeMessage( output );
 		// Only one field is written, so the payload is that single buffer element, not the buffer
 		// array.
-		return ((object[])output.Buffer) [0];
+		return (output.Buffer) [0];
 		
         }
         public override void setLIMessage(LIMessage msg)

@@ -27,7 +27,7 @@ namespace IxreTec.General.Wrapper
 		Data.SerializeMessage( output );
 		// There are two fields, so the whole buffer array is the payload. Single-field wrappers
 		// return only its first element.
-		return (object[])output.Buffer ;
+		return output.Buffer ;
 		
         }
         public override void setLIMessage(LIMessage msg)
