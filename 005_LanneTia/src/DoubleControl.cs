@@ -153,13 +153,13 @@ namespace LanneTia
 
 			// Limits are read from the Type node on every Load. A missing attribute leaves that
 			// side unlimited.
-			XmlAttribute minAttr = (XmlAttribute)typeInfo.Attributes["min"];
+			XmlAttribute minAttr = typeInfo.Attributes["min"];
 			if (minAttr != null)
 			{
 				min = int.Parse(minAttr.Value);
 				minActive = true;
 			}
-			XmlAttribute maxAttr = (XmlAttribute)typeInfo.Attributes["max"];
+			XmlAttribute maxAttr = typeInfo.Attributes["max"];
 			if (maxAttr != null)
 			{
 				max = int.Parse(maxAttr.Value);

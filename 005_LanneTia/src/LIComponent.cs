@@ -31,8 +31,8 @@ namespace LanneTia
 		{
 			if (!(obj is LIComponent))
 				return 0;
-			LIComponent mFilename = (LIComponent)obj;
-			return name.CompareTo(mFilename.name);
+			LIComponent other = (LIComponent)obj;
+			return name.CompareTo(other.name);
 		}
 	}
 }

@@ -118,11 +118,11 @@ namespace LanneTia
 			BTInfo.Visible = (this.description != "");
 			BTReset.Visible = !noDefaultValue;
 
-			initializeComponent();
+			loadCheckedComponents();
 			loaded = true;
 		}
 
-		private void initializeComponent()
+		private void loadCheckedComponents()
 		{
 			// Clearing the items drops earlier checks, which lets reset rebuild the checked state
 			// from the default.
@@ -185,7 +185,7 @@ namespace LanneTia
 		private void BTReset_Click(object sender, System.EventArgs e)
 		{
 			actValue = defaultValue;
-			initializeComponent();
+			loadCheckedComponents();
 		}
 	}
 }
