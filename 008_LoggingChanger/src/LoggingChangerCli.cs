@@ -87,14 +87,14 @@ namespace Logging_Changer
     /// </summary>
     private static string getLogFolderPathFromCommandline(string[] args)
     {
-      int pathCommandOptions = findOptionPos(args, CMD_SETLOGPATH);
-      if (pathCommandOptions < 0 || args.Length <= pathCommandOptions)
+      int setLogPathPos = findOptionPos(args, CMD_SETLOGPATH);
+      if (setLogPathPos < 0 || args.Length <= setLogPathPos)
       {
         return null;
       }
       try
       {
-        byte[] pathBytes = Convert.FromBase64String(args[pathCommandOptions + 1]);
+        byte[] pathBytes = Convert.FromBase64String(args[setLogPathPos + 1]);
         return Encoding.UTF8.GetString(pathBytes);
       }
       catch (Exception)

@@ -52,16 +52,16 @@ namespace Logging_Changer
 
     internal void getPropertiesFromIniFiles()
     {
-      string lis = getIniStringItem(LoggingCompIniPath, INI_COMP_LOGGING_SECTION, INI_COMP_LOGGING_ACTIVE);
+      string loggingActive = getIniStringItem(LoggingCompIniPath, INI_COMP_LOGGING_SECTION, INI_COMP_LOGGING_ACTIVE);
       string ccComponents = getIniStringItem(LiIniPath, INI_LI_SECTION, INI_LI_CC_COMPONENTS);
-      HasValidIniData = hasValidIniData(ccComponents) && hasValidIniData(lis);
+      HasValidIniData = hasValidIniData(ccComponents) && hasValidIniData(loggingActive);
       if (!HasValidIniData)
       {
         liIniCcRecipientArray = new string[0];
         IsLoggingInLoggingIniActive = IsLoggingInLiCcList = false;
         return;
       }
-      IsLoggingInLoggingIniActive = equalsIc(true.ToString(), lis);
+      IsLoggingInLoggingIniActive = equalsIc(true.ToString(), loggingActive);
       // Entries may be separated by commas or spaces, and empty entries are dropped. For example,
       // "A, Logging" gives A and Logging.
       liIniCcRecipientArray = ccComponents.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);

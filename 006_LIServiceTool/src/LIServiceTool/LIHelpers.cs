@@ -54,11 +54,11 @@ namespace LIServiceTool
             return getFiles(new DirectoryInfo(filePath).GetFiles(fileExtension));
         }
 
-        internal static FileInfo[] getFiles(FileInfo[] cDirs)
+        internal static FileInfo[] getFiles(FileInfo[] files)
         {
             try
             {
-                return cDirs;
+                return files;
             }
             catch (FileNotFoundException)
             {

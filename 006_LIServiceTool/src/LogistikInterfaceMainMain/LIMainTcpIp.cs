@@ -78,15 +78,15 @@ namespace LogistikInterfaceMainMain {
 
 				if (!connectionEstablished) throw new Exception("JHLI" + OUTBOUND_FAILURE_INFO_MSG_HOST_NOT_AVAILABLE);
 				
-				var b = Encoding.UTF8.GetBytes(payload);
+				var payloadBytes = Encoding.UTF8.GetBytes(payload);
 				var netStream = tcpClient.GetStream();
 				netStream.WriteByte(TELEGRAM_VERSION);
 				netStream.WriteByte(TELEGRAM_USER_LINK_IDENTIFIER);
 				// Frame is version byte, link identifier byte, payload length as a 4-byte Int32 in
 				// machine byte order (little-endian on Windows), then the UTF-8 bytes; length
 				// counts bytes, not characters.
-				netStream.Write(BitConverter.GetBytes(b.Length), 0, sizeof(Int32));
-				netStream.Write(b, 0, b.Length);
+				netStream.Write(BitConverter.GetBytes(payloadBytes.Length), 0, sizeof(Int32));
+				netStream.Write(payloadBytes, 0, payloadBytes.Length);
 
 				dtStart = DateTime.Now;
 
