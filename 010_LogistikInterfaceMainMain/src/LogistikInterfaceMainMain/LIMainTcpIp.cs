@@ -22,6 +22,7 @@ public class LIMainTcpIp
 
     private const int INBOUND_THREAD_SLEEPING_MS_SHORT = 20;
     private const int INBOUND_THREAD_SLEEPING_MS_LONG = 100;
+    private const int INBOUND_BUFFER_BYTES_INITIAL = 65536;
     private const int OUTBOUND_FAILURE_INFO_MSG_HOST_NOT_AVAILABLE = 100;
 
     private const string INBOUND_MSG_START = "<LogistikInterface_Message";
@@ -291,13 +292,19 @@ public class LIMainTcpIp
                         }
 
                         Int32 noOfBytesTotalPayload = BitConverter.ToInt32(dataInSizeHeader, 2);
-                        dataIn = new byte[noOfBytesTotalPayload];
+                        // The buffer grows with the bytes that arrive, not at once to the length
+                        // that the sender declares.
+                        dataIn = new byte[Math.Min(noOfBytesTotalPayload, INBOUND_BUFFER_BYTES_INITIAL)];
                         xmlString = String.Empty;
                         noOfBytes = 0;
                         while ((noOfBytes < noOfBytesTotalPayload) && (DateTime.Now.Subtract(startTime).TotalMilliseconds < LIMainTcpIp.externalListeningMaxMsMsgReceive) && (main.wasExitReceivedExitAllThreads == false))
                         {
+                            if (noOfBytes == dataIn.Length)
+                            {
+                                Array.Resize(ref dataIn, (Int32)Math.Min(2L * dataIn.Length, noOfBytesTotalPayload));
+                            }
                             networkStream.ReadTimeout = LIMainTcpIp.externalListeningMaxMsMsgReceive - (Int32)DateTime.Now.Subtract(startTime).TotalMilliseconds;
-                            readBytes = networkStream.Read(dataIn, noOfBytes, noOfBytesTotalPayload - noOfBytes);
+                            readBytes = networkStream.Read(dataIn, noOfBytes, dataIn.Length - noOfBytes);
                             if (readBytes == -1)
                             {
                                 // no data available yet
