@@ -112,8 +112,16 @@ namespace InstantFileWriter
         private bool checkPath(string path)
         {
             // if path not valid
-            if (Path.GetFileName(path).Equals(string.Empty) || Path.GetExtension(path).Equals(string.Empty) || Path.GetDirectoryName(path).Equals(string.Empty))
+            try
+            {
+                if (Path.GetFileName(path).Equals(string.Empty) || Path.GetExtension(path).Equals(string.Empty) || Path.GetDirectoryName(path).Equals(string.Empty))
+                    return false;
+            }
+            // characters that a path may not hold, such as '|' or '<'
+            catch (ArgumentException)
+            {
                 return false;
+            }
             return true;
         }
 
@@ -143,6 +151,11 @@ namespace InstantFileWriter
                 }
 
                 catch (IOException)
+                {
+                    writeStatusLabel(ErrorAndStatus.LOAD_EXAMPLES_ERROR, Color.Red);
+                }
+                // a folder that may not be read
+                catch (UnauthorizedAccessException)
                 {
                     writeStatusLabel(ErrorAndStatus.LOAD_EXAMPLES_ERROR, Color.Red);
                 }
@@ -178,9 +191,10 @@ namespace InstantFileWriter
             try
             {
                 FileStream file = new FileStream(filePath, FileMode.Create);
-                // Characters outside ASCII are written as '?'; each stays one byte, so the byte
-                // count equals telegramm.Length.
-                file.Write(System.Text.Encoding.ASCII.GetBytes(telegramm), 0, telegramm.Length);
+                // Characters outside ASCII are written as '?'; a surrogate pair may become a single
+                // '?', so the count is that of the bytes, not of telegramm.
+                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(telegramm);
+                file.Write(bytes, 0, bytes.Length);
                 file.Close();
 
                 writeStatusLabel(ErrorAndStatus.SUCCESSFULLY_SAVED, Color.Green);
