@@ -181,19 +181,50 @@ namespace LogistikInterface.Tests
             }
         }
 
-        [Fact]
-        public void MissingCustomerFolder_WithOsd_TurnsOnlyTheCustomerLogOff_AndTheMessageLogKeepsItsSettings()
+        /// <summary>With both logs on, the other log still gets its messages: the message log its rows, the
+        /// customer log its line.</summary>
+        private static void AssertTheOtherLogWrote(LiHost li, string brokenFolder)
+        {
+            if (brokenFolder == "customer")
+                Assert.Equal(new[] { "running", "unitTestSubmit", "log_customer", "unitTestSubmit", "unitTestClick" },
+                    Rows(li, Files(li, "log").Single()).Select(r => r.Split('|')[4]));
+            else
+                Assert.Contains("] Kunde 1", File.ReadAllText(Path.Combine(li.Folder, "customer", Files(li, "customer").Single())));
+        }
+
+        [Theory]
+        [InlineData("customer")]
+        [InlineData("log")]
+        public void MissingFolder_WithOsd_TurnsOnlyThatLogOff_AndTheOtherKeepsItsSettings(string missing)
         {
             int port = LiHost.FreePort();
             using (var li = Start(port, "LoggingActivate=True", "ShowOsdForNonExistingLogPathInsteadNotRunning=True"))
             {
-                Directory.Delete(Path.Combine(li.Folder, "customer"));
+                Directory.Delete(Path.Combine(li.Folder, missing));
                 li.Start();
                 li.WaitForFileText(LiHost.ProbeLog, "msg;running;");
                 Submit(port, "log_customer", "Kunde 1");
                 Exit(port, li);
-                Assert.Equal(new[] { "running", "unitTestSubmit", "log_customer", "unitTestSubmit", "unitTestClick" },
-                    Rows(li, Files(li, "log").Single()).Select(r => r.Split('|')[4]));
+                AssertTheOtherLogWrote(li, missing);
+            }
+        }
+
+        /// <summary>A file of another name but the log's base name and extension stops the age cleanup, and
+        /// with it the start of that log's file.</summary>
+        [Theory]
+        [InlineData("customer", "notes_LogistikInterface.txt")]
+        [InlineData("log", "notes_LogistikInterface.sqlog")]
+        public void AFileThatCannotBeStartedForOneLog_LeavesTheOtherLogWriting(string folder, string strayFile)
+        {
+            int port = LiHost.FreePort();
+            using (var li = Start(port, "LoggingActivate=True", "DeleteOldLogsAfterDays=7"))
+            {
+                File.WriteAllText(Path.Combine(li.Folder, folder, strayFile), "");
+                li.Start();
+                li.WaitForFileText(LiHost.ProbeLog, "msg;running;");
+                Submit(port, "log_customer", "Kunde 1");
+                Exit(port, li);
+                AssertTheOtherLogWrote(li, folder);
             }
         }
     }

@@ -115,11 +115,12 @@ namespace Logging
                             }
                             showOsdForNonExistingLogPath = true;
                             GlobalContext.Instance.iniIsNormalLoggingActive = false;
-                            // Returns success early with this logging turned off. The settings
-                            // below, such as days, keep count and file size, are then not read.
-                            return true;
                         }
                     }
+                }
+                // The lists belong to this logging; the customer settings below are read either way.
+                if (GlobalContext.Instance.iniIsNormalLoggingActive)
+                {
                     if (!LIStaticHelpers.getSingleMandatoryBooleanFromIniAndShowMessageBoxes(getInternalName(), INI_GENERAL_SECTION, INI_GENERAL_BLACKLIST_ACTIVE, ref GlobalContext.Instance.iniIsBlacklistActive))
                     {
                         return false;
@@ -316,11 +317,10 @@ namespace Logging
                     }
                     catch (Exception e)
                     {
-                        // If file creation fails, that logging kind is switched off, the method
-                        // returns before initialized is set, and the message is not logged.
+                        // If file creation fails, that logging kind is switched off; the other
+                        // kind still starts its file and is written.
                         LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey(getInternalName(), "ErrorCreatsFile").Replace("%1", getInternalName()).Replace("%2", e.Message), LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         GlobalContext.Instance.iniIsNormalLoggingActive = false;
-                        return;
                     }
                     try
                     {
@@ -333,7 +333,6 @@ namespace Logging
                     {
                         LIStaticHelpers.showPlainMsgBox(LIDisplayLanguage.Instance.getTextFromKey(getInternalName(), "ErrorCreatsFile").Replace("%1", getInternalName()).Replace("%2", e.Message), LIStaticHelpers.appTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         GlobalContext.Instance.iniIsCustomerLoggingActive = false;
-                        return;
                     }
                     initialized = true;
                 }
