@@ -29,7 +29,8 @@ namespace TruckSimulatorAnalyzer
 		private const string TABNAME_BYTE = "byte";
 		private string initalLanguage;
 		private System.Threading.Timer timer;
-		private System.Collections.Queue dataQueue = new System.Collections.Queue();
+		// Filled by the serial port's thread and the timer's, drained by the UI thread.
+		private System.Collections.Queue dataQueue = System.Collections.Queue.Synchronized(new System.Collections.Queue());
 		public List<AutoReplyRule> autoTruckResponseRules = new List<AutoReplyRule>();
 		private const string HIDDEN_WORD_FOR_EXTENDED_TS = "secret";
 		public string saveFile = Path.GetDirectoryName(Application.ExecutablePath) + "\\TruckSimulatorAnalyzer.bin";
