@@ -181,13 +181,13 @@ namespace LogistikInterface.Tests
             }
         }
 
-        /// <summary>With both logs on, the other log still gets its messages: the message log its rows, the
-        /// customer log its line.</summary>
+        /// <summary>With both logs on, the other log still gets its messages: the message log its rows (the
+        /// display notice aside), the customer log its line.</summary>
         private static void AssertTheOtherLogWrote(LiHost li, string brokenFolder)
         {
             if (brokenFolder == "customer")
                 Assert.Equal(new[] { "running", "unitTestSubmit", "log_customer", "unitTestSubmit", "unitTestClick" },
-                    Rows(li, Files(li, "log").Single()).Select(r => r.Split('|')[4]));
+                    Rows(li, Files(li, "log").Single()).Select(r => r.Split('|')[4]).Where(c => c != "osdDisplayMsg"));
             else
                 Assert.Contains("] Kunde 1", File.ReadAllText(Path.Combine(li.Folder, "customer", Files(li, "customer").Single())));
         }
@@ -206,6 +206,7 @@ namespace LogistikInterface.Tests
                 Submit(port, "log_customer", "Kunde 1");
                 Exit(port, li);
                 AssertTheOtherLogWrote(li, missing);
+                Assert.Contains("msg;osdDisplayMsg;", li.ReadFile(LiHost.ProbeLog));
             }
         }
 

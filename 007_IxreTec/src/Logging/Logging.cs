@@ -289,6 +289,13 @@ namespace Logging
 
         public override void processSingleMessage(LIMessage msg)
         {
+            // The display message for a missing log path is shown at most once, on the first
+            // message after that logging was turned off, also while the other logging runs on.
+            if (showOsdForNonExistingLogPath)
+            {
+                GlobalContext.Instance.showOSD("no logging path -> deactivated");
+                showOsdForNonExistingLogPath = false;
+            }
             if (msg != null && (GlobalContext.Instance.iniIsNormalLoggingActive || GlobalContext.Instance.iniIsCustomerLoggingActive))
             {
                 if (IxreTec.Diagnostic.Wrapper.DiagnosticGetFiles10Reply.isLIMessage(msg))
@@ -414,13 +421,6 @@ namespace Logging
             }
             else
             {
-                // The display message for a missing log path is shown at most once, on the first
-                // message after logging was turned off.
-                if (showOsdForNonExistingLogPath)
-                {
-                    GlobalContext.Instance.showOSD("no logging path -> deactivated");
-                    showOsdForNonExistingLogPath = false;
-                }
                 return;
             }
         }
