@@ -142,8 +142,8 @@ namespace InstantFileWriter
 
                     foreach (string path in filePaths)
                     {
-                        // remove path from file
-                        string filePathCb = path.Remove(0, directoryPath.Length + 1);
+                        // remove path from file (a root such as "E:\" ends with its separator)
+                        string filePathCb = Path.GetFileName(path);
                         cbExamples.Items.Add(filePathCb);
                     }
 
@@ -219,7 +219,16 @@ namespace InstantFileWriter
                     return false;
                 }
 
-                Directory.CreateDirectory(dirPath);
+                try
+                {
+                    Directory.CreateDirectory(dirPath);
+                }
+                // a folder that may not be created, or a drive that is not there
+                catch (Exception)
+                {
+                    writeStatusLabel(ErrorAndStatus.FILE_WRITE_ERROR, Color.Red);
+                    return false;
+                }
                 // try to write file again
                 if (writeFile(telegramm, filePath))
                 {
@@ -301,7 +310,8 @@ namespace InstantFileWriter
         {
             try
             {
-                using (FileStream fsSource = new FileStream(path, FileMode.Open))
+                // opened for reading only, so a read-only file is read too
+                using (FileStream fsSource = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
 
                     // Read the source file into a byte array.

@@ -137,6 +137,13 @@ namespace LogistikInterface.Tests
                 Click(form, "btOverwritingExampleFile");
                 Assert.Equal("CHANGED", File.ReadAllText(Path.Combine(examples, "a.txt")));
                 Assert.Equal("File saved successfully.", Gui.Text(form, "labStatusFile"));
+
+                // a folder given with its separator at the end, as the dialog gives a drive's root
+                var more = Directory.CreateDirectory(Path.Combine(dir, "more")).FullName;
+                File.WriteAllText(Path.Combine(more, "c.txt"), "EXAMPLE C");
+                Gui.On(form, () => form.BeginInvoke((Action)(() => Click(form, "btnBrowseExamplePath"))));
+                Gui.ChooseFolderInDialog(more + Path.DirectorySeparatorChar);
+                Gui.WaitUntil(() => Gui.On(form, () => combo.Items.Contains("c.txt")), 5000, "the example listed by its name");
             }
             finally { Gui.Close(form); }
         }
