@@ -222,12 +222,29 @@ namespace LogistikInterface.Tests
                 Assert.Equal(new long[] { 1 }, Ids(form));
                 Assert.Equal("(NOT ([sender] = 'EvvaDor')) AND ([data] = 'abc')", Gui.On(form, () => Gui.Find<ExpressionLogicControl>(form, "expressionLogicControl").ExpressionText));
 
+                // emptying the typed text empties the tree; a cell filter then starts a new one
+                Filter(form, "");
+                FilterFromCell(form, "kind", 1, 5, 5, "Equals");
+                Click(form, "btnSubmitSQL");
+                Assert.Equal(new long[] { 2 }, Ids(form));
+
                 // an empty filter shows all rows again
                 Click(form, "btnResetFilter");
                 Click(form, "btnSubmitSQL");
                 FilterFromCell(form, "recipients", 1, 5, 5, "Like or empty");
                 Click(form, "btnSubmitSQL");
                 Assert.Equal(new long[] { 2, 3 }, Ids(form));
+
+                // Shift+Delete on the only condition of a NOT removes the NOT as well
+                Click(form, "btnResetFilter");
+                FilterFromCell(form, "sender", 1, 5, 5, "Not equals");
+                var tree = Gui.Find<TreeView>(form, "tv");
+                Gui.On(form, () =>
+                {
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new KeyEventArgs(Keys.Delete | Keys.Shift) });
+                });
+                Assert.Equal(0, Gui.On(form, () => tree.Nodes.Count));
             }
             finally { Gui.Close(form); }
         }

@@ -88,6 +88,8 @@ namespace LoggingViewer.Expressions
         tv.Nodes.Clear();
         if (value == null)
         {
+          // Mono's TreeView keeps a removed node selected, and the next add would go into it.
+          tv.SelectedNode = null;
           return;
         }
         tv.Nodes.Add(value);
@@ -322,6 +324,13 @@ namespace LoggingViewer.Expressions
       var node = tv.SelectedNode as PredicateTreeNode;
       if (node == null)
       {
+        return;
+      }
+      // A condition has no level below it: it goes as with Delete, and so does a NOT or connective
+      // that it leaves empty.
+      if (node.Nodes.Count == 0)
+      {
+        RemoveSelectedNode();
         return;
       }
       // A root with several children cannot be flattened, since that would leave several roots.
