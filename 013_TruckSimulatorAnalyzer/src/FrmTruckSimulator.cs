@@ -1931,8 +1931,9 @@ namespace TruckSimulatorAnalyzer
 			{
 				this.writeDataToTextboxes(readBuffer, true);
 			}
-			//check if auto reply should be send or what reply has to be send
-			if (this.autoReplyCB.Checked)
+			//check if auto reply should be send or what reply has to be send; the box is shown, and
+			// so in force, only for the extended truck, though it stays ticked in the other roles
+			if (this.autoReplyCB.Checked && this.cmbRolle.SelectedIndex == 2)
 			{
 				// Rules are matched against the whole received block written as decimals joined by
 				// dots. Example: bytes 2, 22, 13 become "2.22.13".

@@ -124,6 +124,11 @@ namespace LogistikInterface.Tests
                     Func<string, bool> enabled = text => Gui.On(form, () => panel.Controls.OfType<Button>().First(b => b.Text == text).Enabled);
                     Assert.True(enabled("57"));
                     Assert.False(enabled("20"));
+
+                    // the terminal's role hides the box, and the rules answer nothing there
+                    Gui.On(form, () => Gui.Find<ComboBox>(form, "cmbRolle").SelectedIndex = 0);
+                    line.Write(2, 20, 13);
+                    Assert.True(line.Quiet(600));
                 }
                 finally { Gui.CloseAll(); }
             }
